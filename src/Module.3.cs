@@ -1,0 +1,1055 @@
+internal partial class Module
+{
+    /// <summary>
+    /// Releases storage for __n elements of 96 bytes. The deallocators below follow the same rule
+    /// with their own element sizes, and a null pointer is ignored.
+    /// </summary>
+    public static unsafe void atq(_STL.hc* c, GAME.GraphicsLight* __p, uint __n)
+    {
+        if(__p != null)
+        {
+            bcs((void*)__p,(uint)__n * 96);
+        }
+    }
+    public static unsafe _STL.he** atr(_STL.gj* c)
+    {
+        return ((_STL.he**)(*((nint*)c) + 4));
+    }
+    public static unsafe _STL.he** ats(_STL.gj* c)
+    {
+        return ((_STL.he**)(*((nint*)c) + 8));
+    }
+    public static unsafe _STL.he** att(_STL.gj* c)
+    {
+        return ((_STL.he**)(*((nint*)c) + 12));
+    }
+    public static unsafe void atu(_STL.hd* c)
+    {
+    }
+    public static unsafe void atv(_STL.hd* c, _STL.he* __p, uint __n)
+    {
+        if(__p != null)
+        {
+            bcs((void*)__p,(uint)__n * 68);
+        }
+    }
+    public static unsafe void atx(_STL.gk* c, GAME.Vec3* __p, uint __n)
+    {
+        if(__p != null)
+        {
+            bcs((void*)__p,(uint)__n * 12);
+        }
+    }
+    public static unsafe _STL.gz* aty(_STL.gz* c, _STL.gk* __a, GAME.Vec3* __p)
+    {
+        *((GAME.Vec3**)c) = __p;
+        return c;
+    }
+    public static unsafe _STL.cu* atz(_STL.cu* c, _STL.ff* __n, _STL.es* __tab)
+    {
+        *(_STL.ff**)c = __n;
+        *((_STL.es**)((nint)c + 4)) = __tab;
+        return c;
+    }
+    public static unsafe _STL.gu** aua(_STL.go* c)
+    {
+        return ((_STL.gu**)(*((nint*)c) + 4));
+    }
+    public static unsafe _STL.gu** aub(_STL.go* c)
+    {
+        return ((_STL.gu**)(*((nint*)c) + 8));
+    }
+    public static unsafe _STL.gu** auc(_STL.go* c)
+    {
+        return ((_STL.gu**)(*((nint*)c) + 12));
+    }
+    public static unsafe void auf(_STL.hf* c)
+    {
+    }
+    public static unsafe void aug(_STL.hf* c, _STL.gu* __p, uint __n)
+    {
+        if(__p != null)
+        {
+            bcs((void*)__p,(uint)__n * 92);
+        }
+    }
+    public static unsafe _STL.gb* ars(_STL.gb* c, _STL.gu* __x)
+    {
+        *((_STL.gu**)c) = __x;
+        return c;
+    }
+    public static unsafe _STL.gc* auh(_STL.gc* c, _STL.gu* __x)
+    {
+        *((_STL.gu**)c) = __x;
+        return c;
+    }
+    public static unsafe _STL.ge* arw(_STL.ge* c, uint* __x, uint __y)
+    {
+        *((uint**)c) = __x;
+        *(int*)((nint)c + 4) = (int)__y;
+        return c;
+    }
+    public static unsafe _STL.gk* asq(_STL.gk* c, _STL.gk* __unnamed000)
+    {
+        return c;
+    }
+    public static unsafe _STL.et* auk(_STL.et* c, _STL.ff* __n, _STL.es* __tab)
+    {
+        *(_STL.ff**)c = __n;
+        *((_STL.es**)((nint)c + 4)) = __tab;
+        return c;
+    }
+    public static unsafe bool* aul(_STL.gu* __x)
+    {
+        return ((bool*)__x);
+    }
+    public static unsafe _STL.ha* aum(_STL.ha* c, _STL.hf* __a, _STL.gu* __p)
+    {
+        *((_STL.gu**)c) = __p;
+        return c;
+    }
+    public static unsafe _STL.gg* ati(_STL.gg* c, uint* __x, uint __y)
+    {
+        *((uint**)c) = __x;
+        *(int*)((nint)c + 4) = (int)__y;
+        return c;
+    }
+    public static unsafe _STL.hf* auo(_STL.hf* c, _STL.hf* __unnamed000)
+    {
+        return c;
+    }
+    /// <summary>
+    /// Frees a tree's nodes (68 bytes each) without rebalancing. It recurses into the child at
+    /// offset 12 and loops down the child at offset 8, so recursion depth follows only one side of
+    /// each node. A null root does nothing.
+    /// </summary>
+    public static unsafe void aup(_STL.gj* c, _STL.he* __x)
+    {
+        if(__x != null)
+        {
+            _STL.he* __y;
+            do
+            {
+                // The offset-12 subtree must be freed before this node is released, because its
+                // link is read from the node itself.
+                aup(c,*((_STL.he**)((nint)__x + 12)));
+                __y = *((_STL.he**)((nint)__x + 8));
+                bcs((void*)__x,68u);
+                __x = __y;
+            } while(__y != null);
+        }
+    }
+    /// <summary>
+    /// Same teardown for 92-byte nodes, but each node's value at offset 16 is destroyed with aql
+    /// before the node's memory is released.
+    /// </summary>
+    public static unsafe void auq(_STL.go* c, _STL.gu* __x)
+    {
+        if(__x != null)
+        {
+            _STL.gu* __y;
+            do
+            {
+                auq(c,*((_STL.gu**)((nint)__x + 12)));
+                __y = *((_STL.gu**)((nint)__x + 8));
+                aql((_STL.fz*)((nint)__x + 16));
+                bcs((void*)__x,92u);
+                __x = __y;
+            } while(__y != null);
+        }
+    }
+    public static unsafe _STL.fz* auw(_STL.fz* c, _STL.fy* __p)
+    {
+        *((int*)c) = *((int*)__p);
+        bhj((GAME.SoundDescriptor*)((nint)c + 4),(GAME.SoundDescriptor*)((nint)__p + 4));
+        return c;
+    }
+    /// <summary>
+    /// Destroying these ranges runs no code. Their storage is released separately by the
+    /// deallocators.
+    /// </summary>
+    public static unsafe void aux(GAME.GraphicsSceneRenderer.RenderableEntry* __first, GAME.GraphicsSceneRenderer.RenderableEntry* __last)
+    {
+    }
+    public static unsafe void auy(GAME.GraphicsLight* __first, GAME.GraphicsLight* __last)
+    {
+    }
+    public static unsafe void ava(GAME.Vec3* __first, GAME.Vec3* __last)
+    {
+    }
+    public static unsafe _STL.gb* avb(_STL.go* c, _STL.gb* __result, int* __x)
+    {
+        *((int*)__result) = awm((_STL.go*)c,__x);
+        return __result;
+    }
+    public static unsafe _STL.gc* avb(_STL.go* c, _STL.gc* __result, int* __x)
+    {
+        *((int*)__result) = awm((_STL.go*)c,__x);
+        return __result;
+    }
+    /// <summary>
+    /// Fills [__first, __last) with *__val. An empty range writes nothing.
+    /// </summary>
+    public static unsafe void avd(uint* __first, uint* __last, int* __val)
+    {
+        if(__first != __last)
+        {
+            do
+            {
+                *((int*)__first) = *__val;
+                __first = (uint*)((nint)__first + 4);
+            } while(__first != __last);
+        }
+    }
+    public static unsafe _STL.bi* avf(_STL.bi* c, _STL.fp* __unnamed000)
+    {
+        return c;
+    }
+    public static unsafe void avg(_STL.fz* __pointer)
+    {
+        aql((_STL.fz*)__pointer);
+    }
+    public static unsafe _STL.hf* avk(_STL.hf* c, _STL.gm* __unnamed000)
+    {
+        return c;
+    }
+    /// <summary>
+    /// Always destroys the object. Memory is freed only when bit 0 of __flags is set, and the
+    /// pointer is returned either way.
+    /// </summary>
+    public static unsafe void* avl(_STL.fz* c, uint __flags)
+    {
+        aql((_STL.fz*)c);
+        if((__flags & 1) != 0)
+        {
+            delete((void*)c);
+        }
+        return (void*)c;
+    }
+    /// <summary>
+    /// Advances a bit iterator: the word pointer is at offset 0 and the bit offset, kept in 0..31,
+    /// is at offset 4. Stepping past bit 31 wraps the offset to 0 and moves the word pointer
+    /// forward one 32-bit word.
+    /// </summary>
+    public static unsafe _STL.ge* avm(_STL.ge* c)
+    {
+        uint __old_cur = (uint)*(int*)((nint)c + 4);
+        uint __n = __old_cur;
+        *(int*)((nint)c + 4) = (int)__old_cur + 1;
+        // The test uses the offset from before the increment, so 31 wraps to 0 and no 32 is ever
+        // kept.
+        if(__n == 31)
+        {
+            *(int*)((nint)c + 4) = 0;
+            *((int**)c) = *((int**)c) + 1;
+        }
+        return c;
+    }
+    /// <summary>
+    /// Mirror of the increment: stepping back from bit 0 sets the offset to 31 on the previous
+    /// word.
+    /// </summary>
+    public static unsafe _STL.ge* avn(_STL.ge* c)
+    {
+        uint __old_cur = (uint)*(int*)((nint)c + 4);
+        uint __n = __old_cur;
+        *(int*)((nint)c + 4) = (int)__old_cur - 1;
+        if(__n == 0)
+        {
+            *(int*)((nint)c + 4) = 31;
+            *((int**)c) = *((int**)c) + -1;
+        }
+        return c;
+    }
+    /// <summary>
+    /// Distance in bits between two bit iterators: whole words times 32, plus the difference of the
+    /// bit offsets.
+    /// </summary>
+    public static unsafe int avo(_STL.ge* c, _STL.ge* __x)
+    {
+        // Example: c at word 2, bit 3 and __x at word 0, bit 30 give (8 >> 2) * 32 - 30 + 3 = 37.
+        return (*((int*)c) - *((int*)__x) >> 2) * 32 - *(int*)((nint)__x + 4) + *(int*)((nint)c + 4);
+    }
+    public static unsafe _STL.he** avp(_STL.he* __x)
+    {
+        return ((_STL.he**)((nint)__x + 8));
+    }
+    public static unsafe _STL.he** avq(_STL.he* __x)
+    {
+        return ((_STL.he**)((nint)__x + 12));
+    }
+    /// <summary>
+    /// Resizes for one more element (count at offset 16) before inserting. A rehash then happens
+    /// before the new node is linked, so the insert step never grows the table.
+    /// </summary>
+    public static unsafe _STL.hh* avr(_STL.ej* c, _STL.hh* __result, _STL.fi* __obj)
+    {
+        awl((_STL.es*)c,(uint)*(int*)((nint)c + 16) + 1);
+        awk((_STL.es*)c,(_STL.hh*)__result,(_STL.fi*)__obj);
+        return __result;
+    }
+    public static unsafe _STL.fi* avs(_STL.fi* c, uint* __a, GAME.Object** __b)
+    {
+        *((uint*)c) = *__a;
+        *((GAME.Object**)((nint)c + 4)) = *__b;
+        return c;
+    }
+    public static unsafe bool avt(_STL.gn* c, int* __x, int* __y)
+    {
+        return *__x < *__y;
+    }
+    public static unsafe _STL.gu** avu(_STL.gu* __x)
+    {
+        return ((_STL.gu**)((nint)__x + 8));
+    }
+    public static unsafe _STL.gu** avv(_STL.gu* __x)
+    {
+        return ((_STL.gu**)((nint)__x + 12));
+    }
+    public static unsafe int* avw(_STL.gu* __x)
+    {
+        return ((int*)((nint)__x + 16));
+    }
+    public static unsafe int* avw(_STL._Rb_tree_node_base* __x)
+    {
+        return ((int*)((nint)__x + 16));
+    }
+    public static unsafe _STL.fy* avx(_STL.fy* c, int* __a, GAME.SoundDescriptor* __b)
+    {
+        *((int*)c) = *__a;
+        bhj((GAME.SoundDescriptor*)((nint)c + 4),(GAME.SoundDescriptor*)__b);
+        return c;
+    }
+    public static unsafe _STL.ga* avy(_STL.ga* c, _STL.gb* __a, bool* __b)
+    {
+        *((int*)c) = *(int*)__a;
+        *(bool*)((nint)c + 4) = *__b;
+        return c;
+    }
+    public static unsafe _STL.gb* avz(_STL.gb* c)
+    {
+        *((int*)c) = bhk((int)(*((int*)c)));
+        return c;
+    }
+    public static unsafe int* awa(_STL.hg* c, _STL.fz* __x)
+    {
+        return ((int*)__x);
+    }
+    public static unsafe _STL.hh* awc(_STL.es* c, _STL.hh* __result, _STL.fi* __obj)
+    {
+        awl(c,(uint)*(int*)((nint)c + 16) + 1);
+        awk(c,(_STL.hh*)__result,(_STL.fi*)__obj);
+        return __result;
+    }
+    public static unsafe _STL.fz* awd(_STL.gu* __x)
+    {
+        return ((_STL.fz*)((nint)__x + 16));
+    }
+    public static unsafe void awe(_STL.hj* __pointer)
+    {
+    }
+    public static unsafe void awg(GAME.GraphicsSceneRenderer.RenderableEntry* __first, GAME.GraphicsSceneRenderer.RenderableEntry* __last, GAME.GraphicsSceneRenderer.RenderableEntry* __unnamed002)
+    {
+    }
+    public static unsafe void awh(GAME.GraphicsLight* __first, GAME.GraphicsLight* __last, GAME.GraphicsLight* __unnamed002)
+    {
+    }
+    public static unsafe void awj(GAME.Vec3* __first, GAME.Vec3* __last, GAME.Vec3* __unnamed002)
+    {
+    }
+    /// <summary>
+    /// Bucket index is the key itself modulo the bucket count. Example: key 37 with 8 buckets gives
+    /// bucket 5.
+    /// </summary>
+    public static unsafe uint awp(_STL.es* c, _STL.fi* __obj)
+    {
+        uint __n = bhl((_STL.fg*)((nint)c + 4));
+        return (uint)*((uint*)__obj) % __n;
+    }
+    public static unsafe uint awp(_STL.es* c, _STL.fi* __obj, uint __n)
+    {
+        return (uint)*((uint*)__obj) % __n;
+    }
+    public static unsafe void awr(_STL.es* c, _STL.ff* __n)
+    {
+        if(__n != null)
+        {
+            bcs((void*)__n,12u);
+        }
+    }
+    public static unsafe bool aws(_STL.fh* c, uint* __x, uint* __y)
+    {
+        return *((uint*)__x) == *((uint*)__y);
+    }
+    public static unsafe uint* awt(_STL.fj* c, _STL.fi* __x)
+    {
+        return ((uint*)__x);
+    }
+    public static unsafe _STL.gu** awv(_STL.gu* __x)
+    {
+        return ((_STL.gu**)((nint)__x + 4));
+    }
+    public static unsafe uint awx(_STL.es* c, uint* __key)
+    {
+        uint __n = bhl((_STL.fg*)((nint)c + 4));
+        return (uint)*((uint*)__key) % __n;
+    }
+    public static unsafe uint awx(_STL.es* c, uint* __key, uint __n)
+    {
+        return (uint)*((uint*)__key) % __n;
+    }
+    public static unsafe void awz(_STL.hm* c, _STL.ff* __p, uint __n)
+    {
+        if(__p != null)
+        {
+            bcs((void*)__p,(uint)__n * 12);
+        }
+    }
+    public static unsafe void axa(GAME.GraphicsSceneRenderer.RenderableEntry* __first, GAME.GraphicsSceneRenderer.RenderableEntry* __last, _STL.__false_type* __unnamed002)
+    {
+    }
+    public static unsafe void axb(GAME.GraphicsLight* __first, GAME.GraphicsLight* __last, _STL.__false_type* __unnamed002)
+    {
+    }
+    public static unsafe void axd(GAME.Vec3* __first, GAME.Vec3* __last, _STL.__false_type* __unnamed002)
+    {
+    }
+    /// <summary>
+    /// Copies a pair into storage at __p. The finally block frees the storage only if the copy
+    /// threw.
+    /// </summary>
+    public static unsafe void axg(_STL.fi* __p, _STL.fi* __val)
+    {
+        _STL.fi* __cleanup = __p;
+        bool __succeeded = false;
+        try
+        {
+            if(__p != null)
+            {
+                *((uint*)__p) = *((uint*)__val);
+                *((GAME.Object**)((nint)__p + 4)) = *((GAME.Object**)((nint)__val + 4));
+            }
+            __succeeded = true;
+        }
+        finally
+        {
+            if(!__succeeded)
+            {
+                delete((void*)__cleanup,(void*)__p);
+            }
+        }
+    }
+    public static unsafe void axh(_STL.fi* __pointer)
+    {
+    }
+    public static unsafe void axi(_STL.fz* __p, _STL.fz* __val)
+    {
+        _STL.fz* __cleanup = __p;
+        bool __succeeded = false;
+        try
+        {
+            if(__p != null)
+            {
+                *((int*)__p) = *((int*)__val);
+                bhj((GAME.SoundDescriptor*)((nint)__p + 4),(GAME.SoundDescriptor*)((nint)__val + 4));
+            }
+            __succeeded = true;
+        }
+        finally
+        {
+            if(!__succeeded)
+            {
+                delete((void*)__cleanup,(void*)__p);
+            }
+        }
+    }
+    public static unsafe _STL.fi* avs(_STL.fi* c, _STL.fi* __o)
+    {
+        *((uint*)c) = *((uint*)__o);
+        *((GAME.Object**)((nint)c + 4)) = *((GAME.Object**)((nint)__o + 4));
+        return c;
+    }
+    public static unsafe _STL.fz* axj(_STL.fz* c, _STL.fz* __o)
+    {
+        *((int*)c) = *((int*)__o);
+        bhj((GAME.SoundDescriptor*)((nint)c + 4),(GAME.SoundDescriptor*)((nint)__o + 4));
+        return c;
+    }
+    public static unsafe void axk(GAME.GraphicsSceneRenderer.RenderableEntry* __pointer)
+    {
+    }
+    public static unsafe void axl(GAME.GraphicsLight* __pointer)
+    {
+    }
+    public static unsafe void axm(GAME.Vec3* __pointer)
+    {
+    }
+    public static unsafe _STL.ho* axn(_STL.ho* c, uint* __unnamed000)
+    {
+        return c;
+    }
+    /// <summary>
+    /// Binary search over a sorted uint range for the first element not less than *__val. Returns
+    /// __last when every element is smaller and __first on an empty range. The range must already
+    /// be in ascending unsigned order.
+    /// </summary>
+    public static unsafe uint* axo(uint* __first, uint* __last, uint* __val, _STL.ho __comp, int* __unnamed004)
+    {
+        int __len = (int)((nint)__last - (nint)__first >> 2);
+        if(__len > 0)
+        {
+            do
+            {
+                int __half = __len >> 1;
+                uint* __middle = (uint*)((nint)__first + __half * 4);
+                if(*((uint*)__middle) < *((uint*)__val))
+                {
+                    __first = (uint*)((nint)__middle + 4);
+                    // Drops the middle element and the half before it. Example: __len 5, __half 2
+                    // leaves 5 - 2 - 1 = 2 elements.
+                    __len = -1 - __half + __len;
+                }
+                else
+                {
+                    __len = __half;
+                }
+            } while(__len > 0);
+        }
+        return __first;
+    }
+    public static unsafe int axp(sbyte** __first, sbyte** __last)
+    {
+        return *((int*)__last) - *((int*)__first);
+    }
+    /// <summary>
+    /// Byte copy that returns the end of the destination. memmove permits overlap, and an empty
+    /// range copies nothing.
+    /// </summary>
+    public static unsafe sbyte* axq(sbyte* __first, sbyte* __last, sbyte* __result)
+    {
+        sbyte* __tmp_result;
+        if(__last == __first)
+        {
+            __tmp_result = __result;
+        }
+        else
+        {
+            int __num = (int)((nint)__last - (nint)__first);
+            __tmp_result = (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__num) + (nint)__num);
+        }
+        return __tmp_result;
+    }
+    public static unsafe bool axr(_STL.ho* c, uint* __x, uint* __y)
+    {
+        return (uint)*((uint*)__x) < (uint)*((uint*)__y);
+    }
+    public static unsafe int axs(uint** __first, uint** __last)
+    {
+        return *((int*)__last) - *((int*)__first) >> 2;
+    }
+    /// <summary>
+    /// Moves the pointer by __n elements of 4 bytes. A negative __n moves it back.
+    /// </summary>
+    public static unsafe void axt(uint** __i, int __n)
+    {
+        *((int*)__i) = *((int*)__i) + (__n << 2);
+    }
+    public static unsafe int axu(sbyte** __first, sbyte** __last, _STL.random_access_iterator_tag* __unnamed002)
+    {
+        return *((int*)__last) - *((int*)__first);
+    }
+    public static unsafe sbyte* axv(sbyte* __first, sbyte* __last, sbyte* __result, _STL.__true_type* __unnamed003)
+    {
+        sbyte* __tmp_result;
+        if(__last == __first)
+        {
+            __tmp_result = __result;
+        }
+        else
+        {
+            int __num = (int)((nint)__last - (nint)__first);
+            __tmp_result = (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__num) + (nint)__num);
+        }
+        return __tmp_result;
+    }
+    public static unsafe int axx(uint** __first, uint** __last, _STL.random_access_iterator_tag* __unnamed002)
+    {
+        return *((int*)__last) - *((int*)__first) >> 2;
+    }
+    public static unsafe void axy(uint** __i, int __n, _STL.random_access_iterator_tag* __unnamed002)
+    {
+        *((int*)__i) = *((int*)__i) + (__n << 2);
+    }
+    public static unsafe sbyte* axz(sbyte* __first, sbyte* __last, sbyte* __result, _STL.__true_type* __unnamed003)
+    {
+        sbyte* __tmp_result;
+        if(__last == __first)
+        {
+            __tmp_result = __result;
+        }
+        else
+        {
+            int __num = (int)((nint)__last - (nint)__first);
+            __tmp_result = (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__num) + (nint)__num);
+        }
+        return __tmp_result;
+    }
+    public static unsafe sbyte* ayc(sbyte* __first, sbyte* __last, sbyte* __result, _STL.__true_type* __unnamed003)
+    {
+        sbyte* __tmp_result;
+        if(__last == __first)
+        {
+            __tmp_result = __result;
+        }
+        else
+        {
+            int __num = (int)((nint)__last - (nint)__first);
+            __tmp_result = (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__num) + (nint)__num);
+        }
+        return __tmp_result;
+    }
+    public static unsafe GAME.Mat4* ayf(GAME.Mat4* c)
+    {
+        return c;
+    }
+    /// <summary>
+    /// Row-major 4x4 float matrix: element (r, col) is float index r * 4 + col. Example: r 2, col 3
+    /// is index 11, byte offset 44. No bounds are checked.
+    /// </summary>
+    public static unsafe float ayg(GAME.Mat4* c, int r, int col)
+    {
+        return *(float*)((nint)(r * 4 + col) * 4 + (nint)c);
+    }
+    public static unsafe float* bnu(GAME.Mat4* c, int r, int col)
+    {
+        return ((float*)((nint)(r * 4 + col) * 4 + (nint)c));
+    }
+    /// <summary>
+    /// Allocates 400 bytes and constructs a ViewerEntity in them. If the constructor throws, the
+    /// memory is freed and the exception propagates. A null allocation returns null.
+    /// </summary>
+    public static unsafe void* ayj()
+    {
+        GAME.ViewerEntity* __cleanup = (GAME.ViewerEntity*)@new(400u);
+        bool __succeeded = false;
+        GAME.ViewerEntity* __entity = null;
+        try
+        {
+            if(__cleanup != null)
+            {
+                __entity = ayl((GAME.ViewerEntity*)__cleanup);
+            }
+            __succeeded = true;
+        }
+        finally
+        {
+            if(!__succeeded)
+            {
+                delete((void*)__cleanup);
+            }
+        }
+        return (void*)__entity;
+    }
+    public static unsafe void ayo(GAME.ViewerEntity* c, bool viewAnimation)
+    {
+        *(bool*)((nint)c + 353) = viewAnimation;
+    }
+    public static unsafe void ayp(GAME.ViewerEntity* c, bool value)
+    {
+        *(bool*)((nint)c + 312) = value;
+    }
+    public static unsafe GAME.FFDGizmo* ays(GAME.ViewerEntity* c)
+    {
+        return ((GAME.FFDGizmo*)((nint)c + 356));
+    }
+    public static unsafe void ayu(GAME.ViewerEntity* c)
+    {
+        bkk((GAME.FFDGizmo*)((nint)c + 356));
+    }
+    public static unsafe GAME.Vec3* ayv(GAME.ViewerEntity* c, GAME.Vec3* __result, int index)
+    {
+        bfv((GAME.FFDGizmo*)((nint)c + 356),__result,index);
+        return __result;
+    }
+    public static unsafe void ayw(GAME.ViewerEntity* c, int index, GAME.Vec3* value)
+    {
+        bkl((GAME.FFDGizmo*)((nint)c + 356),index,value);
+    }
+    public static unsafe void ayx(GAME.ViewerEntity* c, int index, GAME.Vec3* value)
+    {
+        bfw((GAME.FFDGizmo*)((nint)c + 356),index,value);
+    }
+    public static unsafe GAME.GraphicsMesh* ayy(GAME.ViewerEntity* c)
+    {
+        return *((GAME.GraphicsMesh**)((nint)c + 316));
+    }
+    public static unsafe GAME.GraphicsAnim* ayz(GAME.ViewerEntity* c)
+    {
+        return *((GAME.GraphicsAnim**)((nint)c + 320));
+    }
+    /// <summary>
+    /// Replaces the entity's animation. Any animation already held at offset 320 is released
+    /// through the engine's graphics system first, so the entity owns at most one.
+    /// </summary>
+    public static unsafe void aza(GAME.ViewerEntity* c, GAME.GraphicsAnim* animation)
+    {
+        GAME.GraphicsAnim* __ptr = *((GAME.GraphicsAnim**)((nint)c + 320));
+        if(__ptr != null)
+        {
+            bkm((GAME.GraphicsSystem*)bez((uint*)(int)*(uint*)__imp_gEngine),(uint)__ptr);
+            *((GAME.GraphicsAnim**)((nint)c + 320)) = null;
+        }
+        *((GAME.GraphicsAnim**)((nint)c + 320)) = animation;
+    }
+    public static unsafe GAME.SkeletalPose* azb(GAME.ViewerEntity* c)
+    {
+        return ((GAME.SkeletalPose*)((nint)c + 324));
+    }
+    public static unsafe void azd(GAME.ViewerEntity* c, GAME.MIFManager* attachPointManager)
+    {
+        *((GAME.MIFManager**)((nint)c + 336)) = attachPointManager;
+    }
+    /// <summary>
+    /// Render hook. The gizmo is updated before the base entity render when the flag at offset 354
+    /// is set, and the mesh is submitted only when one is loaded.
+    /// </summary>
+    public static unsafe void aze(GAME.ViewerEntity* c, GAME.GraphicsSceneRenderer* renderer, GAME.Frustum* frustum)
+    {
+        if(*(bool*)((nint)c + 354))
+        {
+            bkk((GAME.FFDGizmo*)((nint)c + 356));
+        }
+        bkt((GAME.Entity*)c,renderer,frustum);
+        if(*((GAME.GraphicsMesh**)((nint)c + 316)) != null)
+        {
+            // The renderable embedded at offset 340 goes to the renderer with the entity's
+            // transform from bkr.
+            bks((GAME.GraphicsSceneRenderer*)renderer,(GAME.GraphicsRenderable*)((nint)c + 340),(GAME.FMat43*)bkr((GAME.Entity*)c));
+        }
+    }
+    public static unsafe uint* azi(_STL.bj* c, uint __n)
+    {
+        return *((uint**)c) + __n;
+    }
+    public static unsafe uint* azj(_STL.bj* c)
+    {
+        return *((uint**)c);
+    }
+    /// <summary>
+    /// Frees the object and nulls the pointer, so a second call does nothing.
+    /// </summary>
+    public static unsafe void azk(GAME.Coords** pointer)
+    {
+        GAME.Coords* __ptr = *((GAME.Coords**)pointer);
+        if(__ptr != null)
+        {
+            bdo((uint)__ptr);
+            *((GAME.Coords**)pointer) = null;
+        }
+    }
+    public static unsafe bool azn(GAME.ViewerEntityRenderInterface* c)
+    {
+        return true;
+    }
+    /// <summary>
+    /// Binding a new entity clears the shader stored at offset 4, so a shader from the previous
+    /// entity is not reused.
+    /// </summary>
+    public static unsafe void azp(GAME.ViewerEntityRenderInterface* c, GAME.ViewerEntity* entity)
+    {
+        *((GAME.ViewerEntity**)((nint)c + 8)) = entity;
+        *((uint*)((nint)c + 4)) = 0;
+    }
+    /// <summary>
+    /// The pass count reported to the renderer is the mesh's face-set count.
+    /// </summary>
+    public static unsafe int azq(GAME.ViewerEntityRenderInterface* c, GAME.Name* style, int generationId)
+    {
+        return (int)bgj((GAME.GraphicsMesh*)ayy((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8)))));
+    }
+    public static unsafe GAME.ABBox* azr(GAME.ViewerEntityRenderInterface* c)
+    {
+        return bki((GAME.GraphicsMesh*)ayy((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8)))));
+    }
+    /// <summary>
+    /// Returns 0 when there is no mesh, when pass is outside the mesh's face-set count, when the
+    /// face set has no shader, or when the shader has no entry for the style. The uint cast makes a
+    /// negative pass fail the range test.
+    /// </summary>
+    public static unsafe int azs(GAME.ViewerEntityRenderInterface* c, int pass, GAME.Name* style, int generationId)
+    {
+        GAME.GraphicsMesh* __renderable = ayy((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8))));
+        if(__renderable != null && (uint)pass < bgj((GAME.GraphicsMesh*)__renderable))
+        {
+            GAME.GraphicsMesh.FaceSet* pfec = bgi((GAME.GraphicsMesh*)__renderable,(uint)pass);
+            GAME.GraphicsShader2* psh = *((GAME.GraphicsShader2**)bgh((GAME.GraphicsMesh*)__renderable,(uint)(int)*((uint*)pfec)));
+            uint id;
+            // uint.MaxValue from the style lookup means the style is not present in the shader.
+            if(!(psh != null && (id = bll((GAME.GraphicsShader2*)psh,(GAME.Name*)style)) != uint.MaxValue))
+            {
+                return 0;
+            }
+            return (int)blk((GAME.GraphicsShader2*)psh,(uint)id);
+        }
+        return 0;
+    }
+    /// <summary>
+    /// A shader stored at offset 4 takes precedence over the one the mesh assigns to the pass's
+    /// face set.
+    /// </summary>
+    public static unsafe GAME.GraphicsShader2* azt(GAME.ViewerEntityRenderInterface* c, int pass, GAME.Name* renderStyle)
+    {
+        GAME.GraphicsShader2* __ptr;
+        GAME.GraphicsMesh* __renderable1 = ayy((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8))));
+        // The mesh is fetched before this test, but it is only used when no shader is stored.
+        if((__ptr = *((GAME.GraphicsShader2**)((nint)c + 4))) != null)
+        {
+            return __ptr;
+        }
+        GAME.GraphicsMesh.FaceSet* pfec = bgi((GAME.GraphicsMesh*)__renderable1,(uint)pass);
+        return *((GAME.GraphicsShader2**)bgh((GAME.GraphicsMesh*)__renderable1,(uint)(int)*((uint*)pfec)));
+    }
+    /// <summary>
+    /// The render style is passed through unchanged, whatever the light.
+    /// </summary>
+    public static unsafe GAME.Name* azu(GAME.ViewerEntityRenderInterface* c, int pass, GAME.Name* renderStyle, int generationId, GAME.GraphicsLight* pLight)
+    {
+        return renderStyle;
+    }
+    /// <summary>
+    /// Releases the stored shader through the graphics system and zeroes the slot.
+    /// </summary>
+    public static unsafe void azv(GAME.ViewerEntityRenderInterface* c)
+    {
+        blm((GAME.GraphicsSystem*)bez((uint*)(int)*(uint*)__imp_gEngine),(uint)(*((uint*)((nint)c + 4))));
+        *((uint*)((nint)c + 4)) = 0;
+    }
+    /// <summary>
+    /// No texture is ever supplied here.
+    /// </summary>
+    public static unsafe GAME.GraphicsTexture* azx(GAME.ViewerEntityRenderInterface* c, int pass, GAME.Name* renderStyle)
+    {
+        return null;
+    }
+    public static void bac()
+    {
+        vt = bhb(30f);
+    }
+    public static unsafe int WinMain(HINSTANCE__* hInstance, HINSTANCE__* hPrevInstance, sbyte* lpCmdLine, int nCmdShow)
+    {
+        // Windows Forms needs a single-threaded apartment. This must be set before the form is
+        // created and Application.Run starts the message loop.
+        System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA;
+        System.Windows.Forms.Application.Run(new Viewer.ViewerForm());
+        return 0;
+    }
+    public static unsafe _STL.ae* bag(_STL.ae* __first, _STL.ae* __last)
+    {
+        _STL.ib __pred = default(_STL.ib);
+        return baj((_STL.ae*)__first,(_STL.ae*)__last,(_STL.ib)__pred);
+    }
+    public static unsafe _STL.ib* bai(_STL.ib* c, _STL.ae* __unnamed000)
+    {
+        return c;
+    }
+    /// <summary>
+    /// Returns the first of two neighbouring 12-byte elements with equal length (bdr) and equal
+    /// contents (bdq), or __last when there is no such pair or the range is empty.
+    /// </summary>
+    public static unsafe _STL.ae* baj(_STL.ae* __first, _STL.ae* __last, _STL.ib __binary_pred)
+    {
+        if(__first == __last)
+        {
+            return __last;
+        }
+        _STL.ae* __next = (_STL.ae*)((nint)__first + 12);
+        while(__next != __last)
+        {
+            if((bdr((_STL.ae*)__first) == bdr((_STL.ae*)__next)) && (bdq(bdp((_STL.ae*)__first),bdp((_STL.ae*)__next),bdr((_STL.ae*)__first)) == 0))
+            {
+                return __first;
+            }
+            __first = __next;
+            __next = (_STL.ae*)((nint)__next + 12);
+        }
+        return __last;
+    }
+    /// <summary>
+    /// Copies the range to __result, keeping one element from each run of equal neighbours, and
+    /// returns one past the last element written. The first element is copied without a check, so
+    /// the range must not be empty.
+    /// </summary>
+    public static unsafe _STL.ae* bak(_STL.ae* __first, _STL.ae* __last, _STL.ae* __result, _STL.ib __binary_pred, _STL.forward_iterator_tag* __unnamed004)
+    {
+        bcy(__result,__first);
+        __first = (_STL.ae*)((nint)__first + 12);
+        if(__first != __last)
+        {
+            do
+            {
+                // Each element is compared with the last one written, not with its own predecessor
+                // in the source range.
+                bool __equal = (bdr((_STL.ae*)__result) == bdr((_STL.ae*)__first)) && (bdq(bdp((_STL.ae*)__result),bdp((_STL.ae*)__first),bdr((_STL.ae*)__result)) == 0);
+                if(!__equal)
+                {
+                    __result = (_STL.ae*)((nint)__result + 12);
+                    bcy(__result,__first);
+                }
+                __first = (_STL.ae*)((nint)__first + 12);
+            } while(__first != __last);
+        }
+        return (_STL.ae*)((nint)__result + 12);
+    }
+    public static unsafe bool bal(_STL.ib* c, _STL.ae* __x, _STL.ae* __y)
+    {
+        return aij((_STL.ae*)__x,(_STL.ae*)__y);
+    }
+    public static void bao()
+    {
+        vt = bhb(30f);
+    }
+    /// <summary>
+    /// Calls back into the managed form through the stored handle. The handle must hold a
+    /// ViewerForm at this point, or the cast throws.
+    /// </summary>
+    public static unsafe void baq(Viewer.ViewerFrontend* c)
+    {
+        System.IntPtr ptr = new System.IntPtr(*((int*)c));
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
+        ((Viewer.ViewerForm)handle.Target).OnAttachPointSelectionChanged();
+    }
+    /// <summary>
+    /// The native object holds a GCHandle in its first 4 bytes. The handle is allocated with no
+    /// target, and bat sets the form on it later.
+    /// </summary>
+    public static unsafe ie* bar(ie* c)
+    {
+        System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        *((int*)c) = ((System.IntPtr)handle).ToInt32();
+        return c;
+    }
+    /// <summary>
+    /// Frees the handle and zeroes the slot. Until then the handle keeps its target form reachable.
+    /// </summary>
+    public static unsafe void bas(ie* c)
+    {
+        System.IntPtr ptr = new System.IntPtr(*((int*)c));
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
+        handle.Free();
+        *((int*)c) = 0;
+    }
+    public static unsafe ie* bat(ie* c, Viewer.ViewerForm t)
+    {
+        System.IntPtr ptr = new System.IntPtr(*((int*)c));
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
+        handle.Target = t;
+        return c;
+    }
+    public static unsafe Viewer.ViewerForm bau(ie* c)
+    {
+        System.IntPtr ptr = new System.IntPtr(*((int*)c));
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
+        return (Viewer.ViewerForm)handle.Target;
+    }
+    /// <summary>
+    /// Backward byte copy: __result is the end of the destination, and the return value is its
+    /// start. memmove allows the two ranges to overlap. For an empty or reversed range, __result is
+    /// returned unchanged.
+    /// </summary>
+    public static unsafe void* bav(void* __first, void* __last, void* __result)
+    {
+        int __num;
+        if((__num = (int)((nint)__last - (nint)__first)) > 0)
+        {
+            return memmove((void*)((nint)__result - __num),(void*)__first,(uint)__num);
+        }
+        else
+        {
+            return __result;
+        }
+    }
+    public static unsafe void bbb(GAME.ViewerScene* c, _STL.ij* regions, GAME.Region* startRegion, GAME.Frustum* frustum)
+    {
+    }
+    public static unsafe GAME.Entity** bbc(_STL.ig* c)
+    {
+        return *((GAME.Entity***)c);
+    }
+    public static unsafe GAME.Entity** bbd(_STL.ig* c)
+    {
+        return *((GAME.Entity***)((nint)c + 4));
+    }
+    public static unsafe GAME.Entity** bnv(_STL.ig* c)
+    {
+        return *((GAME.Entity***)((nint)c + 4));
+    }
+    /// <summary>
+    /// Element count is the byte span divided by 4, the pointer size in this layout.
+    /// </summary>
+    public static unsafe uint bbg(_STL.ig* c)
+    {
+        return (uint)(*((int*)((nint)c + 4)) - *((int*)c) >> 2);
+    }
+    /// <summary>
+    /// Releases vector storage sized by capacity (end of storage minus start), not by element
+    /// count. Storage that was never allocated (null start) is skipped.
+    /// </summary>
+    public static unsafe void bbh(_STL.ig* c)
+    {
+        GAME.Entity** __cur = *(GAME.Entity***)c;
+        if(__cur != null)
+        {
+            bcs((void*)__cur,(uint)((*((nint*)((nint)c + 8)) - (nint)__cur) >> 2 << 2));
+        }
+    }
+    public static unsafe void bbi(_STL.ig* c, GAME.Entity** __s, GAME.Entity** __f, GAME.Entity** __e)
+    {
+        *((GAME.Entity***)c) = __s;
+        *((GAME.Entity***)((nint)c + 4)) = __f;
+        *((GAME.Entity***)((nint)c + 8)) = __e;
+    }
+    public static unsafe void bbk(_STL.ih* c, GAME.Entity** __p, uint __n)
+    {
+        if(__p != null)
+        {
+            bcs((void*)__p,(uint)__n << 2);
+        }
+    }
+    public static unsafe void bbm(GAME.Entity** __p, GAME.Entity** __val)
+    {
+        if(__p != null)
+        {
+            *((GAME.Entity***)__p) = *((GAME.Entity***)__val);
+        }
+    }
+    /// <summary>
+    /// Writes *__val into __n slots and returns one past the last slot written. __n of 0 writes
+    /// nothing.
+    /// </summary>
+    public static unsafe GAME.Entity** bbn(GAME.Entity** __first, uint __n, GAME.Entity** __val)
+    {
+        if(__n != 0)
+        {
+            do
+            {
+                *((GAME.Entity***)__first) = *((GAME.Entity***)__val);
+                __first = (GAME.Entity**)((nint)__first + 4);
+                --__n;
+            } while(__n != 0);
+        }
+        return __first;
+    }
+    public static unsafe void bbo(GAME.Entity** __first, GAME.Entity** __last)
+    {
+    }
+    public static unsafe void bbq(GAME.Entity** __first, GAME.Entity** __last, GAME.Entity** __unnamed002)
+    {
+    }
+    public static unsafe void bbs(GAME.Entity** __unnamed000, GAME.Entity** __unnamed001, _STL.__true_type* __unnamed002)
+    {
+    }
+    public static unsafe int bbt(GAME.Entity*** __first, GAME.Entity*** __last)
+    {
+        return *((int*)__last) - *((int*)__first) >> 2;
+    }
+}

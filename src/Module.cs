@@ -1,0 +1,801 @@
+using System;
+
+internal unsafe partial class Module {
+	public static void* xk(void* __first, void* __last, void* __result) {
+		// An empty range copies nothing and returns result as given. Otherwise the result is the
+		// end of the copied block, result plus (last - first) bytes. memmove allows the ranges to
+		// overlap.
+		return ((nint)((uint)__last - (uint)__first) == 0) ?
+		__result : (void*)((uint)memmove(__result, __first, ((uint)__last - (uint)__first))+((uint)__last - (uint)__first));
+	}
+	public static mem.al* xn(mem.al* self, mem.al* other) {
+		xq((_STL.bj*)self, (_STL.bj*)other);
+		return self;
+	}
+	public static GAME.Color* xo(GAME.Color* self, GAME.Color* color) {
+		self->r = color->r;
+		self->g = color->g;
+		self->b = color->b;
+		self->a = color->a;
+		return self;
+	}
+	public static void xp(mem.az* self) {
+		xx((_STL.bl*)self);
+	}
+	public static void xr(_STL.bj* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			// Freeing passes the full capacity in bytes, rounded down to whole 4-byte elements,
+			// not the used size. A list that never allocated has a null start and is skipped.
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 4) << 2));
+		}
+	}
+	public static mem.az* xs(mem.az* self) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static _STL.ae* xt(_STL.bl* self) {
+		return self->__start;
+	}
+	public static _STL.ae* xu(_STL.bl* self) {
+		return self->__finish;
+	}
+	public static uint xv(_STL.bl* self) {
+		return ((uint)((nint)((uint)self->__finish - (uint)self->__start) / 12));
+	}
+	public static _STL.ae* xw(_STL.bl* self, uint __n) {
+		return (_STL.ae*)((__n * 12)+(uint)self->__start);
+	}
+	public static _STL.bi* xy(_STL.bj* self, _STL.bi* other) {
+		return other;
+	}
+	public static uint xz(_STL.bj* self) {
+		return ((uint)((nint)((uint)self->__finish - (uint)self->__start) / 4));
+	}
+	public static _STL.bu* ya(_STL.bu* self, uint __n, _STL.bi* __a) {
+		self->__start = null;
+		self->__finish = null;
+		void* storage;
+		// The end-of-storage slot sits 8 bytes into the object, right after start and finish. It
+		// is set from the allocator before the buffer is allocated.
+		var endOfStorage = (_STL.bz*)((byte*)self + 8);
+		ym(endOfStorage, __a, null);
+		// A request for zero elements allocates nothing. start, finish and end all stay null, so
+		// later frees skip the buffer.
+		if ((__n != 0)) {
+			storage = bcr((__n << 2));
+		} else {
+			storage = null;
+		}
+		self->__start = (uint*)storage;
+		self->__finish = (uint*)storage;
+		*(uint**)endOfStorage = (uint*)(((__n * 4)+(uint)storage));
+		return self;
+	}
+	public static void yb(_STL.bu* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 4) << 2));
+		}
+	}
+	public static void yc(_STL.bi* self) {
+	}
+	public static _STL.bl* yd(_STL.bl* self, _STL.bk* __a) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static void ye(_STL.bv* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			// Elements here are 12 bytes. Capacity is rounded down to a whole number of elements
+			// before it is freed.
+			bcs(start, (uint)((nint)((uint)self->__end_of_storage - (uint)start) / 12 * 12));
+		}
+	}
+	public static _STL.bk* yf(_STL.bk* self) {
+		return self;
+	}
+	public static void yg(_STL.bk* self) {
+	}
+	public static void yh(_STL.bz* self) {
+	}
+	public static void yi(_STL.ca* self) {
+	}
+	public static _STL.bi* yj(_STL.bi* self, _STL.bi* __unnamed000) {
+		return self;
+	}
+	/// <summary>
+	/// A null pointer frees nothing. The size handed to bcs is n times 4 bytes.
+	/// </summary>
+	public static void yl(_STL.bi* self, uint* __p, uint __n) {
+		if ((__p != null)) {
+			bcs(__p, (__n << 2));
+		}
+	}
+	public static _STL.bz* ym(_STL.bz* self, _STL.bi* __a, uint* __p) {
+		*(uint**)self = __p;
+		return self;
+	}
+	public static _STL.bv* yn(_STL.bv* self, _STL.bk* __a) {
+		self->__start = null;
+		self->__finish = null;
+		yp((_STL.ca*)((byte*)self + 8), __a, null);
+		return self;
+	}
+	/// <summary>
+	/// The size handed to bcs is n times 12 bytes, and a null pointer is skipped.
+	/// </summary>
+	public static void yo(_STL.bk* self, _STL.ae* __p, uint __n) {
+		if ((__p != null)) {
+			bcs(__p, (__n * 12));
+		}
+	}
+	public static _STL.ca* yp(_STL.ca* self, _STL.bk* __a, _STL.ae* __p) {
+		self->__start = __p;
+		return self;
+	}
+	public static _STL.bk* yf(_STL.bk* self, _STL.bk* __unnamed000) {
+		return self;
+	}
+	public static void yq(_STL.ae* __first, _STL.ae* __last) {
+		if ((__first != __last)) {
+			// The recursion limit is twice floor(log2(n)): for 100 elements of 12 bytes the loop
+			// runs 6 times and the depth passed on is 12. The loop needs count of at least 1,
+			// which holds because first differs from last.
+			var count = ((int)((nint)((uint)__last - (uint)__first) / 12));
+			var depth = 0;
+			if ((count != 1)) {
+				do {
+					++depth;
+					count >>= 1;
+				} while ((count != 1));
+			}
+			var comp = new _STL.cd();
+			// The partitioning pass must run before the final insertion pass. The insertion pass
+			// only finishes ranges that are already nearly sorted.
+			yx(__first, __last, 0, (depth << 1), comp);
+			yy(__first, __last, comp);
+		}
+	}
+	public static uint* yr(uint* __first, uint* __last, uint* __result, _STL.__true_type* __unnamed003) {
+		uint* copyEnd;
+		if (((nint)((uint)__last - (uint)__first) == 0)) {
+			copyEnd = __result;
+		} else {
+			var byteCount = ((nint)((uint)__last - (uint)__first));
+			copyEnd = (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
+		}
+		return copyEnd;
+	}
+	public static void ys(uint* __first, uint* __last) {
+	}
+	public static void yt(_STL.ae* __first, _STL.ae* __last) {
+		// This calls bcw on each 12-byte element from first up to but not including last. An empty
+		// range does nothing.
+		var current = __first;
+		if (((nint)((uint)__last - (uint)__first) != 0)) {
+			do {
+				bcw(current);
+				current = (_STL.ae*)((uint)current+12);
+			} while (((nint)((uint)__last - (uint)current) != 0));
+		}
+	}
+	/// <summary>
+	/// This returns floor(log2(n)) for n of 1 or more, so 1 gives 0, 16 gives 4 and 100 gives 6. An
+	/// n of 0 or less never reaches 1 and the loop does not end.
+	/// </summary>
+	public static int yv(int __n) {
+		var result = 0;
+		if ((__n != 1)) {
+			do {
+				++result;
+				__n >>= 1;
+			} while ((__n != 1));
+		}
+		return result;
+	}
+	public static _STL.cd* yw(_STL.cd* self, _STL.ae* __unnamed000) {
+		return self;
+	}
+	public static void yy(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+		// Ranges longer than 16 elements of 12 bytes get a guarded insertion sort on the first 16
+		// (192 bytes) and an unguarded one on the rest. The earlier partitioning pass must already
+		// have placed a sentinel no greater than any later element in that first block.
+		if (!(((nint)((uint)__last - (uint)__first) / 12 <= 16))) {
+			var middle = (_STL.ae*)((uint)__first+192);
+			zg(__first, middle, __comp);
+			zh(middle, __last, __comp);
+		} else {
+			zg(__first, __last, __comp);
+		}
+	}
+	public static uint* yz(uint* __first, uint* __last, uint* __result, _STL.__true_type* __unnamed003) {
+		uint* copyEnd;
+		if (((nint)((uint)__last - (uint)__first) == 0)) {
+			copyEnd = __result;
+		} else {
+			var byteCount = ((nint)((uint)__last - (uint)__first));
+			copyEnd = (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
+		}
+		return copyEnd;
+	}
+	public static void za(uint* __first, uint* __last, uint* __unnamed002) {
+	}
+	public static void zb(_STL.ae* __first, _STL.ae* __last, _STL.ae* __unnamed002) {
+		var current = __first;
+		if (((nint)((uint)__last - (uint)__first) != 0)) {
+			do {
+				bcw(current);
+				current = (_STL.ae*)((uint)current+12);
+			} while (((nint)((uint)__last - (uint)current) != 0));
+		}
+	}
+	public static void zd(_STL.ae* __first, _STL.ae* __middle, _STL.ae* __last, _STL.cd __comp) {
+		zn(__first, __middle, __last, 0, __comp);
+	}
+	/// <summary>
+	/// This returns the median of the three elements under the comparer used by the sort, and it
+	/// picks the pivot. On ties the later branches decide, so with a == b &lt; c the result is a.
+	/// </summary>
+	public static _STL.ae* ze(_STL.ae* __a, _STL.ae* __b, _STL.ae* __c, _STL.cd __comp) {
+		if ((bcv(bcu(__a), bct(__a), bcu(__b), bct(__b)) < 0)) {
+			if ((bcv(bcu(__b), bct(__b), bcu(__c), bct(__c)) < 0)) {
+				return __b;
+			}
+			if ((bcv(bcu(__a), bct(__a), bcu(__c), bct(__c)) < 0)) {
+				return __c;
+			}
+			return __a;
+		}
+		if ((bcv(bcu(__a), bct(__a), bcu(__c), bct(__c)) < 0)) {
+			return __a;
+		}
+		if ((bcv(bcu(__b), bct(__b), bcu(__c), bct(__c)) < 0)) {
+			return __c;
+		}
+		return __b;
+	}
+	public static void zh(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+		zq(__first, __last, 0, __comp);
+	}
+	public static uint* zj(uint* __first, uint* __last, uint* __result, _STL.__true_type* __unnamed003) {
+		uint* copyEnd;
+		if (((nint)((uint)__last - (uint)__first) == 0)) {
+			copyEnd = __result;
+		} else {
+			var byteCount = ((nint)((uint)__last - (uint)__first));
+			copyEnd = (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
+		}
+		return copyEnd;
+	}
+	public static void zk(uint* __unnamed000, uint* __unnamed001, _STL.__true_type* __unnamed002) {
+	}
+	public static void zl(_STL.ae* __first, _STL.ae* __last, _STL.__false_type* __unnamed002) {
+		if (((nint)((uint)__last - (uint)__first) != 0)) {
+			do {
+				bcw(__first);
+				__first = (_STL.ae*)((uint)__first+12);
+			} while (((nint)((uint)__last - (uint)__first) != 0));
+		}
+	}
+	public static bool zm(_STL.cd* self, _STL.ae* __x, _STL.ae* __y) {
+		return (bcv(bcu(__x), bct(__x), bcu(__y), bct(__y)) < 0);
+	}
+	public static void zo(_STL.ae* __i1, _STL.ae* __i2) {
+		bcx(__i1, __i2);
+	}
+	public static void zr(_STL.ae* __pointer) {
+		bcw(__pointer);
+	}
+	public static bool zs(_STL.ae* __x, _STL.ae* __y) {
+		return (bcv(bcu(__x), bct(__x), bcu(__y), bct(__y)) < 0);
+	}
+	/// <summary>
+	/// This always calls bcw on the element. The memory itself is released only when bit 0 of flags
+	/// is set, and the same pointer is returned either way.
+	/// </summary>
+	public static void* zt(_STL.ae* self, uint flags) {
+		bcw(self);
+		if (((flags & 1)!= 0)) {
+			delete(self);
+		}
+		return self;
+	}
+	public static void zu(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+		aab(__first, __last, __comp, 0, 0);
+	}
+	public static void zw(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+		// Each pass moves the largest remaining element to the back and shrinks the range by one
+		// 12-byte element. A range of 0 or 1 elements is already sorted and is left as it is.
+		if (((nint)((uint)__last - (uint)__first) / 12 > 1)) {
+			// This holds the byte length as a pointer-typed counter. It drops by 12 each pass in
+			// step with last, so the loop stops once a single element remains.
+			var remaining = ((_STL.ae*)((nint)((uint)__last - (uint)__first)));
+			do {
+				aad(__first, __last, __comp);
+				__last = (_STL.ae*)((uint)__last-12);
+				remaining = (_STL.ae*)((uint)remaining-12);
+			} while (((nint)((uint)remaining / 12) > 1));
+		}
+	}
+	public static void zx(_STL.ae* __x, _STL.ae* __y) {
+		bcx(__x, __y);
+	}
+	public static void aad(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+		aah(__first, __last, 0, __comp);
+	}
+	/// <summary>
+	/// This copies backward from last to first, one 12-byte element at a time, through bcy. It
+	/// keeps overlapping ranges correct when the destination lies after the source. offset is the
+	/// constant byte distance from each destination element to its source.
+	/// </summary>
+	public static _STL.ae* aaj(_STL.ae* __first, _STL.ae* __last, _STL.ae* __result, _STL.__false_type* __unnamed003) {
+		var current = __result;
+		// An empty or reversed range copies nothing and returns result unchanged.
+		if (((__last-__first) > 0)) {
+			var offset = (_STL.ae*)((nint)((uint)__last - (uint)__result));
+			var count = ((uint)(__last-__first));
+			do {
+				current = (_STL.ae*)((uint)current-12);
+				bcy(current, (_STL.ae*)((uint)offset+(uint)current));
+				--count;
+			} while ((count != 0));
+		}
+		return current;
+	}
+	/// <summary>
+	/// This is the same backward copy written with plain pointers. It returns the start of the
+	/// filled destination range.
+	/// </summary>
+	public static _STL.ae* aak(_STL.ae* __first, _STL.ae* __last, _STL.ae* __result, _STL.random_access_iterator_tag* __unnamed003, int* __unnamed004) {
+		if (((__last-__first) > 0)) {
+			var count = ((uint)(__last-__first));
+			do {
+				__last = (_STL.ae*)((uint)__last-12);
+				__result = (_STL.ae*)((uint)__result-12);
+				bcy(__result, __last);
+				--count;
+			} while ((count != 0));
+		}
+		return __result;
+	}
+	public static void* @new(uint __unnamed000, void* _Where) {
+		return _Where;
+	}
+	public static void delete(void* __unnamed000, void* __unnamed001) {
+	}
+	/// <summary>
+	/// Axis 0 is x and axis 1 is y. Any other value, negative ones included, gives z.
+	/// </summary>
+	public static float aan(GAME.Vec3* self, int axis) {
+		if ((axis == 0)) {
+			return self->x;
+		}
+
+		return (axis==1?self->y:self->z);
+	}
+	public static float* bnj(GAME.Vec3* self, int axis) {
+		if ((axis == 0)) {
+			return &self->x;
+		}
+
+		return (axis==1?&self->y:&self->z);
+	}
+	public static float aao(GAME.Vec3* self, int axis) {
+		if ((axis == 0)) {
+			return self->x;
+		}
+
+		return (axis==1?self->y:self->z);
+	}
+	public static float* aap(GAME.Vec3* self, int axis) {
+		if ((axis == 0)) {
+			return &self->x;
+		}
+		return ((float*)(axis==1?&self->y:&self->z));
+	}
+	public static GAME.Vec3* aaq(GAME.Vec3* self) {
+		return self;
+	}
+	public static GAME.Vec3* aaq(GAME.Vec3* self, float x, float y, float z) {
+		self->x = x;
+		self->y = y;
+		self->z = z;
+		return self;
+	}
+	public static GAME.Vec3* aar(GAME.Vec3* self, GAME.Vec3* v) {
+		// The negated parts go into locals before they are stored, so self may be the same vector
+		// as v.
+		var x = -v->x;
+		var y = -v->y;
+		var z = -v->z;
+		self->x = x;
+		self->y = y;
+		self->z = z;
+		return self;
+	}
+	public static GAME.Vec3* aas(GAME.Vec3* self, GAME.Vec3* v, GAME.Vec3* w) {
+		// The sums are computed before anything is written, so self may alias v or w.
+		var x = v->x + w->x;
+		var y = v->y + w->y;
+		var z = v->z + w->z;
+		self->x = x;
+		self->y = y;
+		self->z = z;
+		return self;
+	}
+	public static GAME.Vec3* aar(GAME.Vec3* self, GAME.Vec3* v, GAME.Vec3* w) {
+		// self receives v minus w, in that order. The locals let self alias either input.
+		var x = v->x - w->x;
+		var y = v->y - w->y;
+		var z = v->z - w->z;
+		self->x = x;
+		self->y = y;
+		self->z = z;
+		return self;
+	}
+	public static GAME.Color* xo(GAME.Color* self, float _r, float _g, float _b, float _a) {
+		self->r = _r;
+		self->g = _g;
+		self->b = _b;
+		self->a = _a;
+		return self;
+	}
+	public static void aaz(GAME.MIFManager* self, GAME.Entity* entity) {
+		*(GAME.Entity**)((byte*)self + 4) = entity;
+	}
+	public static void abb(mem.cy* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			// Elements here are 16 bytes. The capacity is rounded down to a multiple of 16 by the
+			// shift pair.
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
+		}
+	}
+	public static mem.cz* abd(mem.cz* self, mem.cz* other) {
+		aic((_STL.ef*)self, (_STL.ef*)other);
+		return self;
+	}
+	public static int abg(GAME.MIFManager* self) {
+		var attachPoints = (_STL.el*)((byte*)self + 60);
+		// Attach points live in a list 60 bytes into the manager, with each entry 120 bytes. A
+		// list that never allocated has null bounds and yields 0.
+		return (int)((int)((uint)attachPoints->__finish - (uint)attachPoints->__start) / 120);
+	}
+	public static GAME.AttachPoint* abh(GAME.MIFManager* self, uint index) {
+		var attachPoints = (_STL.el*)((byte*)self + 60);
+		var count = (uint)((int)((uint)attachPoints->__finish - (uint)attachPoints->__start) / 120);
+		// An index at or past the count returns null instead of reading out of bounds. The result
+		// points 4 bytes into the entry, past the leading byte that acl copies separately.
+		return ((index >= count) ? null : (GAME.AttachPoint*)((byte*)attachPoints->__start + index * 120 + 4));
+	}
+	public static int abi(GAME.MIFManager* self) {
+		// This reads and writes the int field 72 bytes into the manager, which abj also sets.
+		return *(int*)((byte*)self + 72);
+	}
+	public static void abj(GAME.MIFManager* self, int value) {
+		*(int*)((byte*)self + 72) = value;
+	}
+	public static GAME.AttachedEntity* abn(GAME.AttachedEntity* self) {
+		bcz((_STL.ae*)self);
+		return self;
+	}
+	public static void abo(GAME.AttachedEntity* self) {
+		bcw((_STL.ae*)self);
+	}
+	public static GAME.MIFManager.EditorAttachPoint* abt(GAME.MIFManager.EditorAttachPoint* self) {
+		abv((GAME.AttachPoint*)((byte*)self + 4));
+		return self;
+	}
+	public static void abu(GAME.MIFManager.EditorAttachPoint* self) {
+		abw((GAME.AttachPoint*)((byte*)self + 4));
+	}
+	public static void abx(mem.cz* self) {
+		adk((_STL.ef*)self);
+	}
+	public static GAME.Ray* aca(GAME.Ray* self) {
+		return self;
+	}
+	public static void ace(GAME.MIFManager* self, int mode) {
+		// The transform gizmo sits 80 bytes into the manager, and the mode is passed on to it
+		// unchanged.
+		bdk((GAME.TransformGizmo*)((byte*)self + 80), mode);
+	}
+	public static void aci(GAME.ea* self) {
+		xx((_STL.bl*)self);
+	}
+	public static GAME.MIFManager.EditorAttachPoint* acl(GAME.MIFManager.EditorAttachPoint* self, GAME.MIFManager.EditorAttachPoint* other) {
+		*(byte*)self = *(byte*)other;
+		abc((GAME.AttachPoint*)((byte*)self + 4), (GAME.AttachPoint*)((byte*)other + 4));
+		return self;
+	}
+	public static void acm(mem.ec* self) {
+		ade((_STL.ed*)self);
+	}
+	public static void acq(GAME.MIFManager* self) {
+		// The rigid-body list at offset 228 is cleared first, then the joint list at offset 240.
+		adu((_STL.eg*)((byte*)self + 228));
+		aef((_STL.ei*)((byte*)self + 240));
+	}
+	public static uint act(GAME.MIFManager* self) {
+		var rigidBodies = (_STL.eg*)((byte*)self + 228);
+		// Each rigid-body description takes 188 bytes, so a 376-byte span counts as 2.
+		return ((uint)((int)((uint)rigidBodies->__finish - (uint)rigidBodies->__start) / 188));
+	}
+	public static GAME.RigidBodyDescription* acu(GAME.MIFManager* self, uint __unnamed000) {
+		var rigidBodies = (_STL.eg*)((byte*)self + 228);
+		// The index is not checked against the count. Callers must keep it below act().
+		return (GAME.RigidBodyDescription*)((__unnamed000 * 188)+(uint)rigidBodies->__start);
+	}
+	public static GAME.RigidBodyDescription* bnk(GAME.MIFManager* self, uint __unnamed000) {
+		var rigidBodies = (_STL.eg*)((byte*)self + 228);
+		return (GAME.RigidBodyDescription*)((__unnamed000 * 188)+(uint)rigidBodies->__start);
+	}
+	public static uint acv(GAME.MIFManager* self) {
+		var joints = (_STL.ei*)((byte*)self + 240);
+		// Each joint description takes 48 bytes. An empty list has equal bounds and gives 0.
+		return ((uint)((int)((uint)joints->__finish - (uint)joints->__start) / 48));
+	}
+	public static GAME.JointDescription* acw(GAME.MIFManager* self, uint __unnamed000) {
+		var joints = (_STL.ei*)((byte*)self + 240);
+		// This has no bounds check. The index must be below acv().
+		return (GAME.JointDescription*)((__unnamed000 * 48)+(uint)joints->__start);
+	}
+	public static GAME.JointDescription* bnl(GAME.MIFManager* self, uint __unnamed000) {
+		var joints = (_STL.ei*)((byte*)self + 240);
+		return (GAME.JointDescription*)((__unnamed000 * 48)+(uint)joints->__start);
+	}
+	public static uint adb(_STL.ed* self) {
+		// Each fused bone takes 76 bytes.
+		return ((uint)((int)((uint)self->__finish - (uint)self->__start) / 76));
+	}
+	public static GAME.FusedBone* adc(_STL.ed* self, uint __n) {
+		return (GAME.FusedBone*)((__n * 76)+(uint)self->__start);
+	}
+	public static mem.cz* adg(mem.cz* self) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static GAME.AttachedEntity* adh(_STL.ef* self) {
+		return self->__start;
+	}
+	public static uint adi(_STL.ef* self) {
+		// Each attached entity takes 16 bytes.
+		return ((uint)((nint)((uint)self->__finish - (uint)self->__start) / 16));
+	}
+	public static GAME.AttachedEntity* adj(_STL.ef* self, uint __n) {
+		return (GAME.AttachedEntity*)((__n * 16)+(uint)self->__start);
+	}
+	public static GAME.AttachedEntity* bnn(_STL.ef* self, uint __n) {
+		return (GAME.AttachedEntity*)((__n * 16)+(uint)self->__start);
+	}
+	public static GAME.RigidBodyDescription* adn(_STL.eg* self) {
+		return self->__start;
+	}
+	public static uint ado(_STL.eg* self) {
+		return ((uint)((int)((uint)self->__finish - (uint)self->__start) / 188));
+	}
+	public static GAME.RigidBodyDescription* adp(_STL.eg* self, uint __n) {
+		return (GAME.RigidBodyDescription*)((__n * 188)+(uint)self->__start);
+	}
+	public static GAME.RigidBodyDescription* bnp(_STL.eg* self, uint __n) {
+		return (GAME.RigidBodyDescription*)((__n * 188)+(uint)self->__start);
+	}
+	public static _STL.eg* adq(_STL.eg* self, _STL.cw* __a) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static _STL.cw* adv(_STL.cw* self) {
+		return self;
+	}
+	public static void adw(_STL.cw* self) {
+	}
+	public static GAME.JointDescription* adx(_STL.ei* self) {
+		return self->__start;
+	}
+	public static GAME.JointDescription* ady(_STL.ei* self) {
+		return self->__finish;
+	}
+	public static uint adz(_STL.ei* self) {
+		return ((uint)((int)((uint)self->__finish - (uint)self->__start) / 48));
+	}
+	public static GAME.JointDescription* aea(_STL.ei* self, uint __n) {
+		return (GAME.JointDescription*)((__n * 48)+(uint)self->__start);
+	}
+	public static GAME.JointDescription* bnr(_STL.ei* self, uint __n) {
+		return (GAME.JointDescription*)((__n * 48)+(uint)self->__start);
+	}
+	public static _STL.ei* aeb(_STL.ei* self, _STL.cx* __a) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static void aec(_STL.ei* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 48) * 48));
+		}
+	}
+	public static _STL.cx* aeg(_STL.cx* self) {
+		return self;
+	}
+	public static void aeh(_STL.cx* self) {
+	}
+	public static GAME.MIFManager.EditorAttachPoint* aei(_STL.el* self) {
+		return self->__start;
+	}
+	public static GAME.MIFManager.EditorAttachPoint* aej(_STL.el* self) {
+		return self->__finish;
+	}
+	public static uint aek(_STL.el* self) {
+		return ((uint)((int)((uint)self->__finish - (uint)self->__start) / 120));
+	}
+	public static GAME.MIFManager.EditorAttachPoint* ael(_STL.el* self, uint __n) {
+		return (GAME.MIFManager.EditorAttachPoint*)((__n * 120)+(uint)self->__start);
+	}
+	public static GAME.MIFManager.EditorAttachPoint* bnt(_STL.el* self, uint __n) {
+		return (GAME.MIFManager.EditorAttachPoint*)((__n * 120)+(uint)self->__start);
+	}
+	public static _STL.el* aem(_STL.el* self, _STL.cv* __a) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static void aer(_STL.el* self) {
+		// This hands the list's whole used range, from start to finish, to aep.
+		aep(self, self->__start, self->__finish);
+	}
+	public static _STL.cv* aes(_STL.cv* self) {
+		return self;
+	}
+	public static void aet(_STL.cv* self) {
+	}
+	public static mem.cy* aeu(mem.cy* self) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static uint aev(_STL.en* self) {
+		return ((uint)((nint)((uint)self->__finish - (uint)self->__start) / 16));
+	}
+	public static GAME.Name* aew(_STL.en* self, uint __n) {
+		return (GAME.Name*)((__n * 16)+(uint)self->__start);
+	}
+	public static void aex(_STL.en* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
+		}
+	}
+	public static uint aey(_STL.eb* self) {
+		// Each CreateEntity entry takes 24 bytes.
+		return ((uint)((int)((uint)self->__finish - (uint)self->__start) / 24));
+	}
+	public static GAME.CreateEntity* aez(_STL.eb* self, uint __n) {
+		return (GAME.CreateEntity*)((__n * 24)+(uint)self->__start);
+	}
+	public static _STL.eb* afa(_STL.eb* self, _STL.du* __a) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static _STL.du* afd(_STL.du* self) {
+		return self;
+	}
+	public static void afe(_STL.du* self) {
+	}
+	public static GAME.FusedBone* afi(_STL.ed* self) {
+		return self->__start;
+	}
+	public static void afj(_STL.eo* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 76) * 76));
+		}
+	}
+	public static GAME.AttachedEntity* bnm(_STL.ef* self) {
+		return self->__start;
+	}
+	public static GAME.AttachedEntity* afl(_STL.ef* self) {
+		return self->__finish;
+	}
+	public static _STL.ef* afm(_STL.ef* self, _STL.ee* __a) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static void afn(_STL.ep* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
+		}
+	}
+	public static _STL.ee* afo(_STL.ee* self) {
+		return self;
+	}
+	public static void afp(_STL.ee* self) {
+	}
+	public static GAME.RigidBodyDescription* bno(_STL.eg* self) {
+		return self->__start;
+	}
+	public static GAME.RigidBodyDescription* afr(_STL.eg* self) {
+		return self->__finish;
+	}
+	public static _STL.eq* afs(_STL.eq* self, _STL.cw* __a) {
+		self->__start = null;
+		self->__finish = null;
+		// The allocator part sits 8 bytes into the object, where end-of-storage is kept, and it
+		// starts out null.
+		ahh((_STL.ez*)((byte*)self + 8), __a, 0);
+		return self;
+	}
+	public static void aft(_STL.eq* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			// Capacity is rounded down to whole 188-byte rigid-body entries before it is freed.
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 188) * 188));
+		}
+	}
+	public static GAME.JointDescription* bnq(_STL.ei* self) {
+		return self->__start;
+	}
+	public static _STL.er* afv(_STL.er* self, _STL.cx* __a) {
+		self->__start = null;
+		self->__finish = null;
+		ahm((_STL.fa*)((byte*)self + 8), __a, 0);
+		return self;
+	}
+	public static void afw(_STL.er* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 48) * 48));
+		}
+	}
+	public static GAME.MIFManager.EditorAttachPoint* bns(_STL.el* self) {
+		return self->__start;
+	}
+	public static _STL.eu* afy(_STL.eu* self, _STL.cv* __a) {
+		self->__start = null;
+		self->__finish = null;
+		ahs((_STL.fb*)((byte*)self + 8), __a, 0);
+		return self;
+	}
+	public static void afz(_STL.eu* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			// Capacity is rounded down to whole 120-byte attach-point entries before it is freed.
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 120) * 120));
+		}
+	}
+	public static GAME.Name* aga(_STL.en* self) {
+		return self->__start;
+	}
+	public static _STL.en* agb(_STL.en* self, _STL.em* __a) {
+		self->__start = null;
+		self->__finish = null;
+		self->__end_of_storage = null;
+		return self;
+	}
+	public static void agc(_STL.ev* self) {
+		var start = self->__start;
+		if ((start != null)) {
+			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
+		}
+	}
+	public static _STL.em* agd(_STL.em* self) {
+		return self;
+	}
+}
