@@ -536,7 +536,7 @@ internal unsafe partial class Module
         MIFManagerSetMode(&c->attachManager, mode);
     }
 
-    public unsafe static GAME.MIFManager* GetAttachManager(Viewer.ViewerBackend* c)
+    public unsafe static GAME.MIFManager* GetMIFManager(Viewer.ViewerBackend* c)
     {
         return &c->attachManager;
     }

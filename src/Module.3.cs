@@ -8,7 +8,7 @@ internal partial class Module
     {
         if(__p != null)
         {
-            bcs((void*)__p,(uint)__n * 96);
+            Deallocate((void*)__p,(uint)__n * 96);
         }
     }
     public static unsafe _STL.he** atr(_STL.gj* c)
@@ -30,14 +30,14 @@ internal partial class Module
     {
         if(__p != null)
         {
-            bcs((void*)__p,(uint)__n * 68);
+            Deallocate((void*)__p,(uint)__n * 68);
         }
     }
     public static unsafe void atx(_STL.gk* c, GAME.Vec3* __p, uint __n)
     {
         if(__p != null)
         {
-            bcs((void*)__p,(uint)__n * 12);
+            Deallocate((void*)__p,(uint)__n * 12);
         }
     }
     public static unsafe _STL.gz* aty(_STL.gz* c, _STL.gk* __a, GAME.Vec3* __p)
@@ -70,7 +70,7 @@ internal partial class Module
     {
         if(__p != null)
         {
-            bcs((void*)__p,(uint)__n * 92);
+            Deallocate((void*)__p,(uint)__n * 92);
         }
     }
     public static unsafe _STL.gb* ars(_STL.gb* c, _STL.gu* __x)
@@ -134,7 +134,7 @@ internal partial class Module
                 // link is read from the node itself.
                 aup(c,*((_STL.he**)((nint)__x + 12)));
                 __y = *((_STL.he**)((nint)__x + 8));
-                bcs((void*)__x,68u);
+                Deallocate((void*)__x,68u);
                 __x = __y;
             } while(__y != null);
         }
@@ -153,7 +153,7 @@ internal partial class Module
                 auq(c,*((_STL.gu**)((nint)__x + 12)));
                 __y = *((_STL.gu**)((nint)__x + 8));
                 aql((_STL.fz*)((nint)__x + 16));
-                bcs((void*)__x,92u);
+                Deallocate((void*)__x,92u);
                 __x = __y;
             } while(__y != null);
         }
@@ -179,12 +179,12 @@ internal partial class Module
     }
     public static unsafe _STL.gb* avb(_STL.go* c, _STL.gb* __result, int* __x)
     {
-        *((int*)__result) = awm((_STL.go*)c,__x);
+        *((int*)__result) = SoundTreeFind((_STL.go*)c,__x);
         return __result;
     }
     public static unsafe _STL.gc* avb(_STL.go* c, _STL.gc* __result, int* __x)
     {
-        *((int*)__result) = awm((_STL.go*)c,__x);
+        *((int*)__result) = SoundTreeFind((_STL.go*)c,__x);
         return __result;
     }
     /// <summary>
@@ -328,7 +328,7 @@ internal partial class Module
     }
     public static unsafe _STL.gb* avz(_STL.gb* c)
     {
-        *((int*)c) = bhk((int)(*((int*)c)));
+        *((int*)c) = TreeIncrement((int)(*((int*)c)));
         return c;
     }
     public static unsafe int* awa(_STL.hg* c, _STL.fz* __x)
@@ -374,7 +374,7 @@ internal partial class Module
     {
         if(__n != null)
         {
-            bcs((void*)__n,12u);
+            Deallocate((void*)__n,12u);
         }
     }
     public static unsafe bool aws(_STL.fh* c, uint* __x, uint* __y)
@@ -402,7 +402,7 @@ internal partial class Module
     {
         if(__p != null)
         {
-            bcs((void*)__p,(uint)__n * 12);
+            Deallocate((void*)__p,(uint)__n * 12);
         }
     }
     public static unsafe void axa(GAME.GraphicsSceneRenderer.RenderableEntry* __first, GAME.GraphicsSceneRenderer.RenderableEntry* __last, _STL.__false_type* __unnamed002)
@@ -650,11 +650,11 @@ internal partial class Module
         }
         return (void*)__entity;
     }
-    public static unsafe void ayo(GAME.ViewerEntity* c, bool viewAnimation)
+    public static unsafe void ViewerEntitySetViewAnimation(GAME.ViewerEntity* c, bool viewAnimation)
     {
         *(bool*)((nint)c + 353) = viewAnimation;
     }
-    public static unsafe void ayp(GAME.ViewerEntity* c, bool value)
+    public static unsafe void ViewerEntitySetFlag(GAME.ViewerEntity* c, bool value)
     {
         *(bool*)((nint)c + 312) = value;
     }
@@ -679,11 +679,11 @@ internal partial class Module
     {
         bfw((GAME.FFDGizmo*)((nint)c + 356),index,value);
     }
-    public static unsafe GAME.GraphicsMesh* ayy(GAME.ViewerEntity* c)
+    public static unsafe GAME.GraphicsMesh* ViewerEntityGetMesh(GAME.ViewerEntity* c)
     {
         return *((GAME.GraphicsMesh**)((nint)c + 316));
     }
-    public static unsafe GAME.GraphicsAnim* ayz(GAME.ViewerEntity* c)
+    public static unsafe GAME.GraphicsAnim* ViewerEntityGetAnim(GAME.ViewerEntity* c)
     {
         return *((GAME.GraphicsAnim**)((nint)c + 320));
     }
@@ -701,7 +701,7 @@ internal partial class Module
         }
         *((GAME.GraphicsAnim**)((nint)c + 320)) = animation;
     }
-    public static unsafe GAME.SkeletalPose* azb(GAME.ViewerEntity* c)
+    public static unsafe GAME.SkeletalPose* ViewerEntityGetPose(GAME.ViewerEntity* c)
     {
         return ((GAME.SkeletalPose*)((nint)c + 324));
     }
@@ -765,11 +765,11 @@ internal partial class Module
     /// </summary>
     public static unsafe int azq(GAME.ViewerEntityRenderInterface* c, GAME.Name* style, int generationId)
     {
-        return (int)bgj((GAME.GraphicsMesh*)ayy((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8)))));
+        return (int)bgj((GAME.GraphicsMesh*)ViewerEntityGetMesh((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8)))));
     }
     public static unsafe GAME.ABBox* azr(GAME.ViewerEntityRenderInterface* c)
     {
-        return bki((GAME.GraphicsMesh*)ayy((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8)))));
+        return bki((GAME.GraphicsMesh*)ViewerEntityGetMesh((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8)))));
     }
     /// <summary>
     /// Returns 0 when there is no mesh, when pass is outside the mesh's face-set count, when the
@@ -778,7 +778,7 @@ internal partial class Module
     /// </summary>
     public static unsafe int azs(GAME.ViewerEntityRenderInterface* c, int pass, GAME.Name* style, int generationId)
     {
-        GAME.GraphicsMesh* __renderable = ayy((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8))));
+        GAME.GraphicsMesh* __renderable = ViewerEntityGetMesh((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8))));
         if(__renderable != null && (uint)pass < bgj((GAME.GraphicsMesh*)__renderable))
         {
             GAME.GraphicsMesh.FaceSet* pfec = bgi((GAME.GraphicsMesh*)__renderable,(uint)pass);
@@ -800,7 +800,7 @@ internal partial class Module
     public static unsafe GAME.GraphicsShader2* azt(GAME.ViewerEntityRenderInterface* c, int pass, GAME.Name* renderStyle)
     {
         GAME.GraphicsShader2* __ptr;
-        GAME.GraphicsMesh* __renderable1 = ayy((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8))));
+        GAME.GraphicsMesh* __renderable1 = ViewerEntityGetMesh((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8))));
         // The mesh is fetched before this test, but it is only used when no shader is stored.
         if((__ptr = *((GAME.GraphicsShader2**)((nint)c + 4))) != null)
         {
@@ -843,12 +843,12 @@ internal partial class Module
         System.Windows.Forms.Application.Run(new Viewer.ViewerForm());
         return 0;
     }
-    public static unsafe _STL.ae* bag(_STL.ae* __first, _STL.ae* __last)
+    public static unsafe _STL.basic_string* bag(_STL.basic_string* __first, _STL.basic_string* __last)
     {
         _STL.ib __pred = default(_STL.ib);
-        return baj((_STL.ae*)__first,(_STL.ae*)__last,(_STL.ib)__pred);
+        return baj((_STL.basic_string*)__first,(_STL.basic_string*)__last,(_STL.ib)__pred);
     }
-    public static unsafe _STL.ib* bai(_STL.ib* c, _STL.ae* __unnamed000)
+    public static unsafe _STL.ib* bai(_STL.ib* c, _STL.basic_string* __unnamed000)
     {
         return c;
     }
@@ -856,21 +856,21 @@ internal partial class Module
     /// Returns the first of two neighbouring 12-byte elements with equal length (bdr) and equal
     /// contents (bdq), or __last when there is no such pair or the range is empty.
     /// </summary>
-    public static unsafe _STL.ae* baj(_STL.ae* __first, _STL.ae* __last, _STL.ib __binary_pred)
+    public static unsafe _STL.basic_string* baj(_STL.basic_string* __first, _STL.basic_string* __last, _STL.ib __binary_pred)
     {
         if(__first == __last)
         {
             return __last;
         }
-        _STL.ae* __next = (_STL.ae*)((nint)__first + 12);
+        _STL.basic_string* __next = (_STL.basic_string*)((nint)__first + 12);
         while(__next != __last)
         {
-            if((bdr((_STL.ae*)__first) == bdr((_STL.ae*)__next)) && (bdq(bdp((_STL.ae*)__first),bdp((_STL.ae*)__next),bdr((_STL.ae*)__first)) == 0))
+            if((StringSize((_STL.basic_string*)__first) == StringSize((_STL.basic_string*)__next)) && (CharTraitsCompare(StringData((_STL.basic_string*)__first),StringData((_STL.basic_string*)__next),StringSize((_STL.basic_string*)__first)) == 0))
             {
                 return __first;
             }
             __first = __next;
-            __next = (_STL.ae*)((nint)__next + 12);
+            __next = (_STL.basic_string*)((nint)__next + 12);
         }
         return __last;
     }
@@ -879,30 +879,30 @@ internal partial class Module
     /// returns one past the last element written. The first element is copied without a check, so
     /// the range must not be empty.
     /// </summary>
-    public static unsafe _STL.ae* bak(_STL.ae* __first, _STL.ae* __last, _STL.ae* __result, _STL.ib __binary_pred, _STL.forward_iterator_tag* __unnamed004)
+    public static unsafe _STL.basic_string* bak(_STL.basic_string* __first, _STL.basic_string* __last, _STL.basic_string* __result, _STL.ib __binary_pred, _STL.forward_iterator_tag* __unnamed004)
     {
         bcy(__result,__first);
-        __first = (_STL.ae*)((nint)__first + 12);
+        __first = (_STL.basic_string*)((nint)__first + 12);
         if(__first != __last)
         {
             do
             {
                 // Each element is compared with the last one written, not with its own predecessor
                 // in the source range.
-                bool __equal = (bdr((_STL.ae*)__result) == bdr((_STL.ae*)__first)) && (bdq(bdp((_STL.ae*)__result),bdp((_STL.ae*)__first),bdr((_STL.ae*)__result)) == 0);
+                bool __equal = (StringSize((_STL.basic_string*)__result) == StringSize((_STL.basic_string*)__first)) && (CharTraitsCompare(StringData((_STL.basic_string*)__result),StringData((_STL.basic_string*)__first),StringSize((_STL.basic_string*)__result)) == 0);
                 if(!__equal)
                 {
-                    __result = (_STL.ae*)((nint)__result + 12);
+                    __result = (_STL.basic_string*)((nint)__result + 12);
                     bcy(__result,__first);
                 }
-                __first = (_STL.ae*)((nint)__first + 12);
+                __first = (_STL.basic_string*)((nint)__first + 12);
             } while(__first != __last);
         }
-        return (_STL.ae*)((nint)__result + 12);
+        return (_STL.basic_string*)((nint)__result + 12);
     }
-    public static unsafe bool bal(_STL.ib* c, _STL.ae* __x, _STL.ae* __y)
+    public static unsafe bool bal(_STL.ib* c, _STL.basic_string* __x, _STL.basic_string* __y)
     {
-        return aij((_STL.ae*)__x,(_STL.ae*)__y);
+        return StringEquals((_STL.basic_string*)__x,(_STL.basic_string*)__y);
     }
     public static void bao()
     {
@@ -999,7 +999,7 @@ internal partial class Module
         GAME.Entity** __cur = *(GAME.Entity***)c;
         if(__cur != null)
         {
-            bcs((void*)__cur,(uint)((*((nint*)((nint)c + 8)) - (nint)__cur) >> 2 << 2));
+            Deallocate((void*)__cur,(uint)((*((nint*)((nint)c + 8)) - (nint)__cur) >> 2 << 2));
         }
     }
     public static unsafe void bbi(_STL.ig* c, GAME.Entity** __s, GAME.Entity** __f, GAME.Entity** __e)
@@ -1012,7 +1012,7 @@ internal partial class Module
     {
         if(__p != null)
         {
-            bcs((void*)__p,(uint)__n << 2);
+            Deallocate((void*)__p,(uint)__n << 2);
         }
     }
     public static unsafe void bbm(GAME.Entity** __p, GAME.Entity** __val)

@@ -27,7 +27,7 @@ internal unsafe partial class Module {
 		if ((start != null)) {
 			// Freeing passes the full capacity in bytes, rounded down to whole 4-byte elements,
 			// not the used size. A list that never allocated has a null start and is skipped.
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 4) << 2));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 4) << 2));
 		}
 	}
 	public static mem.az* xs(mem.az* self) {
@@ -36,17 +36,17 @@ internal unsafe partial class Module {
 		self->__end_of_storage = null;
 		return self;
 	}
-	public static _STL.ae* xt(_STL.bl* self) {
+	public static _STL.basic_string* xt(_STL.bl* self) {
 		return self->__start;
 	}
-	public static _STL.ae* xu(_STL.bl* self) {
+	public static _STL.basic_string* xu(_STL.bl* self) {
 		return self->__finish;
 	}
 	public static uint xv(_STL.bl* self) {
 		return ((uint)((nint)((uint)self->__finish - (uint)self->__start) / 12));
 	}
-	public static _STL.ae* xw(_STL.bl* self, uint __n) {
-		return (_STL.ae*)((__n * 12)+(uint)self->__start);
+	public static _STL.basic_string* xw(_STL.bl* self, uint __n) {
+		return (_STL.basic_string*)((__n * 12)+(uint)self->__start);
 	}
 	public static _STL.bi* xy(_STL.bj* self, _STL.bi* other) {
 		return other;
@@ -65,7 +65,7 @@ internal unsafe partial class Module {
 		// A request for zero elements allocates nothing. start, finish and end all stay null, so
 		// later frees skip the buffer.
 		if ((__n != 0)) {
-			storage = bcr((__n << 2));
+			storage = Allocate((__n << 2));
 		} else {
 			storage = null;
 		}
@@ -77,7 +77,7 @@ internal unsafe partial class Module {
 	public static void yb(_STL.bu* self) {
 		var start = self->__start;
 		if ((start != null)) {
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 4) << 2));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 4) << 2));
 		}
 	}
 	public static void yc(_STL.bi* self) {
@@ -93,7 +93,7 @@ internal unsafe partial class Module {
 		if ((start != null)) {
 			// Elements here are 12 bytes. Capacity is rounded down to a whole number of elements
 			// before it is freed.
-			bcs(start, (uint)((nint)((uint)self->__end_of_storage - (uint)start) / 12 * 12));
+			Deallocate(start, (uint)((nint)((uint)self->__end_of_storage - (uint)start) / 12 * 12));
 		}
 	}
 	public static _STL.bk* yf(_STL.bk* self) {
@@ -113,7 +113,7 @@ internal unsafe partial class Module {
 	/// </summary>
 	public static void yl(_STL.bi* self, uint* __p, uint __n) {
 		if ((__p != null)) {
-			bcs(__p, (__n << 2));
+			Deallocate(__p, (__n << 2));
 		}
 	}
 	public static _STL.bz* ym(_STL.bz* self, _STL.bi* __a, uint* __p) {
@@ -129,19 +129,19 @@ internal unsafe partial class Module {
 	/// <summary>
 	/// The size handed to bcs is n times 12 bytes, and a null pointer is skipped.
 	/// </summary>
-	public static void yo(_STL.bk* self, _STL.ae* __p, uint __n) {
+	public static void yo(_STL.bk* self, _STL.basic_string* __p, uint __n) {
 		if ((__p != null)) {
-			bcs(__p, (__n * 12));
+			Deallocate(__p, (__n * 12));
 		}
 	}
-	public static _STL.ca* yp(_STL.ca* self, _STL.bk* __a, _STL.ae* __p) {
+	public static _STL.ca* yp(_STL.ca* self, _STL.bk* __a, _STL.basic_string* __p) {
 		self->__start = __p;
 		return self;
 	}
 	public static _STL.bk* yf(_STL.bk* self, _STL.bk* __unnamed000) {
 		return self;
 	}
-	public static void yq(_STL.ae* __first, _STL.ae* __last) {
+	public static void yq(_STL.basic_string* __first, _STL.basic_string* __last) {
 		if ((__first != __last)) {
 			// The recursion limit is twice floor(log2(n)): for 100 elements of 12 bytes the loop
 			// runs 6 times and the depth passed on is 12. The loop needs count of at least 1,
@@ -173,14 +173,14 @@ internal unsafe partial class Module {
 	}
 	public static void ys(uint* __first, uint* __last) {
 	}
-	public static void yt(_STL.ae* __first, _STL.ae* __last) {
+	public static void yt(_STL.basic_string* __first, _STL.basic_string* __last) {
 		// This calls bcw on each 12-byte element from first up to but not including last. An empty
 		// range does nothing.
 		var current = __first;
 		if (((nint)((uint)__last - (uint)__first) != 0)) {
 			do {
-				bcw(current);
-				current = (_STL.ae*)((uint)current+12);
+				StringDestruct(current);
+				current = (_STL.basic_string*)((uint)current+12);
 			} while (((nint)((uint)__last - (uint)current) != 0));
 		}
 	}
@@ -198,15 +198,15 @@ internal unsafe partial class Module {
 		}
 		return result;
 	}
-	public static _STL.cd* yw(_STL.cd* self, _STL.ae* __unnamed000) {
+	public static _STL.cd* yw(_STL.cd* self, _STL.basic_string* __unnamed000) {
 		return self;
 	}
-	public static void yy(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+	public static void yy(_STL.basic_string* __first, _STL.basic_string* __last, _STL.cd __comp) {
 		// Ranges longer than 16 elements of 12 bytes get a guarded insertion sort on the first 16
 		// (192 bytes) and an unguarded one on the rest. The earlier partitioning pass must already
 		// have placed a sentinel no greater than any later element in that first block.
 		if (!(((nint)((uint)__last - (uint)__first) / 12 <= 16))) {
-			var middle = (_STL.ae*)((uint)__first+192);
+			var middle = (_STL.basic_string*)((uint)__first+192);
 			zg(__first, middle, __comp);
 			zh(middle, __last, __comp);
 		} else {
@@ -225,41 +225,41 @@ internal unsafe partial class Module {
 	}
 	public static void za(uint* __first, uint* __last, uint* __unnamed002) {
 	}
-	public static void zb(_STL.ae* __first, _STL.ae* __last, _STL.ae* __unnamed002) {
+	public static void zb(_STL.basic_string* __first, _STL.basic_string* __last, _STL.basic_string* __unnamed002) {
 		var current = __first;
 		if (((nint)((uint)__last - (uint)__first) != 0)) {
 			do {
-				bcw(current);
-				current = (_STL.ae*)((uint)current+12);
+				StringDestruct(current);
+				current = (_STL.basic_string*)((uint)current+12);
 			} while (((nint)((uint)__last - (uint)current) != 0));
 		}
 	}
-	public static void zd(_STL.ae* __first, _STL.ae* __middle, _STL.ae* __last, _STL.cd __comp) {
+	public static void zd(_STL.basic_string* __first, _STL.basic_string* __middle, _STL.basic_string* __last, _STL.cd __comp) {
 		zn(__first, __middle, __last, 0, __comp);
 	}
 	/// <summary>
 	/// This returns the median of the three elements under the comparer used by the sort, and it
 	/// picks the pivot. On ties the later branches decide, so with a == b &lt; c the result is a.
 	/// </summary>
-	public static _STL.ae* ze(_STL.ae* __a, _STL.ae* __b, _STL.ae* __c, _STL.cd __comp) {
-		if ((bcv(bcu(__a), bct(__a), bcu(__b), bct(__b)) < 0)) {
-			if ((bcv(bcu(__b), bct(__b), bcu(__c), bct(__c)) < 0)) {
+	public static _STL.basic_string* ze(_STL.basic_string* __a, _STL.basic_string* __b, _STL.basic_string* __c, _STL.cd __comp) {
+		if ((bcv(StringData(__a), bct(__a), StringData(__b), bct(__b)) < 0)) {
+			if ((bcv(StringData(__b), bct(__b), StringData(__c), bct(__c)) < 0)) {
 				return __b;
 			}
-			if ((bcv(bcu(__a), bct(__a), bcu(__c), bct(__c)) < 0)) {
+			if ((bcv(StringData(__a), bct(__a), StringData(__c), bct(__c)) < 0)) {
 				return __c;
 			}
 			return __a;
 		}
-		if ((bcv(bcu(__a), bct(__a), bcu(__c), bct(__c)) < 0)) {
+		if ((bcv(StringData(__a), bct(__a), StringData(__c), bct(__c)) < 0)) {
 			return __a;
 		}
-		if ((bcv(bcu(__b), bct(__b), bcu(__c), bct(__c)) < 0)) {
+		if ((bcv(StringData(__b), bct(__b), StringData(__c), bct(__c)) < 0)) {
 			return __c;
 		}
 		return __b;
 	}
-	public static void zh(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+	public static void zh(_STL.basic_string* __first, _STL.basic_string* __last, _STL.cd __comp) {
 		zq(__first, __last, 0, __comp);
 	}
 	public static uint* zj(uint* __first, uint* __last, uint* __result, _STL.__true_type* __unnamed003) {
@@ -274,58 +274,58 @@ internal unsafe partial class Module {
 	}
 	public static void zk(uint* __unnamed000, uint* __unnamed001, _STL.__true_type* __unnamed002) {
 	}
-	public static void zl(_STL.ae* __first, _STL.ae* __last, _STL.__false_type* __unnamed002) {
+	public static void zl(_STL.basic_string* __first, _STL.basic_string* __last, _STL.__false_type* __unnamed002) {
 		if (((nint)((uint)__last - (uint)__first) != 0)) {
 			do {
-				bcw(__first);
-				__first = (_STL.ae*)((uint)__first+12);
+				StringDestruct(__first);
+				__first = (_STL.basic_string*)((uint)__first+12);
 			} while (((nint)((uint)__last - (uint)__first) != 0));
 		}
 	}
-	public static bool zm(_STL.cd* self, _STL.ae* __x, _STL.ae* __y) {
-		return (bcv(bcu(__x), bct(__x), bcu(__y), bct(__y)) < 0);
+	public static bool zm(_STL.cd* self, _STL.basic_string* __x, _STL.basic_string* __y) {
+		return (bcv(StringData(__x), bct(__x), StringData(__y), bct(__y)) < 0);
 	}
-	public static void zo(_STL.ae* __i1, _STL.ae* __i2) {
+	public static void zo(_STL.basic_string* __i1, _STL.basic_string* __i2) {
 		bcx(__i1, __i2);
 	}
-	public static void zr(_STL.ae* __pointer) {
-		bcw(__pointer);
+	public static void zr(_STL.basic_string* __pointer) {
+		StringDestruct(__pointer);
 	}
-	public static bool zs(_STL.ae* __x, _STL.ae* __y) {
-		return (bcv(bcu(__x), bct(__x), bcu(__y), bct(__y)) < 0);
+	public static bool zs(_STL.basic_string* __x, _STL.basic_string* __y) {
+		return (bcv(StringData(__x), bct(__x), StringData(__y), bct(__y)) < 0);
 	}
 	/// <summary>
 	/// This always calls bcw on the element. The memory itself is released only when bit 0 of flags
 	/// is set, and the same pointer is returned either way.
 	/// </summary>
-	public static void* zt(_STL.ae* self, uint flags) {
-		bcw(self);
+	public static void* zt(_STL.basic_string* self, uint flags) {
+		StringDestruct(self);
 		if (((flags & 1)!= 0)) {
 			delete(self);
 		}
 		return self;
 	}
-	public static void zu(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+	public static void zu(_STL.basic_string* __first, _STL.basic_string* __last, _STL.cd __comp) {
 		aab(__first, __last, __comp, 0, 0);
 	}
-	public static void zw(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+	public static void zw(_STL.basic_string* __first, _STL.basic_string* __last, _STL.cd __comp) {
 		// Each pass moves the largest remaining element to the back and shrinks the range by one
 		// 12-byte element. A range of 0 or 1 elements is already sorted and is left as it is.
 		if (((nint)((uint)__last - (uint)__first) / 12 > 1)) {
 			// This holds the byte length as a pointer-typed counter. It drops by 12 each pass in
 			// step with last, so the loop stops once a single element remains.
-			var remaining = ((_STL.ae*)((nint)((uint)__last - (uint)__first)));
+			var remaining = ((_STL.basic_string*)((nint)((uint)__last - (uint)__first)));
 			do {
 				aad(__first, __last, __comp);
-				__last = (_STL.ae*)((uint)__last-12);
-				remaining = (_STL.ae*)((uint)remaining-12);
+				__last = (_STL.basic_string*)((uint)__last-12);
+				remaining = (_STL.basic_string*)((uint)remaining-12);
 			} while (((nint)((uint)remaining / 12) > 1));
 		}
 	}
-	public static void zx(_STL.ae* __x, _STL.ae* __y) {
+	public static void zx(_STL.basic_string* __x, _STL.basic_string* __y) {
 		bcx(__x, __y);
 	}
-	public static void aad(_STL.ae* __first, _STL.ae* __last, _STL.cd __comp) {
+	public static void aad(_STL.basic_string* __first, _STL.basic_string* __last, _STL.cd __comp) {
 		aah(__first, __last, 0, __comp);
 	}
 	/// <summary>
@@ -333,15 +333,15 @@ internal unsafe partial class Module {
 	/// keeps overlapping ranges correct when the destination lies after the source. offset is the
 	/// constant byte distance from each destination element to its source.
 	/// </summary>
-	public static _STL.ae* aaj(_STL.ae* __first, _STL.ae* __last, _STL.ae* __result, _STL.__false_type* __unnamed003) {
+	public static _STL.basic_string* aaj(_STL.basic_string* __first, _STL.basic_string* __last, _STL.basic_string* __result, _STL.__false_type* __unnamed003) {
 		var current = __result;
 		// An empty or reversed range copies nothing and returns result unchanged.
 		if (((__last-__first) > 0)) {
-			var offset = (_STL.ae*)((nint)((uint)__last - (uint)__result));
+			var offset = (_STL.basic_string*)((nint)((uint)__last - (uint)__result));
 			var count = ((uint)(__last-__first));
 			do {
-				current = (_STL.ae*)((uint)current-12);
-				bcy(current, (_STL.ae*)((uint)offset+(uint)current));
+				current = (_STL.basic_string*)((uint)current-12);
+				bcy(current, (_STL.basic_string*)((uint)offset+(uint)current));
 				--count;
 			} while ((count != 0));
 		}
@@ -351,12 +351,12 @@ internal unsafe partial class Module {
 	/// This is the same backward copy written with plain pointers. It returns the start of the
 	/// filled destination range.
 	/// </summary>
-	public static _STL.ae* aak(_STL.ae* __first, _STL.ae* __last, _STL.ae* __result, _STL.random_access_iterator_tag* __unnamed003, int* __unnamed004) {
+	public static _STL.basic_string* aak(_STL.basic_string* __first, _STL.basic_string* __last, _STL.basic_string* __result, _STL.random_access_iterator_tag* __unnamed003, int* __unnamed004) {
 		if (((__last-__first) > 0)) {
 			var count = ((uint)(__last-__first));
 			do {
-				__last = (_STL.ae*)((uint)__last-12);
-				__result = (_STL.ae*)((uint)__result-12);
+				__last = (_STL.basic_string*)((uint)__last-12);
+				__result = (_STL.basic_string*)((uint)__result-12);
 				bcy(__result, __last);
 				--count;
 			} while ((count != 0));
@@ -453,27 +453,27 @@ internal unsafe partial class Module {
 		if ((start != null)) {
 			// Elements here are 16 bytes. The capacity is rounded down to a multiple of 16 by the
 			// shift pair.
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
 		}
 	}
 	public static mem.cz* abd(mem.cz* self, mem.cz* other) {
 		aic((_STL.ef*)self, (_STL.ef*)other);
 		return self;
 	}
-	public static int abg(GAME.MIFManager* self) {
+	public static int MIFManagerGetNumAttachPoints(GAME.MIFManager* self) {
 		var attachPoints = (_STL.el*)((byte*)self + 60);
 		// Attach points live in a list 60 bytes into the manager, with each entry 120 bytes. A
 		// list that never allocated has null bounds and yields 0.
 		return (int)((int)((uint)attachPoints->__finish - (uint)attachPoints->__start) / 120);
 	}
-	public static GAME.AttachPoint* abh(GAME.MIFManager* self, uint index) {
+	public static GAME.AttachPoint* MIFManagerGetAttachPoint(GAME.MIFManager* self, uint index) {
 		var attachPoints = (_STL.el*)((byte*)self + 60);
 		var count = (uint)((int)((uint)attachPoints->__finish - (uint)attachPoints->__start) / 120);
 		// An index at or past the count returns null instead of reading out of bounds. The result
 		// points 4 bytes into the entry, past the leading byte that acl copies separately.
 		return ((index >= count) ? null : (GAME.AttachPoint*)((byte*)attachPoints->__start + index * 120 + 4));
 	}
-	public static int abi(GAME.MIFManager* self) {
+	public static int MIFManagerGetSelectedAttachPointIndex(GAME.MIFManager* self) {
 		// This reads and writes the int field 72 bytes into the manager, which abj also sets.
 		return *(int*)((byte*)self + 72);
 	}
@@ -481,11 +481,11 @@ internal unsafe partial class Module {
 		*(int*)((byte*)self + 72) = value;
 	}
 	public static GAME.AttachedEntity* abn(GAME.AttachedEntity* self) {
-		bcz((_STL.ae*)self);
+		bcz((_STL.basic_string*)self);
 		return self;
 	}
 	public static void abo(GAME.AttachedEntity* self) {
-		bcw((_STL.ae*)self);
+		StringDestruct((_STL.basic_string*)self);
 	}
 	public static GAME.MIFManager.EditorAttachPoint* abt(GAME.MIFManager.EditorAttachPoint* self) {
 		abv((GAME.AttachPoint*)((byte*)self + 4));
@@ -500,7 +500,7 @@ internal unsafe partial class Module {
 	public static GAME.Ray* aca(GAME.Ray* self) {
 		return self;
 	}
-	public static void ace(GAME.MIFManager* self, int mode) {
+	public static void MIFManagerSetMode(GAME.MIFManager* self, int mode) {
 		// The transform gizmo sits 80 bytes into the manager, and the mode is passed on to it
 		// unchanged.
 		bdk((GAME.TransformGizmo*)((byte*)self + 80), mode);
@@ -521,28 +521,28 @@ internal unsafe partial class Module {
 		adu((_STL.eg*)((byte*)self + 228));
 		aef((_STL.ei*)((byte*)self + 240));
 	}
-	public static uint act(GAME.MIFManager* self) {
+	public static uint get_size(GAME.MIFManager* self) {
 		var rigidBodies = (_STL.eg*)((byte*)self + 228);
 		// Each rigid-body description takes 188 bytes, so a 376-byte span counts as 2.
 		return ((uint)((int)((uint)rigidBodies->__finish - (uint)rigidBodies->__start) / 188));
 	}
-	public static GAME.RigidBodyDescription* acu(GAME.MIFManager* self, uint __unnamed000) {
+	public static GAME.RigidBodyDescription* GetRigidBodyDescription(GAME.MIFManager* self, uint __unnamed000) {
 		var rigidBodies = (_STL.eg*)((byte*)self + 228);
-		// The index is not checked against the count. Callers must keep it below act().
+		// The index is not checked against the count. Callers must keep it below get_size().
 		return (GAME.RigidBodyDescription*)((__unnamed000 * 188)+(uint)rigidBodies->__start);
 	}
 	public static GAME.RigidBodyDescription* bnk(GAME.MIFManager* self, uint __unnamed000) {
 		var rigidBodies = (_STL.eg*)((byte*)self + 228);
 		return (GAME.RigidBodyDescription*)((__unnamed000 * 188)+(uint)rigidBodies->__start);
 	}
-	public static uint acv(GAME.MIFManager* self) {
+	public static uint GetJointCount(GAME.MIFManager* self) {
 		var joints = (_STL.ei*)((byte*)self + 240);
 		// Each joint description takes 48 bytes. An empty list has equal bounds and gives 0.
 		return ((uint)((int)((uint)joints->__finish - (uint)joints->__start) / 48));
 	}
-	public static GAME.JointDescription* acw(GAME.MIFManager* self, uint __unnamed000) {
+	public static GAME.JointDescription* GetJointDescription(GAME.MIFManager* self, uint __unnamed000) {
 		var joints = (_STL.ei*)((byte*)self + 240);
-		// This has no bounds check. The index must be below acv().
+		// This has no bounds check. The index must be below GetJointCount().
 		return (GAME.JointDescription*)((__unnamed000 * 48)+(uint)joints->__start);
 	}
 	public static GAME.JointDescription* bnl(GAME.MIFManager* self, uint __unnamed000) {
@@ -622,7 +622,7 @@ internal unsafe partial class Module {
 	public static void aec(_STL.ei* self) {
 		var start = self->__start;
 		if ((start != null)) {
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 48) * 48));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 48) * 48));
 		}
 	}
 	public static _STL.cx* aeg(_STL.cx* self) {
@@ -675,7 +675,7 @@ internal unsafe partial class Module {
 	public static void aex(_STL.en* self) {
 		var start = self->__start;
 		if ((start != null)) {
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
 		}
 	}
 	public static uint aey(_STL.eb* self) {
@@ -702,7 +702,7 @@ internal unsafe partial class Module {
 	public static void afj(_STL.eo* self) {
 		var start = self->__start;
 		if ((start != null)) {
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 76) * 76));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 76) * 76));
 		}
 	}
 	public static GAME.AttachedEntity* bnm(_STL.ef* self) {
@@ -720,7 +720,7 @@ internal unsafe partial class Module {
 	public static void afn(_STL.ep* self) {
 		var start = self->__start;
 		if ((start != null)) {
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
 		}
 	}
 	public static _STL.ee* afo(_STL.ee* self) {
@@ -746,7 +746,7 @@ internal unsafe partial class Module {
 		var start = self->__start;
 		if ((start != null)) {
 			// Capacity is rounded down to whole 188-byte rigid-body entries before it is freed.
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 188) * 188));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 188) * 188));
 		}
 	}
 	public static GAME.JointDescription* bnq(_STL.ei* self) {
@@ -761,7 +761,7 @@ internal unsafe partial class Module {
 	public static void afw(_STL.er* self) {
 		var start = self->__start;
 		if ((start != null)) {
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 48) * 48));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 48) * 48));
 		}
 	}
 	public static GAME.MIFManager.EditorAttachPoint* bns(_STL.el* self) {
@@ -777,7 +777,7 @@ internal unsafe partial class Module {
 		var start = self->__start;
 		if ((start != null)) {
 			// Capacity is rounded down to whole 120-byte attach-point entries before it is freed.
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 120) * 120));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start) / 120) * 120));
 		}
 	}
 	public static GAME.Name* aga(_STL.en* self) {
@@ -792,7 +792,7 @@ internal unsafe partial class Module {
 	public static void agc(_STL.ev* self) {
 		var start = self->__start;
 		if ((start != null)) {
-			bcs(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
+			Deallocate(start, ((uint)((nint)((uint)self->__end_of_storage - (uint)start)>>4) << 4));
 		}
 	}
 	public static _STL.em* agd(_STL.em* self) {

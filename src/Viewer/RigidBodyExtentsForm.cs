@@ -6,11 +6,11 @@ namespace Viewer {
 	public partial class RigidBodyExtentsForm : System.Windows.Forms.Form {
 		/// <summary>
 		/// Owned by the caller. Every edit writes straight into the rigid body descriptions held by
-		/// fMIFManager_P, with no copy or undo.
+		/// the backend's MIF manager, with no copy or undo.
 		/// </summary>
 		unsafe ViewerBackend* backend;
 		/// <summary>
-		/// This is the index into both fMIFManager_P and RigidBodyListBox. A value of -1 means no
+		/// This is the index into both the backend's MIF manager and RigidBodyListBox. A value of -1 means no
 		/// body is selected, and every change handler then does nothing.
 		/// </summary>
 		int currentRigidBody;
@@ -57,7 +57,7 @@ namespace Viewer {
 		/// if an extent lies outside its Minimum..Maximum.
 		/// </summary>
 		unsafe private void UpdateExtentsBoxes() {
-			GAME.RigidBodyDescription* rb = Module.get_Item(backend->fMIFManager_P, (uint)currentRigidBody);
+			GAME.RigidBodyDescription* rb = Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody);
 			DensityBox.Text = Convert.ToString(rb->fDensity);
 			
 			ExtentsXUpDown.Value = Convert.ToDecimal(rb->fExtents.x);
@@ -82,24 +82,24 @@ namespace Viewer {
 		unsafe private void FillRigidBodyListBox() {
 			RigidBodyListBox.Items.Clear();
 			
-			GAME.MIFManager* m = backend->fMIFManager_P;
+			GAME.MIFManager* m = Module.GetMIFManager(backend);
 
 			// Row i of the list box is body i of the manager. The handlers rely on this one-to-one
 			// order.
 			for (uint i = 0; i < Module.get_size(m); i++) {
 				String val;
 
-				val = new String(Module.c_str(&Module.get_Item(m, i)->fFromName)) + " -> " + new String(Module.c_str(&Module.get_Item(m, i)->fToName));
+				val = new String(Module.StringData(&Module.GetRigidBodyDescription(m, i)->fFromName)) + " -> " + new String(Module.StringData(&Module.GetRigidBodyDescription(m, i)->fToName));
 
 				RigidBodyListBox.Items.Add(val);
 			}
 		}
 
 		unsafe private void RigidBodyListBox_SelectedIndexChanged(object sender, System.EventArgs e) {
-			GAME.MIFManager* m = backend->fMIFManager_P;
+			GAME.MIFManager* m = Module.GetMIFManager(backend);
 			//set edit to false
 			if (currentRigidBody != -1) {
-				Module.get_Item(m, (uint)currentRigidBody)->fEdit = false;
+				Module.GetRigidBodyDescription(m, (uint)currentRigidBody)->fEdit = false;
 			}
 
 			// An index of -1 (no selection) changes no fields.
@@ -107,7 +107,7 @@ namespace Viewer {
 				// This is updated before the controls are filled, so the handlers they fire write
 				// to the new body and not the old one.
 				currentRigidBody = RigidBodyListBox.SelectedIndex;
-				GAME.RigidBodyDescription* rb = Module.get_Item(m, (uint)currentRigidBody);
+				GAME.RigidBodyDescription* rb = Module.GetRigidBodyDescription(m, (uint)currentRigidBody);
 				rb->fEdit = true;
 
 				UpdateExtentsBoxes();
@@ -123,14 +123,14 @@ namespace Viewer {
 
 		unsafe private void CollidesCheckBox_CheckedChanged(object sender, System.EventArgs e) {
 			if (currentRigidBody != -1) {
-				Module.get_Item(backend->fMIFManager_P, (uint)currentRigidBody)->fCollides = CollidesCheckBox.Checked;
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fCollides = CollidesCheckBox.Checked;
 			}
 		}
 
 		unsafe private void RigidBodyExtentsForm_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 			//set edit to false
 			if (currentRigidBody != -1) {
-				Module.get_Item(backend->fMIFManager_P, (uint)currentRigidBody)->fEdit = false;
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fEdit = false;
 			}
 		}
 
@@ -140,14 +140,14 @@ namespace Viewer {
 				// Text that does not parse in the current culture, such as an empty or half-typed
 				// value, is skipped, and the body keeps its last density.
 				if (float.TryParse(DensityBox.Text, out density)) {
-					Module.get_Item(backend->fMIFManager_P, (uint)currentRigidBody)->fDensity = density;
+					Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fDensity = density;
 				}
 			}
 		}
 
 		unsafe private void FallSoundCheckBox_CheckedChanged(object sender, System.EventArgs e) {
 			if (currentRigidBody != -1) {
-				Module.get_Item(backend->fMIFManager_P, (uint)currentRigidBody)->fShowFallSound = FallSoundCheckBox.Checked;
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fShowFallSound = FallSoundCheckBox.Checked;
 			}
 		}
 
@@ -155,21 +155,21 @@ namespace Viewer {
 			if (currentRigidBody != -1) {
 				Decimal val = ExtentsXUpDown.Value;
 
-				Module.get_Item(backend->fMIFManager_P, (uint)currentRigidBody)->fExtents.x = Convert.ToSingle(val);
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.x = Convert.ToSingle(val);
 			}
 		}
 
 		unsafe private void ExtentsYUpDown_ValueChanged(object sender, System.EventArgs e) {
 			if (currentRigidBody != -1) {
 				Decimal val = ExtentsYUpDown.Value;
-				Module.get_Item(backend->fMIFManager_P, (uint)currentRigidBody)->fExtents.y = Convert.ToSingle(val);
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.y = Convert.ToSingle(val);
 			}
 		}
 
 		unsafe private void ExtentsZUpDown_ValueChanged(object sender, System.EventArgs e) {
 			if (currentRigidBody != -1) {
 				Decimal val = ExtentsZUpDown.Value;
-				Module.get_Item(backend->fMIFManager_P, (uint)currentRigidBody)->fExtents.z = Convert.ToSingle(val);
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.z = Convert.ToSingle(val);
 			}
 		}
 	}
