@@ -1,0 +1,458 @@
+// Stand-in for the C++ runtime and the STLport library that were linked into the program:
+// operator new/delete, memmove, floor, and the basic_string, vector, sort, rb-tree (the sound
+// map) and hashtable pieces the first commit calls but does not hold. Written from its callers
+// in src/: the types keep the 32-bit layouts the code walks (4-byte pointers, 12-byte vectors and
+// strings, 92-byte sound map nodes) and carry only the fields the callers use.
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
+using _STL;
+using static System.Runtime.InteropServices.LayoutKind;
+using EditorAttachPoint = GAME.MIFManager.EditorAttachPoint;
+
+namespace _STL {
+	// Tags, allocators and function objects: empty.
+	public struct __true_type {} public struct __false_type {} public struct random_access_iterator_tag {} public struct forward_iterator_tag {}
+	public struct bi {} public struct bk {} public struct cd {} public struct cv {} public struct cw {} public struct cx {} public struct du {}
+	public struct ee {} public struct em {} public struct fh {} public struct fj {} public struct fp {} public struct gk {} public struct gm {}
+	public struct gn {} public struct hc {} public struct hd {} public struct hf {} public struct hg {} public struct hj {} public struct hm {}
+	public struct ho {} public struct ib {} public struct ih {} public struct hash_uint {} public struct bool_allocator {} public struct PairAllocator {}
+	public struct CharAllocator {} public struct RenderableEntryAllocator {} public struct Vec3Allocator {}
+
+	// basic_string<char>: the buffer always holds a terminating 0 after the characters.
+	public unsafe struct basic_string { public sbyte* _M_start, _M_finish, _M_end_of_storage; }
+
+	// Vectors {start, finish, end of storage}, typed by element.
+	public unsafe struct bj { public uint* __start, __finish, __end_of_storage; }
+	public unsafe struct bu { public uint* __start, __finish, __end_of_storage; }
+	public unsafe struct bl { public basic_string* __start, __finish, __end_of_storage; }
+	public unsafe struct bv { public basic_string* __start, __finish, __end_of_storage; }
+	public unsafe struct ef { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
+	public unsafe struct ep { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
+	public unsafe struct ed { public GAME.FusedBone* __start, __finish, __end_of_storage; }
+	public unsafe struct eo { public GAME.FusedBone* __start, __finish, __end_of_storage; }
+	public unsafe struct eg { public GAME.RigidBodyDescription* __start, __finish, __end_of_storage; }
+	public unsafe struct eq { public GAME.RigidBodyDescription* __start, __finish, __end_of_storage; }
+	public unsafe struct ei { public GAME.JointDescription* __start, __finish, __end_of_storage; }
+	public unsafe struct er { public GAME.JointDescription* __start, __finish, __end_of_storage; }
+	public unsafe struct el { public EditorAttachPoint* __start, __finish, __end_of_storage; }
+	public unsafe struct eu { public EditorAttachPoint* __start, __finish, __end_of_storage; }
+	public unsafe struct en { public GAME.Name* __start, __finish, __end_of_storage; }
+	public unsafe struct ev { public GAME.Name* __start, __finish, __end_of_storage; }
+	public unsafe struct eb { public GAME.CreateEntity* __start, __finish, __end_of_storage; }
+	public unsafe struct fg { public ff** __start, __finish, __end_of_storage; }
+	[StructLayout(Explicit, Size = 12)] public struct ig {}
+	[StructLayout(Explicit, Size = 12)] public struct ij {}
+	[StructLayout(Explicit, Size = 12)] public struct TileVector {}
+	public unsafe struct ObjectVector { public GAME.Object** start, finish, endOfStorage; }
+	public unsafe struct Vec3Vector { public GAME.Vec3* start, finish, endOfStorage; }
+	public unsafe struct Vec3VectorBase { public GAME.Vec3* start, finish; public Vec3AllocProxy endOfStorage; }
+	public unsafe struct RenderableEntryVectorBase { public void* start, finish, endOfStorage; }
+	public unsafe struct RenderableEntryVectorVal { public void* start, finish, endOfStorage; }
+	public unsafe struct TriMeshVectorBase { public void* start, finish, endOfStorage; }
+	public unsafe struct TriMeshVectorVal { public void* start, finish, endOfStorage; }
+
+	// Allocator proxies (a vector's end of storage) and node holders: one pointer.
+	public unsafe struct bz { public uint* _M_data; }
+	public unsafe struct ca { public basic_string* __start; }
+	public unsafe struct ez { public GAME.RigidBodyDescription* _M_data; }
+	public unsafe struct fa { public GAME.JointDescription* _M_data; }
+	public unsafe struct fb { public EditorAttachPoint* _M_data; }
+	public unsafe struct gz { public GAME.Vec3* _M_data; }
+	public unsafe struct ha { public gu* _M_data; }
+	public unsafe struct Vec3AllocProxy { public GAME.Vec3* _M_data; }
+	public unsafe struct TileHolder { public void* _M_data; }
+	public unsafe struct SoundNodeHolder { public void* _M_data; }
+	[StructLayout(Explicit, Size = 4)] public struct BuildingAllocProxy {}
+	[StructLayout(Explicit, Size = 4)] public struct TileAllocProxy {}
+	[StructLayout(Explicit, Size = 4)] public struct TriMeshAllocProxy {}
+	[StructLayout(Explicit, Size = 4)] public struct RenderableEntryAllocProxy {}
+
+	// bit_vector and its iterators: 32 bits a word.
+	public unsafe struct _Bit_reference { public uint* p; public uint mask; }
+	public unsafe struct _Bit_iterator_base { public uint* p; public uint offset; }
+	public unsafe struct _Bit_iterator { public uint* p; public uint offset; }
+	public unsafe struct _Bit_const_iterator { public uint* p; public uint offset; }
+	public unsafe struct ge { public uint* p; public uint offset; }
+	public unsafe struct gg { public uint* p; public uint offset; }
+	public unsafe struct _Bvector_base { public _Bit_iterator start, finish; public uint* endOfStorage; }
+	public unsafe struct bit_vector { public _Bit_iterator start, finish; public uint* endOfStorage; }
+
+	// map<int, SoundDescriptor>: a header node {parent = root, left = leftmost, right = rightmost}.
+	[StructLayout(Explicit, Size = 16)] public struct _Rb_tree_node_base {}
+	public unsafe struct _Rb_tree_base_iterator { public _Rb_tree_node_base* _Node; }
+	public struct fy { public int first; public GAME.SoundDescriptor second; }
+	public struct fz { public int first; public GAME.SoundDescriptor second; }
+	public struct GuidSoundPair { public int first; public GAME.SoundDescriptor second; }
+	public struct ConstGuidSoundPair { public int first; public GAME.SoundDescriptor second; }
+	[StructLayout(Explicit, Size = 92)] public unsafe struct SoundTreeNode {
+		[FieldOffset(0)] public byte _M_color; [FieldOffset(4)] public SoundTreeNode* _M_parent;
+		[FieldOffset(8)] public SoundTreeNode* _M_left; [FieldOffset(12)] public SoundTreeNode* _M_right;
+		[FieldOffset(16)] public ConstGuidSoundPair _M_value_field;
+	}
+	[StructLayout(Explicit, Size = 92)] public struct gu {}
+	[StructLayout(Explicit, Size = 68)] public struct he {}
+	[StructLayout(Explicit, Size = 12)] public unsafe struct SoundTree { [FieldOffset(0)] public SoundTreeNode* _M_header; [FieldOffset(4)] public uint _M_node_count; }
+	[StructLayout(Explicit, Size = 12)] public struct go {}
+	[StructLayout(Explicit, Size = 12)] public struct gj {}
+	public struct SoundMap { public SoundTree _M_t; }
+	public unsafe struct SoundMapIterator { public SoundTreeNode* _M_node; }
+	public unsafe struct SoundMapConstIterator { public SoundTreeNode* _M_node; }
+	public struct SoundMapInsertResult { public SoundMapIterator first; public bool second; }
+	[StructLayout(Explicit, Size = 4)] public struct gb {}
+	[StructLayout(Explicit, Size = 4)] public struct gc {}
+	[StructLayout(Explicit, Size = 8)] public struct ga {}
+
+	// hash_map<uint, Object*>: buckets of singly linked 12-byte nodes.
+	public unsafe struct fi { public uint first; public GAME.Object* second; }
+	public unsafe struct ff { public ff* _M_next; public fi _M_val; }
+	public unsafe struct et { public ff* _M_cur; public es* _M_ht; }
+	[StructLayout(Explicit, Size = 8)] public struct cu {}
+	public struct hh { public et first; public bool second; }
+	[StructLayout(Explicit, Size = 20)] public struct es { [FieldOffset(4)] public fg _M_buckets; [FieldOffset(16)] public uint _M_num_elements; }
+	[StructLayout(Explicit, Size = 20)] public struct ej {}
+}
+
+namespace mem {
+	[StructLayout(Explicit, Size = 12)] public struct al {}
+	[StructLayout(Explicit, Size = 12)] public struct ec {}
+	[StructLayout(Explicit, Size = 12)] public struct BuildingVector {}
+	public unsafe struct az { public basic_string* __start, __finish, __end_of_storage; }
+	public unsafe struct cy { public byte* __start, __finish, __end_of_storage; }
+	public unsafe struct cz { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
+	public unsafe struct RenderableEntryVector { public void* start, finish, endOfStorage; }
+	public unsafe struct TriMeshVector { public void* start, finish, endOfStorage; }
+}
+
+namespace GAME {
+	// A sound of the engine's sound map: its file name, then plain data.
+	[StructLayout(Explicit, Size = 72)] public unsafe partial struct SoundDescriptor { [FieldOffset(0)] public basic_string name; }
+	public unsafe partial struct Object {}
+	[StructLayout(Explicit, Size = 12)] public unsafe partial struct ea {}   // a vector of strings
+}
+
+internal unsafe partial class Module {
+	public const float Pi = 3.14159265f, Epsilon = 0.0001f;
+	public static float vt;
+	public static float bhb(float degrees) => degrees * (Pi / 180f);
+
+	// ---- C runtime ----
+	public static void* Allocate(uint n) {
+		byte* p = (byte*)Marshal.AllocHGlobal((int)n);
+		for (uint i = 0; i < n; i++) p[i] = 0;
+		return p;
+	}
+	public static void Deallocate(void* p, uint n) { Marshal.FreeHGlobal((IntPtr)p); }
+	public static void* @new(uint n) => Allocate(n);
+	public static void delete(void* p) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
+	public static void bdo(uint p) { delete((void*)p); }
+	// Copies n bytes; the ranges may overlap (Mono's Buffer.MemoryCopy copies forward only).
+	public static void* memmove(void* dst, void* src, uint n) {
+		byte* d = (byte*)dst, s = (byte*)src;
+		if (d < s) for (uint i = 0; i < n; i++) d[i] = s[i];
+		else while (n-- > 0) d[n] = s[n];
+		return dst;
+	}
+	public static double floor(double x) => Math.Floor(x);
+
+	// ---- basic_string ----
+	public static uint StringSize(basic_string* s) => (uint)(s->_M_finish - s->_M_start);
+	public static sbyte* StringData(basic_string* s) => s->_M_start;
+	public static sbyte* bct(basic_string* s) => s->_M_finish;
+	// char_traits compare: bytes as unsigned, like memcmp.
+	public static int CharTraitsCompare(sbyte* a, sbyte* b, uint n) {
+		for (uint i = 0; i < n; i++) if (a[i] != b[i]) return (byte)a[i] - (byte)b[i];
+		return 0;
+	}
+	// Lexicographic compare of [f1, l1) and [f2, l2): a prefix sorts first.
+	public static int bcv(sbyte* f1, sbyte* l1, sbyte* f2, sbyte* l2) {
+		uint n1 = (uint)(l1 - f1), n2 = (uint)(l2 - f2);
+		int r = CharTraitsCompare(f1, f2, n1 < n2 ? n1 : n2);
+		return r != 0 ? r : n1 < n2 ? -1 : n1 > n2 ? 1 : 0;
+	}
+	public static bool StringEquals(basic_string* a, basic_string* b) {
+		return StringSize(a) == StringSize(b) && CharTraitsCompare(a->_M_start, b->_M_start, StringSize(a)) == 0;
+	}
+	// Constructs s holding the n characters at p.
+	static basic_string* StringInit(basic_string* s, sbyte* p, uint n) {
+		s->_M_start = (sbyte*)Allocate(n + 1);   // zero-filled: the terminator is in place
+		memmove(s->_M_start, p, n);
+		s->_M_finish = s->_M_start + n;
+		s->_M_end_of_storage = s->_M_finish + 1;
+		return s;
+	}
+	public static basic_string* StringConstruct(basic_string* s, string value) {
+		byte[] b = Encoding.UTF8.GetBytes(value);
+		fixed (byte* p = b) return StringInit(s, (sbyte*)p, (uint)b.Length);
+	}
+	public static basic_string* bcz(basic_string* s) => StringInit(s, null, 0);
+	public static basic_string* bcy(basic_string* s, basic_string* other) => StringInit(s, other->_M_start, StringSize(other));
+	public static void bcx(basic_string* a, basic_string* b) { var t = *a; *a = *b; *b = t; }
+	public static void StringDestruct(basic_string* s) {
+		if (s->_M_start != null) Deallocate(s->_M_start, (uint)(s->_M_end_of_storage - s->_M_start));
+		s->_M_start = s->_M_finish = s->_M_end_of_storage = null;
+	}
+
+	// ---- vectors ----
+	// vector<uint> operator=: reallocates only when other does not fit.
+	public static bj* xq(bj* c, bj* other) {
+		if (c == other) return c;
+		uint n = xz(other);
+		if (n > (uint)(c->__end_of_storage - c->__start)) {
+			uint* p = (uint*)Allocate(n * 4);
+			xr(c);
+			c->__start = p;
+			c->__end_of_storage = p + n;
+		}
+		memmove(c->__start, other->__start, n * 4);
+		c->__finish = c->__start + n;
+		return c;
+	}
+	public static void xx(bl* c) { yt(c->__start, c->__finish); ye((bv*)c); }
+	// vector<EditorAttachPoint> erase(first, last): moves the tail down and destroys what is left over.
+	public static EditorAttachPoint* aep(el* c, EditorAttachPoint* first, EditorAttachPoint* last) {
+		byte* dst = (byte*)first, src = (byte*)last, end = (byte*)c->__finish;
+		for (; src != end; src += 120, dst += 120) acl((EditorAttachPoint*)dst, (EditorAttachPoint*)src);
+		for (byte* p = dst; p != end; p += 120) abu((EditorAttachPoint*)p);
+		c->__finish = (EditorAttachPoint*)dst;
+		return first;
+	}
+	// vector<FusedBone> destructor.
+	public static void ade(ed* c) { DestructNamePairs(c->__start, c->__finish, 76); afj((eo*)c); }
+	// Destroys the two names (strings at 0 and 12) of each element of [p, end).
+	static void DestructNamePairs(void* p, void* end, int size) {
+		for (byte* e = (byte*)p; e != end; e += size) { StringDestruct((basic_string*)e); StringDestruct((basic_string*)(e + 12)); }
+	}
+	public static void adk(ef* c) {
+		for (byte* p = (byte*)c->__start; p != (byte*)c->__finish; p += 16) abo((GAME.AttachedEntity*)p);
+		afn((ep*)c);
+	}
+	// vector<AttachedEntity> operator=: {string name, Entity* at 12} per 16-byte element.
+	public static ef* aic(ef* c, ef* other) {
+		if (c == other) return c;
+		for (byte* p = (byte*)c->__start; p != (byte*)c->__finish; p += 16) abo((GAME.AttachedEntity*)p);
+		uint n = adi(other);
+		if (n > (uint)((byte*)c->__end_of_storage - (byte*)c->__start) / 16) {
+			afn((ep*)c);
+			c->__start = (GAME.AttachedEntity*)Allocate(n * 16);
+			c->__end_of_storage = (GAME.AttachedEntity*)((byte*)c->__start + n * 16);
+		}
+		byte* d = (byte*)c->__start, s = (byte*)other->__start;
+		for (uint i = 0; i < n; i++, d += 16, s += 16) {
+			bcy((basic_string*)d, (basic_string*)s);
+			*(uint*)(d + 12) = *(uint*)(s + 12);
+		}
+		c->__finish = (GAME.AttachedEntity*)d;
+		return c;
+	}
+	// vector<RigidBodyDescription> clear.
+	public static void adu(eg* c) { DestructNamePairs(c->__start, c->__finish, 188); c->__finish = c->__start; }
+	public static void aef(ei* c) { c->__finish = c->__start; }
+	public static ez* ahh(ez* c, cw* a, int p) { c->_M_data = (GAME.RigidBodyDescription*)p; return c; }
+	public static fa* ahm(fa* c, cx* a, int p) { c->_M_data = (GAME.JointDescription*)p; return c; }
+	public static fb* ahs(fb* c, cv* a, int p) { c->_M_data = (EditorAttachPoint*)p; return c; }
+	public static Vec3AllocProxy* Vec3AllocProxyConstruct(Vec3AllocProxy* c, Vec3Allocator* a, int p) { c->_M_data = (GAME.Vec3*)p; return c; }
+	public static void ObjectVectorDestruct(ObjectVector* c) {
+		if (c->start != null) Deallocate(c->start, (uint)(c->endOfStorage - c->start) * 4);
+	}
+	// bit_vector assign(n, bit): n bits all set to bit.
+	public static void BitVectorFill(bit_vector* c, uint n, bool bit) {
+		uint words = (n + 31) >> 5;
+		if (words > (uint)(c->endOfStorage - c->start.p)) {
+			BitVectorDestruct(c);
+			c->start.p = (uint*)Allocate(words * 4);
+			c->endOfStorage = c->start.p + words;
+		}
+		for (uint i = 0; i < words; i++) c->start.p[i] = bit ? ~0u : 0u;
+		c->start.offset = 0;
+		c->finish.p = c->start.p + (n >> 5);
+		c->finish.offset = n & 31;
+	}
+
+	// ---- sort over 12-byte strings, ordered by zs (bcv < 0) ----
+	// Elements move as raw 12-byte values: a string owns its buffer, so a move is a plain copy.
+	// Introsort loop: median-of-three partitions down to ranges of 16, heap sort past the depth limit.
+	public static void yx(basic_string* first, basic_string* last, int unused, int depth, cd comp) {
+		while (last - first > 16) {
+			if (depth == 0) { zd(first, last, last, comp); return; }
+			--depth;
+			// A plain copy of the pivot stays valid: partitioning only swaps, it frees no buffer.
+			basic_string pivot = *ze(first, first + (last - first) / 2, last - 1, comp);
+			basic_string* lo = first, hi = last;
+			for (;;) {
+				while (zs(lo, &pivot)) ++lo;
+				--hi;
+				while (zs(&pivot, hi)) --hi;
+				if (!(lo < hi)) break;
+				bcx(lo, hi);
+				++lo;
+			}
+			yx(lo, last, 0, depth, comp);
+			last = lo;
+		}
+	}
+	// Moves value back from last until nothing before it is greater; needs a sentinel in front.
+	static void LinearInsert(basic_string* last, basic_string value) {
+		basic_string* next = last - 1;
+		while (zs(&value, next)) { *last = *next; last = next--; }
+		*last = value;
+	}
+	public static void zg(basic_string* first, basic_string* last, cd comp) {
+		if (first == last) return;
+		for (basic_string* i = first + 1; i != last; ++i) {
+			basic_string value = *i;
+			if (zs(&value, first)) { memmove(first + 1, first, (uint)((byte*)i - (byte*)first)); *first = value; }
+			else LinearInsert(i, value);
+		}
+	}
+	public static void zq(basic_string* first, basic_string* last, int unused, cd comp) {
+		for (basic_string* i = first; i != last; ++i) LinearInsert(i, *i);
+	}
+	// Max-heap sift-down of element i within the first n.
+	static void SiftDown(basic_string* f, int i, int n) {
+		for (int c; (c = 2 * i + 1) < n; i = c) {
+			if (c + 1 < n && zs(f + c, f + c + 1)) c++;
+			if (!zs(f + i, f + c)) return;
+			bcx(f + i, f + c);
+		}
+	}
+	public static void aab(basic_string* first, basic_string* last, cd comp, int unused, int unused2) {
+		int n = (int)(last - first);
+		for (int i = n / 2 - 1; i >= 0; i--) SiftDown(first, i, n);
+	}
+	public static void aah(basic_string* first, basic_string* last, int unused, cd comp) {
+		bcx(first, last - 1);
+		SiftDown(first, 0, (int)(last - first) - 1);
+	}
+	// partial_sort: the smallest (middle - first) elements, sorted, in front.
+	public static void zn(basic_string* first, basic_string* middle, basic_string* last, int unused, cd comp) {
+		zu(first, middle, comp);
+		int n = (int)(middle - first);
+		for (basic_string* i = middle; i < last; ++i)
+			if (zs(i, first)) { bcx(first, i); SiftDown(first, 0, n); }
+		zw(first, middle, comp);
+	}
+
+	// ---- map<int, SoundDescriptor> (unbalanced: links and unlinks without recolouring) ----
+	public static SoundTreeNode* TreeIncrement(SoundTreeNode* x) {
+		if (x->_M_right != null) {
+			for (x = x->_M_right; x->_M_left != null; ) x = x->_M_left;
+			return x;
+		}
+		SoundTreeNode* y = x->_M_parent;
+		while (x == y->_M_right) { x = y; y = y->_M_parent; }
+		return x->_M_right != y ? y : x;   // x is the header when stepping past the rightmost
+	}
+	public static int TreeIncrement(int x) => (int)TreeIncrement((SoundTreeNode*)x);
+	// The node of key, or the header (end) when there is none.
+	public static SoundTreeNode* SoundTreeFind(SoundTree* t, int* key) {
+		SoundTreeNode* y = t->_M_header, x = y == null ? null : y->_M_parent;
+		while (x != null)
+			if (x->_M_value_field.first < *key) x = x->_M_right; else { y = x; x = x->_M_left; }
+		return (y == t->_M_header || *key < y->_M_value_field.first) ? t->_M_header : y;
+	}
+	public static int SoundTreeFind(go* t, int* key) => (int)SoundTreeFind((SoundTree*)t, key);
+	public static SoundMapInsertResult* SoundTreeInsertUnique(SoundTree* t, SoundMapInsertResult* result, ConstGuidSoundPair* v) {
+		SoundTreeNode* h = t->_M_header;
+		if (h == null) { h = t->_M_header = (SoundTreeNode*)Allocate(92); h->_M_left = h->_M_right = h; }
+		SoundTreeNode* y = h, x = h->_M_parent;
+		bool left = true;
+		while (x != null) {
+			y = x;
+			if (v->first == x->_M_value_field.first) { result->first._M_node = x; result->second = false; return result; }
+			left = v->first < x->_M_value_field.first;
+			x = left ? x->_M_left : x->_M_right;
+		}
+		SoundTreeNode* z = (SoundTreeNode*)Allocate(92);
+		axj((fz*)&z->_M_value_field, (fz*)v);
+		z->_M_parent = y;
+		if (y == h) h->_M_parent = h->_M_left = h->_M_right = z;
+		else if (left) { y->_M_left = z; if (y == h->_M_left) h->_M_left = z; }
+		else { y->_M_right = z; if (y == h->_M_right) h->_M_right = z; }
+		t->_M_node_count++;
+		result->first._M_node = z;
+		result->second = true;
+		return result;
+	}
+	public static void SoundTreeDestruct(SoundTree* t) {
+		SoundTreeNode* h = t->_M_header;
+		if (h == null) return;
+		auq((go*)t, (gu*)h->_M_parent);
+		Deallocate(h, 92);
+		t->_M_header = null;
+		t->_M_node_count = 0;
+	}
+	static SoundTreeNode* TreeExtreme(SoundTreeNode* x, bool right) {
+		while ((right ? x->_M_right : x->_M_left) != null) x = right ? x->_M_right : x->_M_left;
+		return x;
+	}
+	// Unlinks z (keeping root, leftmost and rightmost right) and returns it; no rebalancing.
+	public static SoundTreeNode* TreeRebalanceForErase(SoundTreeNode* z, SoundTreeNode** root, SoundTreeNode** leftmost, SoundTreeNode** rightmost) {
+		SoundTreeNode* x, y;
+		if (z->_M_left != null && z->_M_right != null) {
+			// Two children: the successor y takes z's place.
+			y = TreeExtreme(z->_M_right, false);
+			if (y != z->_M_right) {
+				x = y->_M_right;
+				if (x != null) x->_M_parent = y->_M_parent;
+				y->_M_parent->_M_left = x;
+				y->_M_right = z->_M_right;
+				z->_M_right->_M_parent = y;
+			}
+			y->_M_left = z->_M_left;
+			z->_M_left->_M_parent = y;
+		} else {
+			y = x = z->_M_left != null ? z->_M_left : z->_M_right;
+			if (*leftmost == z) *leftmost = z->_M_right == null ? z->_M_parent : TreeExtreme(x, false);
+			if (*rightmost == z) *rightmost = z->_M_left == null ? z->_M_parent : TreeExtreme(x, true);
+		}
+		if (y != null) y->_M_parent = z->_M_parent;
+		if (*root == z) *root = y;
+		else if (z->_M_parent->_M_left == z) z->_M_parent->_M_left = y;
+		else z->_M_parent->_M_right = y;
+		return z;
+	}
+	public static void aql(fz* p) { SoundDescriptorDestruct(&p->second); }
+	public static GAME.SoundDescriptor* bhj(GAME.SoundDescriptor* c, GAME.SoundDescriptor* other) {
+		*c = *other;
+		bcy(&c->name, &other->name);
+		return c;
+	}
+	public static void SoundDescriptorDestruct(GAME.SoundDescriptor* c) { StringDestruct(&c->name); }
+
+	// ---- hash_map<uint, Object*> ----
+	public static uint bhl(fg* buckets) => (uint)(buckets->__finish - buckets->__start);
+	// Grows the bucket table to at least n buckets (and at least 2 * old + 1), relinking every node.
+	public static void awl(es* h, uint n) {
+		uint old = bhl(&h->_M_buckets);
+		if (n <= old) return;
+		if (n < old * 2 + 1) n = old * 2 + 1;
+		ff** b = (ff**)Allocate(n * 4);
+		for (uint i = 0; i < old; i++)
+			for (ff* p = h->_M_buckets.__start[i], next; p != null; p = next) {
+				next = p->_M_next;
+				uint k = p->_M_val.first % n;
+				p->_M_next = b[k];
+				b[k] = p;
+			}
+		if (old != 0) Deallocate(h->_M_buckets.__start, (uint)(h->_M_buckets.__end_of_storage - h->_M_buckets.__start) * 4);
+		h->_M_buckets.__start = b;
+		h->_M_buckets.__finish = h->_M_buckets.__end_of_storage = b + n;
+	}
+	// insert_unique_noresize: the node of an equal key, else a new node at the front of its bucket.
+	public static hh* awk(es* h, hh* result, fi* obj) {
+		ff** bucket = h->_M_buckets.__start + awp(h, obj);
+		ff* p = *bucket;
+		while (p != null && p->_M_val.first != obj->first) p = p->_M_next;
+		result->second = p == null;
+		if (p == null) {
+			p = (ff*)Allocate(12);
+			p->_M_val = *obj;
+			p->_M_next = *bucket;
+			*bucket = p;
+			h->_M_num_elements++;
+		}
+		auk(&result->first, p, h);
+		return result;
+	}
+}
