@@ -3,8 +3,11 @@
 # Extra arguments go to the xunit console runner (e.g. -method "Viewer.Tests.X.Y").
 set -euo pipefail
 cd "$(dirname "$0")"
+if [ -z "${DISPLAY:-}" ]; then
+  ./mono32.sh install
+  exec xvfb-run -a -s "-screen 0 1024x768x24" "$0" "$@"
+fi
 dotnet build tests/Viewer.Tests.csproj -nologo -v q
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48)
 cp "$runner"/xunit.* tests/bin/Debug/net48/
-run() { ./mono32.sh tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/Viewer.Tests.dll -parallel none -noshadow "$@"; }
-if [ -n "${DISPLAY:-}" ]; then run "$@"; else export -f run; xvfb-run -a -s "-screen 0 1024x768x24" bash -c 'run "$@"' _ "$@"; fi
+./mono32.sh tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/Viewer.Tests.dll -parallel none -noshadow "$@"

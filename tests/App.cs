@@ -34,7 +34,18 @@ namespace Viewer.Tests
             return form;
         }
 
-        public static ViewerBackend* Backend => (ViewerBackend*)Pointer.Unbox(typeof(ViewerForm).GetField("backend", Any).GetValue(Start()));
+        /// <summary>The form's backend field, read by IL: Pointer.Unbox misreads it under the 32-bit Mono.</summary>
+        public static ViewerBackend* Backend => (ViewerBackend*)backend(Start());
+        static readonly Func<ViewerForm, IntPtr> backend = ReadBackend();
+        static Func<ViewerForm, IntPtr> ReadBackend()
+        {
+            var d = new System.Reflection.Emit.DynamicMethod("backend", typeof(IntPtr), new[] { typeof(ViewerForm) }, typeof(ViewerForm), true);
+            var il = d.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+            il.Emit(System.Reflection.Emit.OpCodes.Ldfld, typeof(ViewerForm).GetField("backend", Any));
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            return (Func<ViewerForm, IntPtr>)d.CreateDelegate(typeof(Func<ViewerForm, IntPtr>));
+        }
 
         public static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
         public static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);

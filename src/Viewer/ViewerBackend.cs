@@ -65,51 +65,132 @@ namespace Viewer
     /// <summary>The forms' bridge to the backend (Module).</summary>
     public static unsafe class NativeMethods
     {
-        public static GAME.Engine* gEngine => throw null; // TODO(viewer)
-        public static float DEG2RAD(float degrees) => throw null; // TODO(viewer)
-        public static string WrapCStringToSystemString(_STL.basic_string* s) => throw null; // TODO(viewer)
-        public static GAME.Folder* FolderManager_GetRoot(GAME.Engine* engine) => throw null; // TODO(viewer)
-        public static void Folder_MarkForReload(GAME.Folder* folder, bool recursive) => throw null; // TODO(viewer)
-        public static void Viewer_SetDrawingMesh(ViewerBackend* b, bool on) => throw null; // TODO(viewer)
-        public static void Viewer_SetDrawingAnimation(ViewerBackend* b, bool on) => throw null; // TODO(viewer)
-        public static void Viewer_DoRootLocking(ViewerBackend* b, bool on) => throw null; // TODO(viewer)
-        public static void Viewer_SetDrawFFDGizmo(ViewerBackend* b, bool on) => throw null; // TODO(viewer)
-        public static void Viewer_SetRenderAttachPoints(ViewerBackend* b, bool on) => throw null; // TODO(viewer)
-        public static void Viewer_SetDrawHitBoxes(ViewerBackend* b, bool on) => throw null; // TODO(viewer)
-        public static void Viewer_SetWireframe(ViewerBackend* b, bool on) => throw null; // TODO(viewer)
-        public static float Viewer_GetCameraRotation(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static void Viewer_SetCameraRotation(ViewerBackend* b, float v) => throw null; // TODO(viewer)
-        public static float Viewer_GetCameraVerticalPosition(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static void Viewer_SetCameraVerticalPosition(ViewerBackend* b, float v) => throw null; // TODO(viewer)
-        public static float Viewer_GetCameraDistance(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static void Viewer_SetCameraDistance(ViewerBackend* b, float v) => throw null; // TODO(viewer)
-        public static void Viewer_SetCameraPanX(ViewerBackend* b, float pixels) => throw null; // TODO(viewer)
-        public static void Viewer_SetCameraPanY(ViewerBackend* b, float pixels) => throw null; // TODO(viewer)
-        public static GAME.GraphicsMesh* Viewer_GetGraphicsMesh(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static GAME.GraphicsAnim* Viewer_GetGraphicsAnim(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static void Viewer_SetTimeMSec(ViewerBackend* b, int ms) => throw null; // TODO(viewer)
-        public static bool Viewer_ContainsAnimationCallback(ViewerBackend* b, int frame) => throw null; // TODO(viewer)
-        public static void Viewer_DeleteCurrentAnimationCallback(ViewerBackend* b, int frame) => throw null; // TODO(viewer)
-        public static void Viewer_SetEditMode(ViewerBackend* b, int mode) => throw null; // TODO(viewer)
-        public static GAME.AttachPoint* Viewer_GetSelectedAttachPoint(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static void Viewer_SetSelectedAttachPointIndex(ViewerBackend* b, int i) => throw null; // TODO(viewer)
-        public static int Viewer_GetActiveAttachPointCount(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static GAME.AttachPoint* Viewer_GetActiveAttachPoint(ViewerBackend* b, uint i) => throw null; // TODO(viewer)
-        public static void Viewer_SetSelectedAttachPoint(ViewerBackend* b, float x, float y) => throw null; // TODO(viewer)
-        public static void Viewer_NewAttachPoint(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static void Viewer_DeleteSelection(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static GAME.MIFManager* Viewer_GetPhysicsData(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static void Viewer_ComputeDefaultRigidBodyProperties(ViewerBackend* b) => throw null; // TODO(viewer)
-        public static bool Viewer_ComputeDefaultJointConstraints(ViewerBackend* b) => throw null; // TODO(viewer)
+        public static GAME.Engine* gEngine => *Module.__imp_gEngine;
+        public static float DEG2RAD(float degrees) => degrees * (Module.Pi / 180f);
+        public static string WrapCStringToSystemString(_STL.basic_string* s) => new string(Module.StringData(s), 0, (int)Module.StringSize(s), System.Text.Encoding.UTF8);
+        public static GAME.Folder* FolderManager_GetRoot(GAME.Engine* engine) => Module.FolderManager_GetRoot(engine);
+        public static void Folder_MarkForReload(GAME.Folder* folder, bool recursive) => Module.Folder_MarkForReload(folder, recursive);
+        public static void Viewer_SetDrawingMesh(ViewerBackend* b, bool on) => Module.SetViewMesh(b, on);
+        public static void Viewer_SetDrawingAnimation(ViewerBackend* b, bool on) => Module.SetViewAnimation(b, on);
+        public static void Viewer_DoRootLocking(ViewerBackend* b, bool on) => Module.SetEntityFlag(b, on);
+        public static void Viewer_SetDrawFFDGizmo(ViewerBackend* b, bool on) => Module.SetFFDMode(b, on);
+        public static void Viewer_SetRenderAttachPoints(ViewerBackend* b, bool on) => Module.SetViewAttachments(b, on);
+        public static void Viewer_SetDrawHitBoxes(ViewerBackend* b, bool on) => Module.SetViewHitBoxes(b, on);
+        public static void Viewer_SetWireframe(ViewerBackend* b, bool on) => Module.SetWireframe(b, on);
+        public static float Viewer_GetCameraRotation(ViewerBackend* b) => Module.GetCameraYaw(b);
+        public static void Viewer_SetCameraRotation(ViewerBackend* b, float v) => Module.SetCameraYaw(b, v);
+        public static float Viewer_GetCameraVerticalPosition(ViewerBackend* b) => Module.GetCameraPitch(b);
+        public static void Viewer_SetCameraVerticalPosition(ViewerBackend* b, float v) => Module.SetCameraPitch(b, v);
+        public static float Viewer_GetCameraDistance(ViewerBackend* b) => Module.GetCameraDistance(b);
+        public static void Viewer_SetCameraDistance(ViewerBackend* b, float v) => Module.SetCameraDistance(b, v);
+        // A drag of the pane's height moves the target by the camera distance: the scene follows the pointer.
+        public static void Viewer_SetCameraPanX(ViewerBackend* b, float pixels) => Pan(b, b->camera.transform.xAxis * -pixels);
+        public static void Viewer_SetCameraPanY(ViewerBackend* b, float pixels) => Pan(b, b->camera.transform.yAxis * pixels);
+        static void Pan(ViewerBackend* b, GAME.Vec3 move)
+        {
+            b->cameraTarget = b->cameraTarget + move * (b->cameraDistance / System.Math.Max(b->viewport.height, 1));
+            Module.UpdateCamera(b);
+        }
+        public static GAME.GraphicsMesh* Viewer_GetGraphicsMesh(ViewerBackend* b) => Module.GetMesh(b);
+        public static GAME.GraphicsAnim* Viewer_GetGraphicsAnim(ViewerBackend* b) => Module.GetAnim(b);
+        public static void Viewer_SetTimeMSec(ViewerBackend* b, int ms) => Module.SetAnimTime(b, ms);
+        public static bool Viewer_ContainsAnimationCallback(ViewerBackend* b, int frame)
+        {
+            GAME.GraphicsAnim* anim = Module.GetAnim(b);
+            return anim != null && anim->FindCallback(frame) != -1;
+        }
+        public static void Viewer_DeleteCurrentAnimationCallback(ViewerBackend* b, int frame)
+        {
+            GAME.GraphicsAnim* anim = Module.GetAnim(b);
+            int i = anim == null ? -1 : anim->FindCallback(frame);
+            if (i != -1) anim->RemoveCallback(i);
+        }
+        public static void Viewer_SetEditMode(ViewerBackend* b, int mode) => Module.SetAttachMode(b, mode);
+        public static GAME.AttachPoint* Viewer_GetSelectedAttachPoint(ViewerBackend* b) => Module.GetSelectedAttachPoint(b);
+        public static void Viewer_SetSelectedAttachPointIndex(ViewerBackend* b, int i) => Module.SelectAttachPoint(b, i);
+        public static int Viewer_GetActiveAttachPointCount(ViewerBackend* b) => Module.GetNumAttachPoints(b);
+        public static GAME.AttachPoint* Viewer_GetActiveAttachPoint(ViewerBackend* b, uint i) => Module.GetAttachPoint(b, i);
+        /// <summary>Selects the point under (x, y), given as 0..1 across the pane; nothing there keeps the selection.</summary>
+        public static void Viewer_SetSelectedAttachPoint(ViewerBackend* b, float x, float y)
+        {
+            GAME.Vec2 pixel = new GAME.Vec2 { x = x * b->viewport.width, y = y * b->viewport.height };
+            int i = Module.MIFManagerPick(&b->attachManager, &b->camera, &b->viewport, &pixel);
+            if (i != -1 && i != Module.MIFManagerGetSelectedAttachPointIndex(&b->attachManager))
+                Module.MIFManagerSelectAttachPoint(&b->attachManager, i);
+        }
+        public static void Viewer_NewAttachPoint(ViewerBackend* b) => Module.MIFManagerNewAttachPoint(&b->attachManager);
+        public static void Viewer_DeleteSelection(ViewerBackend* b)
+        {
+            int i = Module.MIFManagerGetSelectedAttachPointIndex(&b->attachManager);
+            if (i != -1) Module.MIFManagerDeleteAttachPoint(&b->attachManager, i);
+        }
+        public static GAME.MIFManager* Viewer_GetPhysicsData(ViewerBackend* b) => &b->attachManager;
+        public static void Viewer_ComputeDefaultRigidBodyProperties(ViewerBackend* b) => Module.MIFManagerComputeRigidBodyProperties(&b->attachManager);
+        public static bool Viewer_ComputeDefaultJointConstraints(ViewerBackend* b) => Module.MIFManagerComputeJointConstraints(&b->attachManager);
     }
 }
 
 internal unsafe partial class Module
 {
-    public static GAME.ViewerEntity* ayl(GAME.ViewerEntity* c) => throw null; // TODO(viewer)
-    public static void ViewerEntitySetAnimTime(GAME.ViewerEntity* c, int timeMs) => throw null; // TODO(viewer)
-    public static void ViewerEntitySetFFDMode(GAME.ViewerEntity* c, bool on) => throw null; // TODO(viewer)
-    public static GAME.Skeleton* ViewerEntityGetSkeleton(GAME.ViewerEntity* c) => throw null; // TODO(viewer)
-    public static void FFDManagerSetup(Viewer.FFDManager* c, GAME.ViewerEntity* entity) => throw null; // TODO(viewer)
-    public static void UpdateCamera(Viewer.ViewerBackend* c) => throw null; // TODO(viewer)
+    /// <summary>The renderer's view of a ViewerEntity: r is the entity's renderable at +340.</summary>
+    sealed class EntityRenderable : GAME.IGraphicsRenderable
+    {
+        static GAME.ViewerEntity* Entity(GAME.GraphicsRenderable* r) => ((GAME.ViewerEntityRenderInterface*)r)->entity;
+        public int GetNumPasses(GAME.GraphicsRenderable* r, GAME.Name* style, int generationId) => azq((GAME.ViewerEntityRenderInterface*)r, style, generationId);
+        public GAME.GraphicsShader2* GetShader(GAME.GraphicsRenderable* r, int pass, GAME.Name* style) => azt((GAME.ViewerEntityRenderInterface*)r, pass, style);
+        public GAME.GraphicsMesh* GetMesh(GAME.GraphicsRenderable* r) => Entity(r)->mesh;
+        public GAME.SkeletalPose* GetPose(GAME.GraphicsRenderable* r) => &Entity(r)->pose;
+        public GAME.FFDGizmo* GetDeformer(GAME.GraphicsRenderable* r) => Entity(r)->ffdMode ? &Entity(r)->ffd : null;
+    }
+
+    public static GAME.ViewerEntity* ayl(GAME.ViewerEntity* c)
+    {
+        c->entity.transform = GAME.FMat43.Identity;
+        c->mesh = null;
+        c->anim = null;
+        c->pose = default;
+        c->mifManager = null;
+        c->viewAnimation = true;
+        c->lockRoot = true;
+        c->ffdMode = false;
+        c->renderable.renderable.vtable = GAME.Ref.Alloc(new EntityRenderable());
+        azp(&c->renderable, c);
+        FFDGizmoConstruct(&c->ffd);
+        return c;
+    }
+
+    /// <summary>Samples the pose at timeMs (the bind pose when view-animation is off); with lock-root on,
+    /// shifts the whole pose so the root bone stays at its bind position.</summary>
+    public static void ViewerEntitySetAnimTime(GAME.ViewerEntity* c, int timeMs)
+    {
+        c->pose.Sample(c->mesh, c->viewAnimation ? c->anim : null, timeMs);
+        if (!c->lockRoot || c->pose.GetNumBones() == 0) return;
+        GAME.Vec3 shift = c->mesh->bones[0].position - c->pose.GetBone(0)->position;
+        for (int i = 0; i < c->pose.GetNumBones(); i++)
+            c->pose.GetBone(i)->position = c->pose.GetBone(i)->position + shift;
+    }
+
+    public static void ViewerEntitySetFFDMode(GAME.ViewerEntity* c, bool on)
+    {
+        c->ffdMode = on;
+        if (on && c->mesh != null) FFDGizmoInit(&c->ffd, bki(c->mesh));
+    }
+
+    public static GAME.Skeleton* ViewerEntityGetSkeleton(GAME.ViewerEntity* c) => &c->ffd.lattice;
+
+    /// <summary>Fits the lattice to the mesh and hands gizmo i the lattice's joint i, so a drag moves that corner.</summary>
+    public static void FFDManagerSetup(Viewer.FFDManager* c, GAME.ViewerEntity* entity)
+    {
+        if (entity->mesh != null) FFDGizmoInit(&entity->ffd, bki(entity->mesh));
+        GAME.TransformGizmo* gizmo = &c->first;
+        for (int i = 0; i < 8; i++)
+            TransformGizmoSetTransform(gizmo + i, &entity->ffd.lattice.joints[i]);
+    }
+
+    public static void UpdateCamera(Viewer.ViewerBackend* c)
+    {
+        float yaw = c->cameraYaw, pitch = c->cameraPitch;
+        GAME.Vec3 dir = new GAME.Vec3((float)(System.Math.Cos(pitch) * System.Math.Sin(yaw)), (float)System.Math.Sin(pitch), (float)(System.Math.Cos(pitch) * System.Math.Cos(yaw)));
+        c->camera.LookAt(c->cameraTarget + dir * c->cameraDistance, c->cameraTarget);
+    }
 }
