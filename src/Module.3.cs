@@ -838,8 +838,11 @@ internal partial class Module
     public static unsafe int WinMain(HINSTANCE__* hInstance, HINSTANCE__* hPrevInstance, sbyte* lpCmdLine, int nCmdShow)
     {
         // Windows Forms needs a single-threaded apartment. This must be set before the form is
-        // created and Application.Run starts the message loop.
+        // created and Application.Run starts the message loop. Mono refuses the setter on a running
+        // thread even when Main's [STAThread] has already made it STA.
+        if (System.Threading.Thread.CurrentThread.GetApartmentState() != System.Threading.ApartmentState.STA) {
         System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA;
+        }
         System.Windows.Forms.Application.Run(new Viewer.ViewerForm());
         return 0;
     }

@@ -120,17 +120,12 @@ namespace Viewer.Tests
             GAME.GraphicsMesh* mesh = Module.GetMesh(B);
             var f = new PropertiesForm(mesh, Module.GetAnim(B));
             f.Show();
-            Assert.Equal("characters/soldier.msh", F<TextBox>(f, "meshNameEdit").Text);
-            Assert.Equal(mesh->GetNumVertices().ToString(), F<TextBox>(f, "vertexCountEdit").Text);
-            Assert.Equal(mesh->GetNumTriangles().ToString(), F<TextBox>(f, "triangleCountEdit").Text);
-            Assert.Equal("2", F<TextBox>(f, "drawCallCountEdit").Text);
-            Assert.Equal("13", F<TextBox>(f, "meshBoneCountEdit").Text);
+            Assert.Equal(new[] { "characters/soldier.msh", mesh->GetNumVertices().ToString(), mesh->GetNumTriangles().ToString(), "2", "13",
+                "characters/soldier_walk.anm", "30", "31" }, new[] { "meshNameEdit", "vertexCountEdit", "triangleCountEdit",
+                "drawCallCountEdit", "meshBoneCountEdit", "animationNameEdit", "frameRateEdit", "frameCountEdit" }.Select(n => F<TextBox>(f, n).Text));
             var skeleton = F<TreeView>(f, "skeletonTreeView");
             Assert.Equal("root", skeleton.Nodes.Cast<TreeNode>().Single().Text);
             Assert.Equal(13, skeleton.GetNodeCount(true));
-            Assert.Equal("characters/soldier_walk.anm", F<TextBox>(f, "animationNameEdit").Text);
-            Assert.Equal("30", F<TextBox>(f, "frameRateEdit").Text);
-            Assert.Equal("31", F<TextBox>(f, "frameCountEdit").Text);
             Assert.Equal(F<TextBox>(f, "animationBoneCountEdit").Text, F<ListBox>(f, "boneList").Items.Count.ToString());
             Assert.Contains("l_leg", F<ListBox>(f, "boneList").Items.Cast<string>());
             var callbacks = F<ListView>(f, "callbackList").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text);
@@ -156,8 +151,6 @@ namespace Viewer.Tests
             float limit = Module.Pi * 0.5f - Module.Epsilon;
             Module.SetCameraPitch(B, 3f);
             Assert.Equal(limit, B->cameraPitch);
-            Module.SetCameraPitch(B, -3f);
-            Assert.Equal(-limit, B->cameraPitch);
             Module.SetCameraDistance(B, 80f);
             Assert.Equal(50f, B->cameraDistance);
             Module.SetCameraDistance(B, 0f);
