@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Viewer.Tests
@@ -85,6 +86,37 @@ namespace Viewer.Tests
             Assert.Equal(-1, Module.GetSelectedAttachPointFrame(b));
             Assert.True(Module.GetSelectedAttachPointEmitter(b, 0) == null);
         }
+
+        [Fact]
+        public void HoverPicksAPointForThePropertiesFormAndADragOnItsGizmoMovesIt()
+        {
+            var m = Soldier();
+            var b = App.Backend;
+            NativeMethods.Viewer_NewAttachPoint(b);
+            NativeMethods.Viewer_NewAttachPoint(b);
+            Module.SetSelectedAttachPointBone(b, C("head"));
+            App.Tick();
+            GAME.Vec3 at = Module.MIFManagerGetAttachPointWorld(m, 0).position;
+            GAME.Vec2 p, a, e;
+            Assert.True(b->viewport.Project(&b->camera, at, &p));
+            Mouse("displayPane_MouseMove", MouseButtons.None, (int)p.x, (int)p.y);
+            Assert.Equal(0, Module.MIFManagerGetSelectedAttachPointIndex(m));
+            Assert.Equal("AttachPoint1", App.Field<TextBox>(App.Field<AttachPointForm>(App.Start(), "attachPointForm"), "NameBox").Text);
+
+            // Press on the middle of the point's x handle, release 40 pixels further along it.
+            float length = 0.15f * (at - b->camera.transform.position).Length();
+            Assert.True(b->viewport.Project(&b->camera, at + new GAME.Vec3(length * 0.5f, 0, 0), &a));
+            Assert.True(b->viewport.Project(&b->camera, at + new GAME.Vec3(length, 0, 0), &e));
+            float dx = e.x - a.x, dy = e.y - a.y, scale = 40f / (float)Math.Sqrt(dx * dx + dy * dy);
+            Mouse("displayPane_MouseDown", MouseButtons.Left, (int)a.x, (int)a.y);
+            Assert.False(App.Field<bool>(App.Start(), "movingCamera"));
+            Mouse("displayPane_MouseUp", MouseButtons.Left, (int)(a.x + dx * scale), (int)(a.y + dy * scale));
+            GAME.Vec3 moved = Module.MIFManagerGetAttachPointWorld(m, 0).position;
+            Assert.True(moved.x > at.x + 0.1f && Math.Abs(moved.y - at.y) < 0.01f);
+        }
+
+        static void Mouse(string handler, MouseButtons button, int x, int y) =>
+            App.Call(App.Start(), handler, null, new MouseEventArgs(button, button == MouseButtons.None ? 0 : 1, x, y, 0));
 
         [Fact]
         public void FusionDropsTheJointBetweenTheBodiesAndMovesTheOthersToTheKeptBody()

@@ -40,6 +40,9 @@ namespace Viewer.Tests
         [Fact]
         public void LoadingMeshThenAnimationFromTheTree()
         {
+            var tree = F<TreeView>(Form, "fileView");
+            Assert.Equal(new[] { "characters", "lights" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "soldier.msh", "soldier_walk.anm", "soldier_wave.anm" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             App.Open("characters/soldier.msh");
             Assert.Equal(13, Module.GetNumBones(B));
             Assert.Equal(13, Module.GetPose(B)->GetNumBones());

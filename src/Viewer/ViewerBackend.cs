@@ -178,10 +178,9 @@ internal unsafe partial class Module
 
     public static GAME.Skeleton* ViewerEntityGetSkeleton(GAME.ViewerEntity* c) => &c->ffd.lattice;
 
-    /// <summary>Fits the lattice to the mesh and hands gizmo i the lattice's joint i, so a drag moves that corner.</summary>
+    /// <summary>Hands gizmo i the entity lattice's joint i, so a drag moves that corner.</summary>
     public static void FFDManagerSetup(Viewer.FFDManager* c, GAME.ViewerEntity* entity)
     {
-        if (entity->mesh != null) FFDGizmoInit(&entity->ffd, bki(entity->mesh));
         GAME.TransformGizmo* gizmo = &c->first;
         for (int i = 0; i < 8; i++)
             TransformGizmoSetTransform(gizmo + i, &entity->ffd.lattice.joints[i]);

@@ -149,12 +149,15 @@ namespace Viewer
             if (old != null) old.Dispose();
         }
 
+        private static int InputButton(MouseEventArgs e) =>
+            e.Button == MouseButtons.Left ? GAME.Input.Left : e.Button == MouseButtons.Right ? GAME.Input.Right : GAME.Input.Middle;
+
         private void displayPane_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             lastMouseX = e.X;
             lastMouseY = e.Y;
             GAME.Vec2 pixel = new GAME.Vec2 { x = e.X, y = e.Y };
-            int button = e.Button == MouseButtons.Left ? GAME.Input.Left : e.Button == MouseButtons.Right ? GAME.Input.Right : GAME.Input.Middle;
+            int button = InputButton(e);
             bool used = Module.OnInput(backend, button, GAME.Input.Pressed, &pixel);
             // OnInput does not report the FFD gizmos: a grabbed corner (axis != -1) also keeps the camera still.
             for (int i = 0; i < 8 && backend->ffdMode && !used; i++)
@@ -169,8 +172,7 @@ namespace Viewer
         private void displayPane_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             GAME.Vec2 pixel = new GAME.Vec2 { x = e.X, y = e.Y };
-            int button = e.Button == MouseButtons.Left ? GAME.Input.Left : e.Button == MouseButtons.Right ? GAME.Input.Right : GAME.Input.Middle;
-            Module.OnInput(backend, button, GAME.Input.Released, &pixel);
+            Module.OnInput(backend, InputButton(e), GAME.Input.Released, &pixel);
             movingCamera = false;
             panningCamera = false;
         }
