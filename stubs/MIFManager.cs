@@ -464,48 +464,6 @@ internal unsafe partial class Module
                 j->fHiStop0 = j->fHiStop1 = 45;
             }
     }
-    /// <summary>Extents from the vertices bound to each body's bones (x, y: radius across the link, z: half its length); density 1000.</summary>
-    public static void MIFManagerComputeRigidBodyProperties(GAME.MIFManager* m)
-    {
-        GAME.GraphicsMesh* mesh = m->mesh;
-        if (mesh == null) return;
-        for (uint i = 0; i < get_size(m); i++)
-        {
-            var b = GetRigidBodyDescription(m, i);
-            GAME.Vec3 a = MifBind(m, b->fFromBone), u = MifLinkFrame(a, MifBind(m, b->fToBone)).zAxis;
-            float length = (MifBind(m, b->fToBone) - a).Length(), r = 0;
-            for (int v = 0; v < mesh->GetNumVertices(); v++)
-            {
-                int bone = mesh->GetVertexBone(v);
-                GAME.Vec3 d = mesh->GetVertex(v) - a;
-                float along = GAME.Vec3.Dot(d, u);
-                if ((bone == b->fFromBone || bone == b->fToBone) && along >= 0 && along <= length) r = Math.Max(r, (d - u * along).Length());
-            }
-            if (r <= 0) r = Math.Max(length * 0.25f, 0.01f);
-            b->fExtents = new GAME.Vec3(r, r, Math.Max(length * 0.5f, r));
-            b->fDensity = 1000;
-        }
-    }
-    /// <summary>Rebuilds the joints; swing stops leave 45 degrees around the bind-pose bend, twist +-30.</summary>
-    public static bool MIFManagerComputeJointConstraints(GAME.MIFManager* m)
-    {
-        if (get_size(m) == 0) return false;
-        MifBuildJoints(m);
-        for (uint i = 0; i < GetJointCount(m); i++)
-        {
-            var j = GetJointDescription(m, i);
-            var b0 = GetRigidBodyDescription(m, (uint)j->fBody0);
-            var b1 = GetRigidBodyDescription(m, (uint)j->fBody1);
-            float dot = GAME.Vec3.Dot(MifLinkFrame(MifBind(m, b0->fFromBone), MifBind(m, b0->fToBone)).zAxis,
-                MifLinkFrame(MifBind(m, b1->fFromBone), MifBind(m, b1->fToBone)).zAxis);
-            float bend = (float)(Math.Acos(Math.Max(-1f, Math.Min(1f, dot))) * 180 / Math.PI);
-            j->fLoStop0 = -45;
-            j->fHiStop0 = Math.Min(45 + bend, 180);
-            j->fLoStop1 = -30;
-            j->fHiStop1 = 30;
-        }
-        return true;
-    }
     /// <summary>Fuses rigid body `body` into `into`: records the fused bone, removes the body and re-indexes the joints.</summary>
     public static void MIFManagerFuseRigidBodies(GAME.MIFManager* m, int body, int into)
     {

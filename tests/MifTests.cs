@@ -170,7 +170,7 @@ namespace Viewer.Tests
                 Module.SetSelectedAttachPointBlend(b, 7);
                 Module.GetSelectedAttachPoint(b)->mTransform.position = new GAME.Vec3(0.25f, -1.5f, 3);
                 m->build_default_rigid_bodies();
-                Assert.True(Module.MIFManagerComputeJointConstraints(m));
+                Assert.True(NativeMethods.Viewer_ComputeDefaultJointConstraints(App.Backend));
                 var body = Module.GetRigidBodyDescription(m, 1);
                 body->fExtents = new GAME.Vec3(0.5f, 0.25f, 0.125f);
                 body->fDensity = 3.5f; body->fCollides = false; body->fShowFallSound = true;
