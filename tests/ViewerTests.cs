@@ -84,7 +84,7 @@ namespace Viewer.Tests
             Bar.CurrentFrame = 8;
             int points = NativeMethods.Viewer_GetActiveAttachPointCount(B);
             NativeMethods.Viewer_NewAttachPoint(B);
-            foreach (string item in new[] { "menuItemViewMesh", "menuItemViewAnimation", "menuItemViewHitBoxes",
+            foreach (string item in new[] { "menuItemViewMesh", "menuItemViewAnimation", "lockRootBoneCheck", "menuItemViewHitBoxes",
                 "menuItemViewWireframe", "menuItemViewAttachments", "viewFFDGizmoMenu" })
             {
                 byte[] before = Shot();
@@ -95,6 +95,28 @@ namespace Viewer.Tests
             }
             NativeMethods.Viewer_DeleteSelection(B);
             Assert.Equal(points, NativeMethods.Viewer_GetActiveAttachPointCount(B));
+        }
+
+        [Fact]
+        public void ImportedLightsAndTheBackgroundColourReachTheDrawing()
+        {
+            App.Open("characters/soldier.msh");
+            string lights = System.IO.Path.Combine(App.Data, "red.lit"), none = System.IO.Path.Combine(App.Data, "none.lit");
+            System.IO.File.WriteAllText(lights, "ambient 1 0 0\n");
+            System.IO.File.WriteAllText(none, "");
+            byte[] before = Shot();
+            Assert.False(B->region->ImportLights(System.IO.Path.Combine(App.Data, "characters/soldier_walk.anm")));
+            Assert.True(before.SequenceEqual(Shot()));
+            Assert.True(B->region->ImportLights(lights));
+            Assert.False(before.SequenceEqual(Shot()));
+            Assert.True(B->region->ImportLights(none));
+            Assert.True(before.SequenceEqual(Shot()));
+
+            GAME.Color background = B->backgroundColor;
+            B->backgroundColor = new GAME.Color { r = 1, g = 0, b = 0, a = 1 };
+            Shot();
+            Assert.Equal(Color.Red.ToArgb(), App.Frame.GetPixel(1, 1).ToArgb());
+            B->backgroundColor = background;
         }
 
         [Fact]
