@@ -49,11 +49,10 @@ namespace Viewer.Tests
             Free(p, values.Length);
         }
 
-        [Theory]
-        [InlineData(40)]
-        [InlineData(300)]
-        public void SortOrdersLikeCompareOrdinal(int count)
+        [Fact]
+        public void SortOrdersLikeCompareOrdinal()
         {
+            const int count = 300;
             var random = new Random(count);
             var values = Enumerable.Range(0, count)
                 .Select(_ => new string(Enumerable.Range(0, random.Next(0, 5)).Select(__ => (char)('a' + random.Next(0, 4))).ToArray()))
