@@ -567,7 +567,7 @@ internal unsafe partial class Module
 	public static uint bll(GAME.GraphicsShader2* shader, GAME.Name* style)
 	{
 		string[] names = GAME.Ref.Get<string[]>(shader->names);
-		int i = Array.IndexOf(names, new string(StringData(&style->str), 0, (int)StringSize(&style->str)), 1);
+		int i = Array.IndexOf(names, StringValue(&style->str), 1);
 		return i < 0 ? uint.MaxValue : (uint)(i - 1);
 	}
 	public static GAME.Folder* FolderManager_GetRoot(GAME.Engine* engine) => engine->root;

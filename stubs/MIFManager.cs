@@ -127,7 +127,6 @@ internal unsafe partial class Module
         p[1] -= size;
     }
     static void MifAssign(_STL.basic_string* s, string value) { StringDestruct(s); StringConstruct(s, value); }
-    static string MifString(_STL.basic_string* s) => s->_M_start == null ? "" : new string(s->_M_start, 0, (int)StringSize(s), Encoding.UTF8);
     static float MifF(string s) { float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v); return v; }
     static int MifI(string s) { int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v); return v; }
     static int MifFindBone(GAME.MIFManager* m, string name) => m->mesh == null ? -1 : m->mesh->FindBone(name);
@@ -259,22 +258,22 @@ internal unsafe partial class Module
         {
             var p = MIFManagerGetAttachPoint(m, (uint)i);
             var v = new object[17];
-            v[0] = "attach"; v[1] = MifString(&p->mAttachPointName); v[2] = MifString(&p->mBoneName); v[3] = MifString(&p->mRecordName); v[4] = p->mBlend;
+            v[0] = "attach"; v[1] = StringValue(&p->mAttachPointName); v[2] = StringValue(&p->mBoneName); v[3] = StringValue(&p->mRecordName); v[4] = p->mBlend;
             for (int k = 0; k < 12; k++) v[5 + k] = ((float*)&p->mTransform)[k];
             MifLine(w, v);
-            for (var e = p->mEmitters.__start; e != p->mEmitters.__finish; e++) MifLine(w, "emitter", MifString(e));
+            for (var e = p->mEmitters.__start; e != p->mEmitters.__finish; e++) MifLine(w, "emitter", StringValue(e));
         }
         for (uint i = 0; i < get_size(m); i++)
         {
             var b = GetRigidBodyDescription(m, i);
-            MifLine(w, "body", MifString(&b->fFromName), MifString(&b->fToName), b->fExtents.x, b->fExtents.y, b->fExtents.z, b->fDensity, b->fCollides, b->fShowFallSound);
+            MifLine(w, "body", StringValue(&b->fFromName), StringValue(&b->fToName), b->fExtents.x, b->fExtents.y, b->fExtents.z, b->fDensity, b->fCollides, b->fShowFallSound);
         }
         for (uint i = 0; i < GetJointCount(m); i++)
         {
             var j = GetJointDescription(m, i);
             MifLine(w, "joint", j->fBody0, j->fBody1, j->fType, j->fAxis0, j->fLoStop0, j->fHiStop0, j->fAxis1, j->fLoStop1, j->fHiStop1, j->fBreakable, j->fBreakPercent);
         }
-        for (var b = m->fusedBones.__start; b != m->fusedBones.__finish; b++) MifLine(w, "fused", MifString(&b->fBoneName), MifString(&b->fIntoName));
+        for (var b = m->fusedBones.__start; b != m->fusedBones.__finish; b++) MifLine(w, "fused", StringValue(&b->fBoneName), StringValue(&b->fIntoName));
         File.WriteAllText(path, w.ToString());
     }
     public static void MIFManagerSetPose(GAME.MIFManager* m, GAME.SkeletalPose* pose)
@@ -308,14 +307,14 @@ internal unsafe partial class Module
         {
             name = "AttachPoint" + k;
             for (int i = 0; i < n; i++)
-                if (MifString(&MIFManagerGetAttachPoint(m, (uint)i)->mAttachPointName) == name) { name = null; break; }
+                if (StringValue(&MIFManagerGetAttachPoint(m, (uint)i)->mAttachPointName) == name) { name = null; break; }
         }
         var p = &((GAME.MIFManager.EditorAttachPoint*)MifPush(&m->attachPoints, 120))->point;
         abv(p);
         MifAssign(&p->mAttachPointName, name);
         if (m->mesh != null && m->mesh->numBones > 0)
         {
-            MifAssign(&p->mBoneName, MifString(&m->mesh->bones[0].name));
+            MifAssign(&p->mBoneName, StringValue(&m->mesh->bones[0].name));
             p->mFrame = 0;
         }
         MIFManagerSelectAttachPoint(m, n);
@@ -349,7 +348,7 @@ internal unsafe partial class Module
         var p = MIFManagerGetAttachPoint(m, (uint)i);
         if (p == null || bone == null) return;
         MifAssign(&p->mBoneName, new string(bone));
-        p->mFrame = MifFindBone(m, MifString(&p->mBoneName));
+        p->mFrame = MifFindBone(m, StringValue(&p->mBoneName));
         MifFollow(m);
     }
     public static void MIFManagerSetAttachPointRecordName(GAME.MIFManager* m, int i, _STL.basic_string* name)

@@ -185,6 +185,8 @@ internal unsafe partial class Module {
 		byte[] b = Encoding.UTF8.GetBytes(value);
 		fixed (byte* p = b) return StringInit(s, (sbyte*)p, (uint)b.Length);
 	}
+	/// <summary>The .NET string of a basic_string ("" for a zeroed one).</summary>
+	public static string StringValue(basic_string* s) => s->_M_start == null ? "" : new string(s->_M_start, 0, (int)StringSize(s), Encoding.UTF8);
 	public static basic_string* bcz(basic_string* s) => StringInit(s, null, 0);
 	public static basic_string* bcy(basic_string* s, basic_string* other) => StringInit(s, other->_M_start, StringSize(other));
 	public static void bcx(basic_string* a, basic_string* b) { var t = *a; *a = *b; *b = t; }

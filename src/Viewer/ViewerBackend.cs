@@ -67,7 +67,7 @@ namespace Viewer
     {
         public static GAME.Engine* gEngine => *Module.__imp_gEngine;
         public static float DEG2RAD(float degrees) => degrees * (Module.Pi / 180f);
-        public static string WrapCStringToSystemString(_STL.basic_string* s) => new string(Module.StringData(s), 0, (int)Module.StringSize(s), System.Text.Encoding.UTF8);
+        public static string WrapCStringToSystemString(_STL.basic_string* s) => Module.StringValue(s);
         public static GAME.Folder* FolderManager_GetRoot(GAME.Engine* engine) => Module.FolderManager_GetRoot(engine);
         public static void Folder_MarkForReload(GAME.Folder* folder, bool recursive) => Module.Folder_MarkForReload(folder, recursive);
         public static void Viewer_SetDrawingMesh(ViewerBackend* b, bool on) => Module.SetViewMesh(b, on);
