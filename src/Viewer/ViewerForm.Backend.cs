@@ -154,6 +154,7 @@ namespace Viewer
 
         private void displayPane_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
+            displayPane.Focus();   // Mono sends the wheel to the focused control
             lastMouseX = e.X;
             lastMouseY = e.Y;
             GAME.Vec2 pixel = new GAME.Vec2 { x = e.X, y = e.Y };
