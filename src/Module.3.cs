@@ -840,8 +840,9 @@ internal partial class Module
         // Windows Forms needs a single-threaded apartment. This must be set before the form is
         // created and Application.Run starts the message loop. Mono refuses the setter on a running
         // thread even when Main's [STAThread] has already made it STA.
-        if (System.Threading.Thread.CurrentThread.GetApartmentState() != System.Threading.ApartmentState.STA) {
-        System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA;
+        if (System.Threading.Thread.CurrentThread.GetApartmentState() != System.Threading.ApartmentState.STA)
+        {
+            System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA;
         }
         System.Windows.Forms.Application.Run(new Viewer.ViewerForm());
         return 0;
@@ -856,8 +857,8 @@ internal partial class Module
         return c;
     }
     /// <summary>
-    /// Returns the first of two neighbouring 12-byte elements with equal length (bdr) and equal
-    /// contents (bdq), or __last when there is no such pair or the range is empty.
+    /// Returns the first of two neighbouring 12-byte elements with equal length (StringSize) and equal
+    /// contents (CharTraitsCompare), or __last when there is no such pair or the range is empty.
     /// </summary>
     public static unsafe _STL.basic_string* baj(_STL.basic_string* __first, _STL.basic_string* __last, _STL.ib __binary_pred)
     {

@@ -109,7 +109,7 @@ internal unsafe partial class Module {
 		return self;
 	}
 	/// <summary>
-	/// A null pointer frees nothing. The size handed to bcs is n times 4 bytes.
+	/// A null pointer frees nothing. The size handed to Deallocate is n times 4 bytes.
 	/// </summary>
 	public static void yl(_STL.bi* self, uint* __p, uint __n) {
 		if ((__p != null)) {
@@ -127,7 +127,7 @@ internal unsafe partial class Module {
 		return self;
 	}
 	/// <summary>
-	/// The size handed to bcs is n times 12 bytes, and a null pointer is skipped.
+	/// The size handed to Deallocate is n times 12 bytes, and a null pointer is skipped.
 	/// </summary>
 	public static void yo(_STL.bk* self, _STL.basic_string* __p, uint __n) {
 		if ((__p != null)) {
@@ -174,7 +174,7 @@ internal unsafe partial class Module {
 	public static void ys(uint* __first, uint* __last) {
 	}
 	public static void yt(_STL.basic_string* __first, _STL.basic_string* __last) {
-		// This calls bcw on each 12-byte element from first up to but not including last. An empty
+		// This calls StringDestruct on each 12-byte element from first up to but not including last. An empty
 		// range does nothing.
 		var current = __first;
 		if (((nint)((uint)__last - (uint)__first) != 0)) {
@@ -295,7 +295,7 @@ internal unsafe partial class Module {
 		return (bcv(StringData(__x), bct(__x), StringData(__y), bct(__y)) < 0);
 	}
 	/// <summary>
-	/// This always calls bcw on the element. The memory itself is released only when bit 0 of flags
+	/// This always calls StringDestruct on the element. The memory itself is released only when bit 0 of flags
 	/// is set, and the same pointer is returned either way.
 	/// </summary>
 	public static void* zt(_STL.basic_string* self, uint flags) {

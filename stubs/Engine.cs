@@ -68,8 +68,8 @@ namespace GAME
 	}
 	public struct Coords { public FMat43 transform; }
 	public struct ABBox { public Vec3 min, max; }
-	public struct Ray { public Vec3 origin, direction; }
-	public struct Frustum { public int unused; }
+	public struct Ray { }
+	public struct Frustum { }
 	/// <summary>A style name: the string and its hash.</summary>
 	[StructLayout(LayoutKind.Explicit, Size = 16)]
 	public struct Name { [FieldOffset(0)] public _STL.basic_string str; [FieldOffset(12)] public int id; }
@@ -209,7 +209,6 @@ namespace GAME
 		[FieldOffset(20)] public Vec3 direction;
 		[FieldOffset(32)] public Vec3 position;
 		[FieldOffset(44)] public float range;
-		[FieldOffset(48)] public float spin;   // directional: degrees per second about +y (RegionUpdate)
 	}
 
 	public unsafe struct Region
@@ -226,7 +225,7 @@ namespace GAME
 				{
 					var l = new GraphicsLight { type = Array.IndexOf(new[] { "ambient", "directional", "point" }, t[0]), color = new Color { r = TextFile.F(t[1]), g = TextFile.F(t[2]), b = TextFile.F(t[3]), a = 1 } };
 					if (l.type < 0) return false;
-					if (l.type == 1) { l.direction = TextFile.V(t, 4).Normalized(); l.spin = t.Length > 7 ? TextFile.F(t[7]) : 0; }
+					if (l.type == 1) l.direction = TextFile.V(t, 4).Normalized();
 					if (l.type == 2) { l.position = TextFile.V(t, 4); l.range = TextFile.F(t[7]); }
 					list.Add(l);
 				}
@@ -249,7 +248,6 @@ namespace GAME
 		public int names;  // Ref: string[] of its name, then its style names
 		public int refs;   // the mesh holds one; Module.blm drops one
 		public uint index; // in its mesh
-		public string GetName() => Ref.Get<string[]>(names)[0];
 		internal static void Release(GraphicsShader2* s)
 		{
 			if (s == null || --s->refs > 0) return;
@@ -460,7 +458,7 @@ namespace GAME
 	}
 
 	/// <summary>A set of joints with world transforms (the FFD lattice is one).</summary>
-	public unsafe struct Skeleton { public FMat43* joints; public int numJoints; }
+	public unsafe struct Skeleton { public FMat43* joints; }
 
 	/// <summary>12 bytes: the world transform of each mesh bone, as a vector of FMat43.</summary>
 	public unsafe struct SkeletalPose
@@ -517,16 +515,8 @@ internal unsafe partial class Module
 	public static int GraphicsAnimGetFrameRate(GAME.GraphicsAnim* anim) => anim->GetFrameRate();
 	public static uint GraphicsAnimGetNumFrames(GAME.GraphicsAnim* anim) => anim->GetNumFrames();
 	public static uint GraphicsMeshGetNumBones(GAME.GraphicsMesh* mesh) => mesh->numBones;
-	/// <summary>Turns each spinning directional light by its spin over the elapsed time.</summary>
-	public static void RegionUpdate(GAME.Region* region, int elapsedMs)
-	{
-		for (int i = 0; i < region->numLights; i++)
-		{
-			GAME.GraphicsLight* l = region->lights + i;
-			if (l->type == 1 && l->spin != 0)
-				l->direction = GAME.FMat43.Rotation(new GAME.Vec3(0, 1, 0), l->spin * elapsedMs * (Pi / 180000f)).Rotate(l->direction);
-		}
-	}
+	/// <summary>The stand-in's lights hold still: nothing in a region changes with time.</summary>
+	public static void RegionUpdate(GAME.Region* region, int elapsedMs) { }
 	public static void SkeletonGetJointPosition(GAME.Skeleton* skeleton, int i, GAME.Vec3* result) => *result = skeleton->joints[i].position;
 	/// <summary>Pausing stops the clock; resuming a paused clock restarts it from now.</summary>
 	public static void TimerPause(GAME.Timer* timer, bool pause)

@@ -56,13 +56,6 @@ namespace GAME
             s = ToPixel(camera, p); e = ToPixel(camera, q);
             return true;
         }
-        /// <summary>The ray from the camera through a pane pixel.</summary>
-        public Ray MakeRay(Camera* camera, Vec2 pixel)
-        {
-            float f = Focal(camera);
-            Vec3 d = new Vec3((pixel.x - x - width * 0.5f) / f, (y + height * 0.5f - pixel.y) / f, 1);
-            return new Ray { origin = camera->transform.position, direction = camera->transform.Rotate(d).Normalized() };
-        }
     }
 
     /// <summary>A pane being drawn: holds the System.Drawing.Graphics by handle.</summary>
@@ -357,7 +350,6 @@ internal unsafe partial class Module
     public static void FFDGizmoConstruct(GAME.FFDGizmo* ffd)
     {
         ffd->lattice.joints = (GAME.FMat43*)Allocate(8 * (uint)sizeof(GAME.FMat43));
-        ffd->lattice.numJoints = 8;
         for (int i = 0; i < 8; i++) ffd->lattice.joints[i] = GAME.FMat43.Identity;
         ffd->box = default; ffd->extent = default;
     }

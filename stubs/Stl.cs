@@ -86,7 +86,7 @@ namespace _STL {
 	public struct GuidSoundPair { public int first; public GAME.SoundDescriptor second; }
 	public struct ConstGuidSoundPair { public int first; public GAME.SoundDescriptor second; }
 	[StructLayout(Explicit, Size = 92)] public unsafe struct SoundTreeNode {
-		[FieldOffset(0)] public byte _M_color; [FieldOffset(4)] public SoundTreeNode* _M_parent;
+		[FieldOffset(4)] public SoundTreeNode* _M_parent;
 		[FieldOffset(8)] public SoundTreeNode* _M_left; [FieldOffset(12)] public SoundTreeNode* _M_right;
 		[FieldOffset(16)] public ConstGuidSoundPair _M_value_field;
 	}
@@ -106,7 +106,7 @@ namespace _STL {
 	// hash_map<uint, Object*>: buckets of singly linked 12-byte nodes.
 	public unsafe struct fi { public uint first; public GAME.Object* second; }
 	public unsafe struct ff { public ff* _M_next; public fi _M_val; }
-	public unsafe struct et { public ff* _M_cur; public es* _M_ht; }
+	[StructLayout(Explicit, Size = 8)] public struct et {}
 	[StructLayout(Explicit, Size = 8)] public struct cu {}
 	public struct hh { public et first; public bool second; }
 	[StructLayout(Explicit, Size = 20)] public struct es { [FieldOffset(4)] public fg _M_buckets; [FieldOffset(16)] public uint _M_num_elements; }
