@@ -135,8 +135,15 @@ namespace GAME
 			Array.Sort(names, StringComparer.Ordinal);
 			return names;
 		}
-		/// <summary>The full path on disk of a name from GetFileNames.</summary>
-		public string GetPath(string name) => Path.Combine(Ref.Get<string>(data), name.Replace('/', Path.DirectorySeparatorChar));
+		/// <summary>The full path on disk of a name: the file whose name equals it ignoring case, as the
+		/// engine found files; a name with no such file stays as given.</summary>
+		public string GetPath(string name)
+		{
+			string root = Ref.Get<string>(data);
+			if (!File.Exists(Path.Combine(root, name)))
+				name = GetFileNames().FirstOrDefault(f => string.Equals(f, name, StringComparison.OrdinalIgnoreCase)) ?? name;
+			return Path.Combine(root, name.Replace('/', Path.DirectorySeparatorChar));
+		}
 	}
 
 	public unsafe struct Folder { public int data; }   // Ref: its path relative to the root ("" the root)

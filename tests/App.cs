@@ -27,6 +27,8 @@ namespace Viewer.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(to));
                 File.Copy(f, to);
             }
+            Directory.CreateDirectory(Path.Combine(Data, "machines"));
+            File.Copy(Path.Combine(Data, "characters/soldier.msh"), Path.Combine(Data, "machines/Crane.msh"));
             typeof(ViewerForm).GetFields(Any).First(f => f.IsStatic && f.FieldType == typeof(string)).SetValue(null, Data);
             form = new ViewerForm();
             form.Show();
@@ -56,7 +58,13 @@ namespace Viewer.Tests
         {
             var tree = Field<TreeView>(Start(), "fileView");
             tree.SelectedNode = Find(tree.Nodes, name) ?? throw new ArgumentException(name);
-            Call(form, "fileView_DoubleClick", tree, EventArgs.Empty);
+            // A failed load shows a message box: close it, so the test fails instead of waiting.
+            using (var close = new Timer { Interval = 500 })
+            {
+                close.Tick += (s, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal)?.Close();
+                close.Start();
+                Call(form, "fileView_DoubleClick", tree, EventArgs.Empty);
+            }
             Tick();
         }
 

@@ -41,7 +41,7 @@ namespace Viewer.Tests
         public void LoadingMeshThenAnimationFromTheTree()
         {
             var tree = F<TreeView>(Form, "fileView");
-            Assert.Equal(new[] { "characters", "lights" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "characters", "lights", "machines" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(new[] { "soldier.msh", "soldier_walk.anm", "soldier_wave.anm" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             App.Open("characters/soldier.msh");
             Assert.Equal(13, Module.GetNumBones(B));
@@ -53,6 +53,15 @@ namespace Viewer.Tests
             App.Open("characters/soldier_walk.anm");
             Assert.Equal(31, Bar.NumFrames);
             Assert.Equal(new object[] { 8, 23 }, F<System.Collections.ArrayList>(Bar, "callbackList").ToArray());
+        }
+
+        [Fact]
+        public void LoadingAMeshWhoseFileNameHasCapitals()
+        {
+            Assert.Equal("Crane.msh", F<TreeView>(Form, "fileView").Nodes[2].Nodes[0].Text);
+            App.Open("machines/crane.msh");
+            Assert.Equal("machines/crane.msh", NativeMethods.WrapCStringToSystemString(Module.GetEntityName(B)));
+            Assert.Equal(13, Module.GetNumBones(B));
         }
 
         [Fact]
