@@ -29,6 +29,7 @@ namespace Viewer.Tests
             }
             Directory.CreateDirectory(Path.Combine(Data, "machines"));
             File.Copy(Path.Combine(Data, "characters/soldier.msh"), Path.Combine(Data, "machines/Crane.msh"));
+            File.WriteAllText(Path.Combine(Data, "machines/still.anm"), "rate 30\nframes 1\n");
             typeof(ViewerForm).GetFields(Any).First(f => f.IsStatic && f.FieldType == typeof(string)).SetValue(null, Data);
             form = new ViewerForm();
             form.Show();

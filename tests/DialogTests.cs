@@ -28,7 +28,7 @@ namespace Viewer.Tests
             Assert.Equal(m->rigid_body_count.get(), list.Items.Count);
             list.SelectedIndex = 1;
             Assert.True(Body(m, 1)->fEdit);
-            Assert.Equal((decimal)Body(m, 1)->fExtents.z, F<NumericUpDown>(f, "ExtentsZUpDown").Value);
+            Assert.Equal((decimal)(double)Body(m, 1)->fExtents.z, F<NumericUpDown>(f, "ExtentsZUpDown").Value);
             F<TextBox>(f, "DensityBox").Text = "2.5";
             F<NumericUpDown>(f, "ExtentsXUpDown").Value = 0.5m;
             F<NumericUpDown>(f, "ExtentsYUpDown").Value = 0.25m;

@@ -84,6 +84,11 @@ namespace Viewer.Tests
             Button("toolBarButtonLastFrame");
             Assert.Equal(10, Bar.CurrentFrame);
             Assert.Equal(333, B->animTime);
+
+            App.Open("machines/still.anm");            // one frame: the bar still paints and takes a press
+            Assert.Equal(1, Bar.NumFrames);
+            Bar.DrawToBitmap(new Bitmap(Bar.Width, Bar.Height), Bar.ClientRectangle);
+            App.Call(Bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 30, 5, 0));
         }
 
         [Fact]

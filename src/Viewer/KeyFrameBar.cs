@@ -83,7 +83,7 @@ namespace Viewer
 				// Maps the slider centre back to a frame over the padded inner width, inverting
 				// GetClientXFromFrame; integer division truncates toward zero. With width 460,
 				// padding 30 and 101 frames, mousePos 230 gives 200*100/400 = 50. The CurrentFrame
-				// setter clamps out-of-range results and raises the change event.
+				// setter clamps out-of-range results and raises the change event if the frame moved.
 				this.CurrentFrame = (mousePos - edgePadding) * (numFrames - 1) / (bounds.Width - (edgePadding << 1));
 			}
 		}
@@ -148,7 +148,7 @@ namespace Viewer
 				}
 
 				// compute the slider position and draw the slider rectangle
-				int sliderX = innerRectangle.Width * currentFrame / (numFrames - 1) + innerRectangle.Left;
+				int sliderX = innerRectangle.Width * currentFrame / Math.Max(numFrames - 1, 1) + innerRectangle.Left;
 				int sliderWidth = 8;
 				int sliderHeight = innerRectangle.Height;
 				e.Graphics.FillRectangle(drawingBrush, sliderX - sliderWidth / 2, innerRectangle.Top, sliderWidth, sliderHeight);
@@ -170,14 +170,13 @@ namespace Viewer
 				// Minor ticks fall at a tenth of the labelled step, at least one frame; step 10
 				// gives a tick every frame and step 50 a tick every 5 frames.
 				int tickIncrease = (int)Math.Ceiling(draw_incr * 0.1);
-				// Runs numFrames / tickIncrease times, so the last tick lands at or below the last
-				// frame; the baseline drawn after the loop spans the full range regardless.
-				for(i = 0; i < (numFrames / tickIncrease); i++)
+				// One tick for each multiple of tickIncrease from 0 up to and including the last frame.
+				for(i = 0; i <= (numFrames - 1) / tickIncrease; i++)
 				{
 					int drawCount = i * tickIncrease;
 
 					// Get the tick position
-					int xPos = innerRectangle.Width * drawCount / (numFrames - 1) + innerRectangle.Left;
+					int xPos = innerRectangle.Width * drawCount / Math.Max(numFrames - 1, 1) + innerRectangle.Left;
 
 					lineHeight = innerRectangle.Height;
 					// Only multiples of the labelled step get full height ticks and a number; the
@@ -212,7 +211,12 @@ namespace Viewer
 					e.Graphics.FillRectangle(callbackBrush, xPos - sliderWidth / 2, innerRectangle.Top, sliderWidth, innerRectangle.Height/2);
 					e.Graphics.DrawRectangle(drawingPen, xPos - sliderWidth / 2, innerRectangle.Top, sliderWidth, innerRectangle.Height/2);
 				}
-					
+				format.Dispose();
+				formatSlider.Dispose();
+				callbackBrush.Dispose();
+				textBrush.Dispose();
+				drawingPen.Dispose();
+				drawingBrush.Dispose();
 			}
 		}
 
@@ -231,7 +235,7 @@ namespace Viewer
 			System.Drawing.RectangleF sliderRectangle = new System.Drawing.RectangleF();
 
 			// compute the x offset
-			int xOffset = (screenRectangle.Width - (this.edgePadding << 1)) * currentFrame / (numFrames - 1) + this.edgePadding;
+			int xOffset = (screenRectangle.Width - (this.edgePadding << 1)) * currentFrame / Math.Max(numFrames - 1, 1) + this.edgePadding;
 
 			// compute the rectangle
 			sliderRectangle.X = xOffset - this.edgePadding;
@@ -272,12 +276,9 @@ namespace Viewer
 			{return currentFrame;}
 			set
 			{
-				// trigger events if we have changed the frame
-				if (value != currentFrame)
+				// trigger events if we have changed the frame, once clamped
+				if (Math.Max(Math.Min(value, numFrames - 1), 0) != currentFrame)
 				{
-					// Assigns first and clamps afterwards, so the event fires even when the
-					// clamped result equals the old frame, for example when dragging past the last
-					// frame.
 					currentFrame = value;
 					// clamp the value
 					if (currentFrame >= numFrames)
@@ -347,7 +348,7 @@ namespace Viewer
 			System.Drawing.Rectangle screenRectangle = (System.Drawing.Rectangle)clientRectangle;
 
 			// compute the x offset
-			return (screenRectangle.Width - (this.edgePadding << 1)) * frame / (this.numFrames - 1) + screenRectangle.Left + this.edgePadding;
+			return (screenRectangle.Width - (this.edgePadding << 1)) * frame / Math.Max(this.numFrames - 1, 1) + screenRectangle.Left + this.edgePadding;
 		}
 
 	}

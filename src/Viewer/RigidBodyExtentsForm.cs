@@ -53,16 +53,17 @@ namespace Viewer {
 
 		/// <summary>
 		/// Setting each control fires its change handler, which writes the value straight back to
-		/// the same body. Density goes from float to string and back to float. NumericUpDown throws
-		/// if an extent lies outside its Minimum..Maximum.
+		/// the same body, so the density is shown in round-trip form and the extents go through
+		/// double (15 digits) to keep the body unchanged. NumericUpDown throws if an extent lies
+		/// outside its Minimum..Maximum.
 		/// </summary>
 		unsafe private void UpdateExtentsBoxes() {
 			GAME.RigidBodyDescription* rb = Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody);
-			DensityBox.Text = Convert.ToString(rb->fDensity);
+			DensityBox.Text = rb->fDensity.ToString("R");
 			
-			ExtentsXUpDown.Value = Convert.ToDecimal(rb->fExtents.x);
-			ExtentsYUpDown.Value = Convert.ToDecimal(rb->fExtents.y);
-			ExtentsZUpDown.Value = Convert.ToDecimal(rb->fExtents.z);
+			ExtentsXUpDown.Value = Convert.ToDecimal((double)rb->fExtents.x);
+			ExtentsYUpDown.Value = Convert.ToDecimal((double)rb->fExtents.y);
+			ExtentsZUpDown.Value = Convert.ToDecimal((double)rb->fExtents.z);
 		}
 
 		/// <summary>

@@ -193,6 +193,7 @@ namespace Viewer
             dialog.Color = Color.FromArgb((int)(c.r * 255), (int)(c.g * 255), (int)(c.b * 255));
             if (dialog.ShowDialog(this) == DialogResult.OK)
                 backend->backgroundColor = new GAME.Color { r = dialog.Color.R / 255f, g = dialog.Color.G / 255f, b = dialog.Color.B / 255f, a = 1f };
+            dialog.Dispose();
         }
 
         private void menuItemLightingImport_Click(object sender, System.EventArgs e)
@@ -202,6 +203,7 @@ namespace Viewer
             dialog.InitialDirectory = Path.GetFullPath(DataFolder);
             if (dialog.ShowDialog(this) == DialogResult.OK && !backend->region->ImportLights(dialog.FileName))
                 MessageBox.Show("Cannot read the lights in " + dialog.FileName, "Lighting");
+            dialog.Dispose();
         }
     }
 }

@@ -881,6 +881,7 @@ namespace Viewer
         {
             ViewBonesForm form = new ViewBonesForm(backend);
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void menuItemViewAnimation_Click(object sender, System.EventArgs e)
@@ -1002,6 +1003,7 @@ namespace Viewer
             anim = NativeMethods.Viewer_GetGraphicsAnim(backend);
             PropertiesForm form = new PropertiesForm(mesh, anim);
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void menuItemViewWireframe_Click(object sender, System.EventArgs e)
@@ -1079,6 +1081,7 @@ namespace Viewer
             {
                 NativeMethods.Viewer_SetSelectedAttachPointIndex(backend, form.GetSelectedIndex());
             }
+            form.Dispose();
         }
 
         /// <summary>
@@ -1151,6 +1154,7 @@ namespace Viewer
         {
             ViewRigidBodiesForm form = new ViewRigidBodiesForm(backend);
             form.ShowDialog(this);
+            form.Dispose();
         }
 
         private void menuItem15_Click(object sender, System.EventArgs e)
@@ -1169,6 +1173,7 @@ namespace Viewer
                 {
                     ViewJointsForm form = new ViewJointsForm(backend);
                     form.ShowDialog();
+                    form.Dispose();
                 }
             }
         }
@@ -1201,6 +1206,7 @@ namespace Viewer
 
             ViewJointsForm form = new ViewJointsForm(backend);
             form.ShowDialog();
+            form.Dispose();
         }
 
 
@@ -1239,6 +1245,7 @@ namespace Viewer
             {
                 RigidBodyFusionForm form = new RigidBodyFusionForm(backend);
                 form.ShowDialog();
+                form.Dispose();
             }
         }
 
