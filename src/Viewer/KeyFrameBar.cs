@@ -148,7 +148,7 @@ namespace Viewer
 				}
 
 				// compute the slider position and draw the slider rectangle
-				int sliderX = innerRectangle.Width * currentFrame / Math.Max(numFrames - 1, 1) + innerRectangle.Left;
+				int sliderX = GetClientXFromFrame(currentFrame);
 				int sliderWidth = 8;
 				int sliderHeight = innerRectangle.Height;
 				e.Graphics.FillRectangle(drawingBrush, sliderX - sliderWidth / 2, innerRectangle.Top, sliderWidth, sliderHeight);
@@ -176,7 +176,7 @@ namespace Viewer
 					int drawCount = i * tickIncrease;
 
 					// Get the tick position
-					int xPos = innerRectangle.Width * drawCount / Math.Max(numFrames - 1, 1) + innerRectangle.Left;
+					int xPos = GetClientXFromFrame(drawCount);
 
 					lineHeight = innerRectangle.Height;
 					// Only multiples of the labelled step get full height ticks and a number; the
@@ -235,7 +235,7 @@ namespace Viewer
 			System.Drawing.RectangleF sliderRectangle = new System.Drawing.RectangleF();
 
 			// compute the x offset
-			int xOffset = (screenRectangle.Width - (this.edgePadding << 1)) * currentFrame / Math.Max(numFrames - 1, 1) + this.edgePadding;
+			int xOffset = GetClientXFromFrame(currentFrame);
 
 			// compute the rectangle
 			sliderRectangle.X = xOffset - this.edgePadding;
