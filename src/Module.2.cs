@@ -85,11 +85,11 @@ internal unsafe partial class Module
         // The count 8 and the stride 148 appear in every FFD loop below. All of them must change
         // together.
         uint i = 8U;
-        GAME.TransformGizmo* ptr = (GAME.TransformGizmo*)((void*)c);
+        GAME.TransformGizmo* gizmo = (GAME.TransformGizmo*)c;
         do
         {
-            TransformGizmoConstruct(ptr);
-            ptr = (GAME.TransformGizmo*)((byte*)ptr + 148);
+            TransformGizmoConstruct(gizmo);
+            gizmo = (GAME.TransformGizmo*)((byte*)gizmo + 148);
             i -= 1U;
         } while (i > 0U);
         return c;
@@ -102,11 +102,11 @@ internal unsafe partial class Module
     public unsafe static void FFDManagerDraw(Viewer.FFDManager* c, GAME.GraphicsCanvas* canvas, GAME.Camera* camera, GAME.Viewport* viewport)
     {
         uint i = 8U;
-        GAME.TransformGizmo* ptr = (GAME.TransformGizmo*)((void*)c);
+        GAME.TransformGizmo* gizmo = (GAME.TransformGizmo*)c;
         do
         {
-            TransformGizmoDraw(ptr, canvas, camera, viewport);
-            ptr = (GAME.TransformGizmo*)((byte*)ptr + 148);
+            TransformGizmoDraw(gizmo, canvas, camera, viewport);
+            gizmo = (GAME.TransformGizmo*)((byte*)gizmo + 148);
             i -= 1U;
         } while (i > 0U);
     }
@@ -118,13 +118,13 @@ internal unsafe partial class Module
     public unsafe static void FFDManagerUpdateFromEntity(Viewer.FFDManager* c, GAME.ViewerEntity* entity)
     {
         int i = 0;
-        GAME.TransformGizmo* ptr = (GAME.TransformGizmo*)((void*)c);
+        GAME.TransformGizmo* gizmo = (GAME.TransformGizmo*)c;
         do
         {
             // The position is written 36 bytes into the gizmo's transform.
-            SkeletonGetJointPosition(ViewerEntityGetSkeleton(entity), i, (GAME.Vec3*)((byte*)TransformGizmoGetTransform(ptr) + 36));
+            SkeletonGetJointPosition(ViewerEntityGetSkeleton(entity), i, (GAME.Vec3*)((byte*)TransformGizmoGetTransform(gizmo) + 36));
             i++;
-            ptr = (GAME.TransformGizmo*)((byte*)ptr + 148);
+            gizmo = (GAME.TransformGizmo*)((byte*)gizmo + 148);
         } while (i < 8);
     }
 
@@ -136,11 +136,11 @@ internal unsafe partial class Module
     public unsafe static bool FFDManagerOnInput(Viewer.FFDManager* c, GAME.Camera* camera, GAME.Viewport* viewport, int button, int state, GAME.Vec2* position)
     {
         uint i = 8U;
-        GAME.TransformGizmo* ptr = (GAME.TransformGizmo*)((void*)c);
+        GAME.TransformGizmo* gizmo = (GAME.TransformGizmo*)c;
         do
         {
-            TransformGizmoOnInput(ptr, camera, viewport, button, state, position);
-            ptr = (GAME.TransformGizmo*)((byte*)ptr + 148);
+            TransformGizmoOnInput(gizmo, camera, viewport, button, state, position);
+            gizmo = (GAME.TransformGizmo*)((byte*)gizmo + 148);
             i -= 1U;
         } while (i > 0U);
         return true;
@@ -152,14 +152,14 @@ internal unsafe partial class Module
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static bool FFDManagerRaycast(Viewer.FFDManager* c, GAME.Camera* camera, GAME.Viewport* viewport, GAME.Vec2* position)
     {
-        uint num = 8U;
-        GAME.TransformGizmo* ptr = (GAME.TransformGizmo*)((void*)c);
+        uint i = 8U;
+        GAME.TransformGizmo* gizmo = (GAME.TransformGizmo*)c;
         do
         {
-            TransformGizmoRaycast(ptr, camera, viewport, position);
-            ptr = (GAME.TransformGizmo*)((byte*)ptr + 148);
-            num -= 1U;
-        } while (num > 0u);
+            TransformGizmoRaycast(gizmo, camera, viewport, position);
+            gizmo = (GAME.TransformGizmo*)((byte*)gizmo + 148);
+            i -= 1U;
+        } while (i > 0u);
         return true;
     }
 
@@ -212,9 +212,9 @@ internal unsafe partial class Module
     /// </summary>
     public unsafe static void BitIteratorIncrement(_STL._Bit_iterator_base* c)
     {
-        uint num = c->offset;
-        c->offset = num + 1;
-        if (num == 31)
+        uint oldOffset = c->offset;
+        c->offset = oldOffset + 1;
+        if (oldOffset == 31)
         {
             c->offset = 0;
             c->p++;
@@ -227,9 +227,9 @@ internal unsafe partial class Module
     /// </summary>
     public unsafe static void BitIteratorDecrement(_STL._Bit_iterator_base* c)
     {
-        uint num = c->offset;
-        c->offset = num - 1;
-        if (num == 0)
+        uint oldOffset = c->offset;
+        c->offset = oldOffset - 1;
+        if (oldOffset == 0)
         {
             c->offset = 31;
             c->p--;
@@ -254,20 +254,20 @@ internal unsafe partial class Module
 
     /// <summary>
     /// Division truncates toward zero, so a negative remainder means one word too far forward. For
-    /// example, offset 2 and __i = -5 give num -3: p moves by 0, then the offset becomes 29 and p
+    /// example, offset 2 and __i = -5 give bit -3: p moves by 0, then the offset becomes 29 and p
     /// steps back one word.
     /// </summary>
     public unsafe static void BitIteratorAdvance(_STL._Bit_iterator_base* c, int __i)
     {
-        int num = __i + (int)c->offset;
-        c->p += num / 32;
-        num %= 32;
-        if (-1 < num)
+        int bit = __i + (int)c->offset;
+        c->p += bit / 32;
+        bit %= 32;
+        if (-1 < bit)
         {
-            c->offset = (uint)num;
+            c->offset = (uint)bit;
             return;
         }
-        c->offset = (uint)(num + 32);
+        c->offset = (uint)(bit + 32);
         c->p--;
     }
 
@@ -325,8 +325,8 @@ internal unsafe partial class Module
     /// </summary>
     public static float Clamp(float x, float min, float max)
     {
-        float num = ((x > min) ? x : min);
-        return (num < max ? num : max);
+        float raised = ((x > min) ? x : min);
+        return (raised < max ? raised : max);
     }
 
     /// <summary>
@@ -334,16 +334,16 @@ internal unsafe partial class Module
     /// </summary>
     public static float Wrap(float x, float min, float max)
     {
-        float num = max - min;
+        float period = max - min;
         // This branch shifts x up by whole periods, measured from max. When x sits an exact
         // multiple below min, the result can land on max, and the next check then moves it down.
         if (x < min)
         {
-            x = (float)floor((max - x) / num) * num + x;
+            x = (float)floor((max - x) / period) * period + x;
         }
         if (x >= max)
         {
-            x = x - (float)floor((x - min) / num) * num;
+            x = x - (float)floor((x - min) / period) * period;
         }
         return x;
     }
@@ -466,13 +466,13 @@ internal unsafe partial class Module
     /// </summary>
     public unsafe static GAME.AttachPoint* GetSelectedAttachPoint(Viewer.ViewerBackend* c)
     {
-        GAME.MIFManager* ptr = &c->attachManager;
-        int num = MIFManagerGetSelectedAttachPointIndex(ptr);
-        if (num == -1)
+        GAME.MIFManager* manager = &c->attachManager;
+        int index = MIFManagerGetSelectedAttachPointIndex(manager);
+        if (index == -1)
         {
             return null;
         }
-        return MIFManagerGetAttachPoint(ptr, (uint)num);
+        return MIFManagerGetAttachPoint(manager, (uint)index);
     }
 
     /// <summary>
@@ -481,23 +481,20 @@ internal unsafe partial class Module
     /// </summary>
     public unsafe static void SetSelectedAttachPointName(Viewer.ViewerBackend* c, sbyte* newName)
     {
-        GAME.MIFManager* ptr = &c->attachManager;
-        int num = MIFManagerGetSelectedAttachPointIndex(ptr);
-        MIFManagerSetAttachPointName(ptr, num, newName);
+        GAME.MIFManager* manager = &c->attachManager;
+        MIFManagerSetAttachPointName(manager, MIFManagerGetSelectedAttachPointIndex(manager), newName);
     }
 
     public unsafe static void SetSelectedAttachPointBone(Viewer.ViewerBackend* c, sbyte* newBone)
     {
-        GAME.MIFManager* ptr = &c->attachManager;
-        int num = MIFManagerGetSelectedAttachPointIndex(ptr);
-        MIFManagerSetAttachPointBone(ptr, num, newBone);
+        GAME.MIFManager* manager = &c->attachManager;
+        MIFManagerSetAttachPointBone(manager, MIFManagerGetSelectedAttachPointIndex(manager), newBone);
     }
 
     public unsafe static void SetSelectedAttachPointRecordName(Viewer.ViewerBackend* c, _STL.basic_string* recordName)
     {
-        GAME.MIFManager* ptr = &c->attachManager;
-        int num = MIFManagerGetSelectedAttachPointIndex(ptr);
-        MIFManagerSetAttachPointRecordName(ptr, num, recordName);
+        GAME.MIFManager* manager = &c->attachManager;
+        MIFManagerSetAttachPointRecordName(manager, MIFManagerGetSelectedAttachPointIndex(manager), recordName);
     }
 
     public unsafe static void UnselectAttachPoint(Viewer.ViewerBackend* c)
@@ -507,23 +504,20 @@ internal unsafe partial class Module
 
     public unsafe static void SetSelectedAttachPointBlend(Viewer.ViewerBackend* c, int i)
     {
-        GAME.MIFManager* ptr = &c->attachManager;
-        int num = MIFManagerGetSelectedAttachPointIndex(ptr);
-        MIFManagerSetAttachPointBlend(ptr, num, i);
+        GAME.MIFManager* manager = &c->attachManager;
+        MIFManagerSetAttachPointBlend(manager, MIFManagerGetSelectedAttachPointIndex(manager), i);
     }
 
     public unsafe static int GetSelectedAttachPointFrame(Viewer.ViewerBackend* c)
     {
-        GAME.MIFManager* ptr = &c->attachManager;
-        int num = MIFManagerGetSelectedAttachPointIndex(ptr);
-        return MIFManagerGetAttachPointFrame(ptr, num);
+        GAME.MIFManager* manager = &c->attachManager;
+        return MIFManagerGetAttachPointFrame(manager, MIFManagerGetSelectedAttachPointIndex(manager));
     }
 
     public unsafe static _STL.basic_string* GetSelectedAttachPointEmitter(Viewer.ViewerBackend* c, int i)
     {
-        GAME.MIFManager* ptr = &c->attachManager;
-        int num = MIFManagerGetSelectedAttachPointIndex(ptr);
-        return MIFManagerGetAttachPointEmitter(ptr, num, i);
+        GAME.MIFManager* manager = &c->attachManager;
+        return MIFManagerGetAttachPointEmitter(manager, MIFManagerGetSelectedAttachPointIndex(manager), i);
     }
 
     public unsafe static _STL.basic_string* GetEntityName(Viewer.ViewerBackend* c)
@@ -558,10 +552,9 @@ internal unsafe partial class Module
     /// </summary>
     public unsafe static void SetCameraPitch(Viewer.ViewerBackend* c, float cameraPitch)
     {
-        float num = Pi * 0.5f - Epsilon;
-        float num4 = cameraPitch > -num ? cameraPitch : -num;
-        float num5 = num4 < num ? num4 : num;
-        c->cameraPitch = num5;
+        float limit = Pi * 0.5f - Epsilon;
+        float raised = cameraPitch > -limit ? cameraPitch : -limit;
+        c->cameraPitch = raised < limit ? raised : limit;
         UpdateCamera(c);
     }
 
@@ -570,41 +563,24 @@ internal unsafe partial class Module
     /// </summary>
     public unsafe static void SetCameraDistance(Viewer.ViewerBackend* c, float cameraDistance)
     {
-        float num;
-        if (cameraDistance > 0.1f)
-        {
-            num = cameraDistance;
-        }
-        else
-        {
-            num = 0.1f;
-        }
-        float num2;
-        if (num < 50f)
-        {
-            num2 = num;
-        }
-        else
-        {
-            num2 = 50f;
-        }
-        c->cameraDistance = num2;
+        float distance = cameraDistance > 0.1f ? cameraDistance : 0.1f;
+        c->cameraDistance = distance < 50f ? distance : 50f;
         UpdateCamera(c);
     }
 
     public unsafe static void SetAnimTime(Viewer.ViewerBackend* c, int time)
     {
-        GAME.GraphicsAnim* ptr = ViewerEntityGetAnim(c->entity);
+        GAME.GraphicsAnim* anim = ViewerEntityGetAnim(c->entity);
 
-        if (ptr != null)
+        if (anim != null)
         {
             // Last frame time in milliseconds. For example, 31 frames at 30 fps gives 30 * 1000 /
             // 30 = 1000.
-            float num = (float)(GraphicsAnimGetNumFrames(ptr) - 1u) * 1000f / GraphicsAnimGetFrameRate(ptr);
-            float num2 = (float)floor(num + 0.5f);
+            float lastFrameTime = (float)(GraphicsAnimGetNumFrames(anim) - 1u) * 1000f / GraphicsAnimGetFrameRate(anim);
+            float roundedLastFrameTime = (float)floor(lastFrameTime + 0.5f);
             // Wrapping over [0, last + 1) keeps the final millisecond reachable. With a 1000 ms
             // clip, 1001 wraps to 0 and -1 wraps to 1000.
-            c->animTime = (int)Wrap((float)time, 0f, num2 + 1f);
+            c->animTime = (int)Wrap((float)time, 0f, roundedLastFrameTime + 1f);
             return;
         }
         // With no animation loaded, time is pinned at 0.
@@ -679,19 +655,19 @@ internal unsafe partial class Module
     /// </summary>
     public unsafe static void Update(Viewer.ViewerBackend* c)
     {
-        GAME.Timer* ptr = &c->timer;
+        GAME.Timer* timer = &c->timer;
 
-        TimerPause(ptr, false);
+        TimerPause(timer, false);
 
         // The elapsed time from the timer drives the region update below. The region is optional
         // and is skipped when null.
-        int elapsed = TimerRead(ptr);
+        int elapsed = TimerRead(timer);
 
         ViewerEntitySetAnimTime(c->entity, c->animTime);
 
         MIFManagerSetPose(&c->attachManager, ViewerEntityGetPose(c->entity));
 
-        TimerPause(ptr, false);
+        TimerPause(timer, false);
 
         GAME.Region* region = c->region;
 
@@ -710,22 +686,22 @@ internal unsafe partial class Module
 
     public unsafe static void RenderableEntryVectorDestruct(mem.RenderableEntryVector* c)
     {
-        byte* num = (byte*)c->start;
-        if (num != null)
+        byte* storage = (byte*)c->start;
+        if (storage != null)
         {
             // Capacity is rounded down to whole 36-byte entries before it is released. The same
             // size rule must hold wherever this storage is freed.
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) / 36 * 36));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) / 36 * 36));
         }
     }
 
     public unsafe static void TriMeshVectorDestruct(mem.TriMeshVector* c)
     {
-        byte* num = (byte*)c->start;
-        if (num != null)
+        byte* storage = (byte*)c->start;
+        if (storage != null)
         {
             // Storage is released in whole 96-byte elements.
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) / 96 * 96));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) / 96 * 96));
         }
     }
 
@@ -772,11 +748,11 @@ internal unsafe partial class Module
 
     public unsafe static void BitVectorDestruct(_STL.bit_vector* c)
     {
-        byte* num = (byte*)c->start.p;
-        if (num != null)
+        byte* storage = (byte*)c->start.p;
+        if (storage != null)
         {
             // Bit storage is released in whole 4-byte words.
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) >> 2 << 2));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) >> 2 << 2));
         }
     }
 
@@ -797,19 +773,19 @@ internal unsafe partial class Module
 
     public unsafe static void RenderableEntryVectorValDestruct(_STL.RenderableEntryVectorVal* c)
     {
-        byte* num = (byte*)c->start;
-        if (num != null)
+        byte* storage = (byte*)c->start;
+        if (storage != null)
         {
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) / 36 * 36));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) / 36 * 36));
         }
     }
 
     public unsafe static void TriMeshVectorValDestruct(_STL.TriMeshVectorVal* c)
     {
-        byte* num = (byte*)c->start;
-        if (num != null)
+        byte* storage = (byte*)c->start;
+        if (storage != null)
         {
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) / 96 * 96));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) / 96 * 96));
         }
     }
 
@@ -821,10 +797,10 @@ internal unsafe partial class Module
 
     public unsafe static void Vec3VectorDestruct(_STL.Vec3Vector* c)
     {
-        byte* num = (byte*)c->start;
-        if (num != null)
+        byte* storage = (byte*)c->start;
+        if (storage != null)
         {
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) / 12 * 12));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) / 12 * 12));
         }
     }
 
@@ -887,47 +863,47 @@ internal unsafe partial class Module
     public unsafe static _STL._Bit_reference* BitIteratorDeref(_STL._Bit_iterator* c, _STL._Bit_reference* e)
     {
         // The mask selects a single bit within the word. The offset must stay in 0 to 31.
-        uint num = 1u << (int)c->offset;
+        uint mask = 1u << (int)c->offset;
 
         e->p = c->p;
-        e->mask = num;
+        e->mask = mask;
         return e;
     }
 
     public unsafe static void BvectorBaseDestruct(_STL._Bvector_base* c)
     {
-        byte* num = (byte*)c->start.p;
-        if (num != null)
+        byte* storage = (byte*)c->start.p;
+        if (storage != null)
         {
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) >> 2 << 2));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) >> 2 << 2));
         }
     }
 
     public unsafe static void RenderableEntryVectorBaseDestruct(_STL.RenderableEntryVectorBase* c)
     {
-        byte* num = (byte*)c->start;
-        if (num != null)
+        byte* storage = (byte*)c->start;
+        if (storage != null)
         {
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) / 36 * 36));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) / 36 * 36));
         }
     }
 
     public unsafe static void TriMeshVectorBaseDestruct(_STL.TriMeshVectorBase* c)
     {
-        byte* num = (byte*)c->start;
-        if (num != null)
+        byte* storage = (byte*)c->start;
+        if (storage != null)
         {
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) / 96 * 96));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) / 96 * 96));
         }
     }
 
     public unsafe static void TileHolderDestruct(_STL.TileHolder* c)
     {
-        void* num = c->_M_data;
-        if (num != null)
+        void* node = c->_M_data;
+        if (node != null)
         {
             // A tile node is released as a fixed 68-byte block.
-            Deallocate(num, 68U);
+            Deallocate(node, 68U);
         }
     }
 
@@ -946,27 +922,19 @@ internal unsafe partial class Module
         c->start = null;
         c->finish = null;
         Vec3AllocProxyConstruct(&c->endOfStorage, __a, 0);
-        void* num;
-        if (__n != 0)
-        {
-            num = Allocate(__n * 12u);
-        }
-        else
-        {
-            num = null;
-        }
-        c->start = (GAME.Vec3*)num;
-        c->finish = (GAME.Vec3*)num;
-        c->endOfStorage._M_data = (GAME.Vec3*)((byte*)num + __n * 12);
+        void* storage = __n != 0 ? Allocate(__n * 12u) : null;
+        c->start = (GAME.Vec3*)storage;
+        c->finish = (GAME.Vec3*)storage;
+        c->endOfStorage._M_data = (GAME.Vec3*)((byte*)storage + __n * 12);
         return c;
     }
 
     public unsafe static void Vec3VectorBaseDestruct(_STL.Vec3VectorBase* c)
     {
-        byte* num = (byte*)c->start;
-        if (num != null)
+        byte* storage = (byte*)c->start;
+        if (storage != null)
         {
-            Deallocate(num, (uint)(((byte*)c->endOfStorage._M_data - num) / 12 * 12));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage._M_data - storage) / 12 * 12));
         }
     }
 
@@ -999,7 +967,7 @@ internal unsafe partial class Module
     public unsafe static void SoundTreeErase(_STL.SoundTree* c, _STL.SoundMapIterator* __position)
     {
         _STL.SoundTreeNode* header = c->_M_header;
-        _STL.SoundTreeNode* node = (_STL.SoundTreeNode*)TreeRebalanceForErase(__position->_M_node, &header->_M_parent, &header->_M_left, &header->_M_right);
+        _STL.SoundTreeNode* node = TreeRebalanceForErase(__position->_M_node, &header->_M_parent, &header->_M_left, &header->_M_right);
         ConstGuidSoundPairDestruct((_STL.ConstGuidSoundPair*)((byte*)node + 16));
         if (node != null)
         {
@@ -1010,10 +978,10 @@ internal unsafe partial class Module
 
     public unsafe static void SoundNodeHolderDestruct(_STL.SoundNodeHolder* c)
     {
-        void* num = c->_M_data;
-        if (num != null)
+        void* node = c->_M_data;
+        if (node != null)
         {
-            Deallocate(num, 92U);
+            Deallocate(node, 92U);
         }
     }
 
@@ -1073,34 +1041,34 @@ internal unsafe partial class Module
     /// </summary>
     public unsafe static _STL._Bit_iterator* BitIteratorAddAssign(_STL._Bit_iterator* c, int __i)
     {
-        int num = __i + (int)c->offset;
-        c->p += num / 32;
-        num %= 32;
-        if (num < 0)
+        int bit = __i + (int)c->offset;
+        c->p += bit / 32;
+        bit %= 32;
+        if (bit < 0)
         {
-            c->offset = (uint)(num + 32);
+            c->offset = (uint)(bit + 32);
             c->p--;
         }
         else
         {
-            c->offset = (uint)num;
+            c->offset = (uint)bit;
         }
         return c;
     }
 
     public unsafe static _STL._Bit_const_iterator* BitConstIteratorAddAssign(_STL._Bit_const_iterator* c, int __i)
     {
-        int num = __i + (int)c->offset;
-        c->p += num / 32;
-        num %= 32;
-        if (num < 0)
+        int bit = __i + (int)c->offset;
+        c->p += bit / 32;
+        bit %= 32;
+        if (bit < 0)
         {
-            c->offset = (uint)(num + 32);
+            c->offset = (uint)(bit + 32);
             c->p--;
         }
         else
         {
-            c->offset = (uint)num;
+            c->offset = (uint)bit;
         }
         return c;
     }
@@ -1112,10 +1080,10 @@ internal unsafe partial class Module
 
     public unsafe static void BvectorBaseDeallocate(_STL._Bvector_base* c)
     {
-        byte* num = (byte*)c->start.p;
-        if (num != null)
+        byte* storage = (byte*)c->start.p;
+        if (storage != null)
         {
-            Deallocate(num, (uint)(((byte*)c->endOfStorage - num) >> 2 << 2));
+            Deallocate(storage, (uint)(((byte*)c->endOfStorage - storage) >> 2 << 2));
         }
     }
 
