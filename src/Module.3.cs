@@ -4,117 +4,117 @@ internal partial class Module
     /// Releases storage for __n elements of 96 bytes. The deallocators below follow the same rule
     /// with their own element sizes, and a null pointer is ignored.
     /// </summary>
-    public static unsafe void atq(_STL.hc* c, GAME.GraphicsLight* __p, uint __n)
+    public static unsafe void atq(_STL.GraphicsLightAllocator* c, GAME.GraphicsLight* __p, uint __n)
     {
         if(__p != null)
         {
             Deallocate((void*)__p,(uint)__n * 96);
         }
     }
-    public static unsafe _STL.he** atr(_STL.gj* c)
+    public static unsafe _STL.TileTreeNode** atr(_STL.TileTree* c)
     {
-        return ((_STL.he**)(*((nint*)c) + 4));
+        return ((_STL.TileTreeNode**)(*((nint*)c) + 4));
     }
-    public static unsafe _STL.he** ats(_STL.gj* c)
+    public static unsafe _STL.TileTreeNode** ats(_STL.TileTree* c)
     {
-        return ((_STL.he**)(*((nint*)c) + 8));
+        return ((_STL.TileTreeNode**)(*((nint*)c) + 8));
     }
-    public static unsafe _STL.he** att(_STL.gj* c)
+    public static unsafe _STL.TileTreeNode** att(_STL.TileTree* c)
     {
-        return ((_STL.he**)(*((nint*)c) + 12));
+        return ((_STL.TileTreeNode**)(*((nint*)c) + 12));
     }
-    public static unsafe void atu(_STL.hd* c)
+    public static unsafe void atu(_STL.TileNodeAllocator* c)
     {
     }
-    public static unsafe void atv(_STL.hd* c, _STL.he* __p, uint __n)
+    public static unsafe void atv(_STL.TileNodeAllocator* c, _STL.TileTreeNode* __p, uint __n)
     {
         if(__p != null)
         {
             Deallocate((void*)__p,(uint)__n * 68);
         }
     }
-    public static unsafe void atx(_STL.gk* c, GAME.Vec3* __p, uint __n)
+    public static unsafe void atx(_STL.Vec3StorageAllocator* c, GAME.Vec3* __p, uint __n)
     {
         if(__p != null)
         {
             Deallocate((void*)__p,(uint)__n * 12);
         }
     }
-    public static unsafe _STL.gz* aty(_STL.gz* c, _STL.gk* __a, GAME.Vec3* __p)
+    public static unsafe _STL.Vec3StorageAllocProxy* aty(_STL.Vec3StorageAllocProxy* c, _STL.Vec3StorageAllocator* __a, GAME.Vec3* __p)
     {
         *((GAME.Vec3**)c) = __p;
         return c;
     }
-    public static unsafe _STL.cu* atz(_STL.cu* c, _STL.ff* __n, _STL.es* __tab)
+    public static unsafe _STL.ObjectHashConstIterator* atz(_STL.ObjectHashConstIterator* c, _STL.ObjectHashNode* __n, _STL.ObjectHashTable* __tab)
     {
-        *(_STL.ff**)c = __n;
-        *((_STL.es**)((nint)c + 4)) = __tab;
+        *(_STL.ObjectHashNode**)c = __n;
+        *((_STL.ObjectHashTable**)((nint)c + 4)) = __tab;
         return c;
     }
-    public static unsafe _STL.gu** aua(_STL.go* c)
+    public static unsafe _STL.IntSoundTreeNode** aua(_STL.IntSoundTree* c)
     {
-        return ((_STL.gu**)(*((nint*)c) + 4));
+        return ((_STL.IntSoundTreeNode**)(*((nint*)c) + 4));
     }
-    public static unsafe _STL.gu** aub(_STL.go* c)
+    public static unsafe _STL.IntSoundTreeNode** aub(_STL.IntSoundTree* c)
     {
-        return ((_STL.gu**)(*((nint*)c) + 8));
+        return ((_STL.IntSoundTreeNode**)(*((nint*)c) + 8));
     }
-    public static unsafe _STL.gu** auc(_STL.go* c)
+    public static unsafe _STL.IntSoundTreeNode** auc(_STL.IntSoundTree* c)
     {
-        return ((_STL.gu**)(*((nint*)c) + 12));
+        return ((_STL.IntSoundTreeNode**)(*((nint*)c) + 12));
     }
-    public static unsafe void auf(_STL.hf* c)
+    public static unsafe void auf(_STL.SoundNodeAllocator* c)
     {
     }
-    public static unsafe void aug(_STL.hf* c, _STL.gu* __p, uint __n)
+    public static unsafe void aug(_STL.SoundNodeAllocator* c, _STL.IntSoundTreeNode* __p, uint __n)
     {
         if(__p != null)
         {
             Deallocate((void*)__p,(uint)__n * 92);
         }
     }
-    public static unsafe _STL.gb* ars(_STL.gb* c, _STL.gu* __x)
+    public static unsafe _STL.IntSoundMapIterator* ars(_STL.IntSoundMapIterator* c, _STL.IntSoundTreeNode* __x)
     {
-        *((_STL.gu**)c) = __x;
+        *((_STL.IntSoundTreeNode**)c) = __x;
         return c;
     }
-    public static unsafe _STL.gc* auh(_STL.gc* c, _STL.gu* __x)
+    public static unsafe _STL.IntSoundMapConstIterator* auh(_STL.IntSoundMapConstIterator* c, _STL.IntSoundTreeNode* __x)
     {
-        *((_STL.gu**)c) = __x;
+        *((_STL.IntSoundTreeNode**)c) = __x;
         return c;
     }
-    public static unsafe _STL.ge* arw(_STL.ge* c, uint* __x, uint __y)
+    public static unsafe _STL.BitIterator* arw(_STL.BitIterator* c, uint* __x, uint __y)
     {
         *((uint**)c) = __x;
         *(int*)((nint)c + 4) = (int)__y;
         return c;
     }
-    public static unsafe _STL.gk* asq(_STL.gk* c, _STL.gk* __unnamed000)
+    public static unsafe _STL.Vec3StorageAllocator* asq(_STL.Vec3StorageAllocator* c, _STL.Vec3StorageAllocator* __unnamed000)
     {
         return c;
     }
-    public static unsafe _STL.et* auk(_STL.et* c, _STL.ff* __n, _STL.es* __tab)
+    public static unsafe _STL.ObjectHashIterator* auk(_STL.ObjectHashIterator* c, _STL.ObjectHashNode* __n, _STL.ObjectHashTable* __tab)
     {
-        *(_STL.ff**)c = __n;
-        *((_STL.es**)((nint)c + 4)) = __tab;
+        *(_STL.ObjectHashNode**)c = __n;
+        *((_STL.ObjectHashTable**)((nint)c + 4)) = __tab;
         return c;
     }
-    public static unsafe bool* aul(_STL.gu* __x)
+    public static unsafe bool* aul(_STL.IntSoundTreeNode* __x)
     {
         return ((bool*)__x);
     }
-    public static unsafe _STL.ha* aum(_STL.ha* c, _STL.hf* __a, _STL.gu* __p)
+    public static unsafe _STL.IntSoundNodeAllocProxy* aum(_STL.IntSoundNodeAllocProxy* c, _STL.SoundNodeAllocator* __a, _STL.IntSoundTreeNode* __p)
     {
-        *((_STL.gu**)c) = __p;
+        *((_STL.IntSoundTreeNode**)c) = __p;
         return c;
     }
-    public static unsafe _STL.gg* ati(_STL.gg* c, uint* __x, uint __y)
+    public static unsafe _STL.BitConstIterator* ati(_STL.BitConstIterator* c, uint* __x, uint __y)
     {
         *((uint**)c) = __x;
         *(int*)((nint)c + 4) = (int)__y;
         return c;
     }
-    public static unsafe _STL.hf* auo(_STL.hf* c, _STL.hf* __unnamed000)
+    public static unsafe _STL.SoundNodeAllocator* auo(_STL.SoundNodeAllocator* c, _STL.SoundNodeAllocator* __unnamed000)
     {
         return c;
     }
@@ -123,17 +123,17 @@ internal partial class Module
     /// offset 12 and loops down the child at offset 8, so recursion depth follows only one side of
     /// each node. A null root does nothing.
     /// </summary>
-    public static unsafe void aup(_STL.gj* c, _STL.he* __x)
+    public static unsafe void aup(_STL.TileTree* c, _STL.TileTreeNode* __x)
     {
         if(__x != null)
         {
-            _STL.he* __y;
+            _STL.TileTreeNode* __y;
             do
             {
                 // The offset-12 subtree must be freed before this node is released, because its
                 // link is read from the node itself.
-                aup(c,*((_STL.he**)((nint)__x + 12)));
-                __y = *((_STL.he**)((nint)__x + 8));
+                aup(c,*((_STL.TileTreeNode**)((nint)__x + 12)));
+                __y = *((_STL.TileTreeNode**)((nint)__x + 8));
                 Deallocate((void*)__x,68u);
                 __x = __y;
             } while(__y != null);
@@ -143,22 +143,22 @@ internal partial class Module
     /// Same teardown for 92-byte nodes, but each node's value at offset 16 is destroyed with aql
     /// before the node's memory is released.
     /// </summary>
-    public static unsafe void auq(_STL.go* c, _STL.gu* __x)
+    public static unsafe void auq(_STL.IntSoundTree* c, _STL.IntSoundTreeNode* __x)
     {
         if(__x != null)
         {
-            _STL.gu* __y;
+            _STL.IntSoundTreeNode* __y;
             do
             {
-                auq(c,*((_STL.gu**)((nint)__x + 12)));
-                __y = *((_STL.gu**)((nint)__x + 8));
-                aql((_STL.fz*)((nint)__x + 16));
+                auq(c,*((_STL.IntSoundTreeNode**)((nint)__x + 12)));
+                __y = *((_STL.IntSoundTreeNode**)((nint)__x + 8));
+                aql((_STL.ConstIntSoundPair*)((nint)__x + 16));
                 Deallocate((void*)__x,92u);
                 __x = __y;
             } while(__y != null);
         }
     }
-    public static unsafe _STL.fz* auw(_STL.fz* c, _STL.fy* __p)
+    public static unsafe _STL.ConstIntSoundPair* auw(_STL.ConstIntSoundPair* c, _STL.IntSoundPair* __p)
     {
         *((int*)c) = *((int*)__p);
         bhj((GAME.SoundDescriptor*)((nint)c + 4),(GAME.SoundDescriptor*)((nint)__p + 4));
@@ -177,14 +177,14 @@ internal partial class Module
     public static unsafe void ava(GAME.Vec3* __first, GAME.Vec3* __last)
     {
     }
-    public static unsafe _STL.gb* avb(_STL.go* c, _STL.gb* __result, int* __x)
+    public static unsafe _STL.IntSoundMapIterator* avb(_STL.IntSoundTree* c, _STL.IntSoundMapIterator* __result, int* __x)
     {
-        *((int*)__result) = SoundTreeFind((_STL.go*)c,__x);
+        *((int*)__result) = SoundTreeFind((_STL.IntSoundTree*)c,__x);
         return __result;
     }
-    public static unsafe _STL.gc* avb(_STL.go* c, _STL.gc* __result, int* __x)
+    public static unsafe _STL.IntSoundMapConstIterator* avb(_STL.IntSoundTree* c, _STL.IntSoundMapConstIterator* __result, int* __x)
     {
-        *((int*)__result) = SoundTreeFind((_STL.go*)c,__x);
+        *((int*)__result) = SoundTreeFind((_STL.IntSoundTree*)c,__x);
         return __result;
     }
     /// <summary>
@@ -201,15 +201,15 @@ internal partial class Module
             } while(__first != __last);
         }
     }
-    public static unsafe _STL.bi* avf(_STL.bi* c, _STL.fp* __unnamed000)
+    public static unsafe _STL.UIntAllocator* avf(_STL.UIntAllocator* c, _STL.BitVectorAllocator* __unnamed000)
     {
         return c;
     }
-    public static unsafe void avg(_STL.fz* __pointer)
+    public static unsafe void avg(_STL.ConstIntSoundPair* __pointer)
     {
-        aql((_STL.fz*)__pointer);
+        aql((_STL.ConstIntSoundPair*)__pointer);
     }
-    public static unsafe _STL.hf* avk(_STL.hf* c, _STL.gm* __unnamed000)
+    public static unsafe _STL.SoundNodeAllocator* avk(_STL.SoundNodeAllocator* c, _STL.SoundPairAllocator* __unnamed000)
     {
         return c;
     }
@@ -217,9 +217,9 @@ internal partial class Module
     /// Always destroys the object. Memory is freed only when bit 0 of __flags is set, and the
     /// pointer is returned either way.
     /// </summary>
-    public static unsafe void* avl(_STL.fz* c, uint __flags)
+    public static unsafe void* avl(_STL.ConstIntSoundPair* c, uint __flags)
     {
-        aql((_STL.fz*)c);
+        aql((_STL.ConstIntSoundPair*)c);
         if((__flags & 1) != 0)
         {
             delete((void*)c);
@@ -231,7 +231,7 @@ internal partial class Module
     /// is at offset 4. Stepping past bit 31 wraps the offset to 0 and moves the word pointer
     /// forward one 32-bit word.
     /// </summary>
-    public static unsafe _STL.ge* avm(_STL.ge* c)
+    public static unsafe _STL.BitIterator* avm(_STL.BitIterator* c)
     {
         uint __old_cur = (uint)*(int*)((nint)c + 4);
         uint __n = __old_cur;
@@ -249,7 +249,7 @@ internal partial class Module
     /// Mirror of the increment: stepping back from bit 0 sets the offset to 31 on the previous
     /// word.
     /// </summary>
-    public static unsafe _STL.ge* avn(_STL.ge* c)
+    public static unsafe _STL.BitIterator* avn(_STL.BitIterator* c)
     {
         uint __old_cur = (uint)*(int*)((nint)c + 4);
         uint __n = __old_cur;
@@ -265,48 +265,48 @@ internal partial class Module
     /// Distance in bits between two bit iterators: whole words times 32, plus the difference of the
     /// bit offsets.
     /// </summary>
-    public static unsafe int avo(_STL.ge* c, _STL.ge* __x)
+    public static unsafe int avo(_STL.BitIterator* c, _STL.BitIterator* __x)
     {
         // Example: c at word 2, bit 3 and __x at word 0, bit 30 give (8 >> 2) * 32 - 30 + 3 = 37.
         return (*((int*)c) - *((int*)__x) >> 2) * 32 - *(int*)((nint)__x + 4) + *(int*)((nint)c + 4);
     }
-    public static unsafe _STL.he** avp(_STL.he* __x)
+    public static unsafe _STL.TileTreeNode** avp(_STL.TileTreeNode* __x)
     {
-        return ((_STL.he**)((nint)__x + 8));
+        return ((_STL.TileTreeNode**)((nint)__x + 8));
     }
-    public static unsafe _STL.he** avq(_STL.he* __x)
+    public static unsafe _STL.TileTreeNode** avq(_STL.TileTreeNode* __x)
     {
-        return ((_STL.he**)((nint)__x + 12));
+        return ((_STL.TileTreeNode**)((nint)__x + 12));
     }
     /// <summary>
     /// Resizes for one more element (count at offset 16) before inserting. A rehash then happens
     /// before the new node is linked, so the insert step never grows the table.
     /// </summary>
-    public static unsafe _STL.hh* avr(_STL.ej* c, _STL.hh* __result, _STL.fi* __obj)
+    public static unsafe _STL.ObjectHashInsertResult* avr(_STL.ObjectHashMap* c, _STL.ObjectHashInsertResult* __result, _STL.UIntObjectPair* __obj)
     {
-        awl((_STL.es*)c,(uint)*(int*)((nint)c + 16) + 1);
-        awk((_STL.es*)c,(_STL.hh*)__result,(_STL.fi*)__obj);
+        awl((_STL.ObjectHashTable*)c,(uint)*(int*)((nint)c + 16) + 1);
+        awk((_STL.ObjectHashTable*)c,(_STL.ObjectHashInsertResult*)__result,(_STL.UIntObjectPair*)__obj);
         return __result;
     }
-    public static unsafe _STL.fi* avs(_STL.fi* c, uint* __a, GAME.Object** __b)
+    public static unsafe _STL.UIntObjectPair* avs(_STL.UIntObjectPair* c, uint* __a, GAME.Object** __b)
     {
         *((uint*)c) = *__a;
         *((GAME.Object**)((nint)c + 4)) = *__b;
         return c;
     }
-    public static unsafe bool avt(_STL.gn* c, int* __x, int* __y)
+    public static unsafe bool avt(_STL.IntLessFunctor* c, int* __x, int* __y)
     {
         return *__x < *__y;
     }
-    public static unsafe _STL.gu** avu(_STL.gu* __x)
+    public static unsafe _STL.IntSoundTreeNode** avu(_STL.IntSoundTreeNode* __x)
     {
-        return ((_STL.gu**)((nint)__x + 8));
+        return ((_STL.IntSoundTreeNode**)((nint)__x + 8));
     }
-    public static unsafe _STL.gu** avv(_STL.gu* __x)
+    public static unsafe _STL.IntSoundTreeNode** avv(_STL.IntSoundTreeNode* __x)
     {
-        return ((_STL.gu**)((nint)__x + 12));
+        return ((_STL.IntSoundTreeNode**)((nint)__x + 12));
     }
-    public static unsafe int* avw(_STL.gu* __x)
+    public static unsafe int* avw(_STL.IntSoundTreeNode* __x)
     {
         return ((int*)((nint)__x + 16));
     }
@@ -314,38 +314,38 @@ internal partial class Module
     {
         return ((int*)((nint)__x + 16));
     }
-    public static unsafe _STL.fy* avx(_STL.fy* c, int* __a, GAME.SoundDescriptor* __b)
+    public static unsafe _STL.IntSoundPair* avx(_STL.IntSoundPair* c, int* __a, GAME.SoundDescriptor* __b)
     {
         *((int*)c) = *__a;
         bhj((GAME.SoundDescriptor*)((nint)c + 4),(GAME.SoundDescriptor*)__b);
         return c;
     }
-    public static unsafe _STL.ga* avy(_STL.ga* c, _STL.gb* __a, bool* __b)
+    public static unsafe _STL.IntSoundMapInsertResult* avy(_STL.IntSoundMapInsertResult* c, _STL.IntSoundMapIterator* __a, bool* __b)
     {
         *((int*)c) = *(int*)__a;
         *(bool*)((nint)c + 4) = *__b;
         return c;
     }
-    public static unsafe _STL.gb* avz(_STL.gb* c)
+    public static unsafe _STL.IntSoundMapIterator* avz(_STL.IntSoundMapIterator* c)
     {
         *((int*)c) = TreeIncrement((int)(*((int*)c)));
         return c;
     }
-    public static unsafe int* awa(_STL.hg* c, _STL.fz* __x)
+    public static unsafe int* awa(_STL.IntSoundSelectFirst* c, _STL.ConstIntSoundPair* __x)
     {
         return ((int*)__x);
     }
-    public static unsafe _STL.hh* awc(_STL.es* c, _STL.hh* __result, _STL.fi* __obj)
+    public static unsafe _STL.ObjectHashInsertResult* awc(_STL.ObjectHashTable* c, _STL.ObjectHashInsertResult* __result, _STL.UIntObjectPair* __obj)
     {
         awl(c,(uint)*(int*)((nint)c + 16) + 1);
-        awk(c,(_STL.hh*)__result,(_STL.fi*)__obj);
+        awk(c,(_STL.ObjectHashInsertResult*)__result,(_STL.UIntObjectPair*)__obj);
         return __result;
     }
-    public static unsafe _STL.fz* awd(_STL.gu* __x)
+    public static unsafe _STL.ConstIntSoundPair* awd(_STL.IntSoundTreeNode* __x)
     {
-        return ((_STL.fz*)((nint)__x + 16));
+        return ((_STL.ConstIntSoundPair*)((nint)__x + 16));
     }
-    public static unsafe void awe(_STL.hj* __pointer)
+    public static unsafe void awe(_STL.TileTreeValue* __pointer)
     {
     }
     public static unsafe void awg(GAME.GraphicsSceneRenderer.RenderableEntry* __first, GAME.GraphicsSceneRenderer.RenderableEntry* __last, GAME.GraphicsSceneRenderer.RenderableEntry* __unnamed002)
@@ -361,44 +361,44 @@ internal partial class Module
     /// Bucket index is the key itself modulo the bucket count. Example: key 37 with 8 buckets gives
     /// bucket 5.
     /// </summary>
-    public static unsafe uint awp(_STL.es* c, _STL.fi* __obj)
+    public static unsafe uint awp(_STL.ObjectHashTable* c, _STL.UIntObjectPair* __obj)
     {
-        uint __n = bhl((_STL.fg*)((nint)c + 4));
+        uint __n = bhl((_STL.HashBucketVector*)((nint)c + 4));
         return (uint)*((uint*)__obj) % __n;
     }
-    public static unsafe uint awp(_STL.es* c, _STL.fi* __obj, uint __n)
+    public static unsafe uint awp(_STL.ObjectHashTable* c, _STL.UIntObjectPair* __obj, uint __n)
     {
         return (uint)*((uint*)__obj) % __n;
     }
-    public static unsafe void awr(_STL.es* c, _STL.ff* __n)
+    public static unsafe void awr(_STL.ObjectHashTable* c, _STL.ObjectHashNode* __n)
     {
         if(__n != null)
         {
             Deallocate((void*)__n,12u);
         }
     }
-    public static unsafe bool aws(_STL.fh* c, uint* __x, uint* __y)
+    public static unsafe bool aws(_STL.UIntEqualToFunctor* c, uint* __x, uint* __y)
     {
         return *((uint*)__x) == *((uint*)__y);
     }
-    public static unsafe uint* awt(_STL.fj* c, _STL.fi* __x)
+    public static unsafe uint* awt(_STL.UIntObjectSelectFirst* c, _STL.UIntObjectPair* __x)
     {
         return ((uint*)__x);
     }
-    public static unsafe _STL.gu** awv(_STL.gu* __x)
+    public static unsafe _STL.IntSoundTreeNode** awv(_STL.IntSoundTreeNode* __x)
     {
-        return ((_STL.gu**)((nint)__x + 4));
+        return ((_STL.IntSoundTreeNode**)((nint)__x + 4));
     }
-    public static unsafe uint awx(_STL.es* c, uint* __key)
+    public static unsafe uint awx(_STL.ObjectHashTable* c, uint* __key)
     {
-        uint __n = bhl((_STL.fg*)((nint)c + 4));
+        uint __n = bhl((_STL.HashBucketVector*)((nint)c + 4));
         return (uint)*((uint*)__key) % __n;
     }
-    public static unsafe uint awx(_STL.es* c, uint* __key, uint __n)
+    public static unsafe uint awx(_STL.ObjectHashTable* c, uint* __key, uint __n)
     {
         return (uint)*((uint*)__key) % __n;
     }
-    public static unsafe void awz(_STL.hm* c, _STL.ff* __p, uint __n)
+    public static unsafe void awz(_STL.ObjectHashNodeAllocator* c, _STL.ObjectHashNode* __p, uint __n)
     {
         if(__p != null)
         {
@@ -418,9 +418,9 @@ internal partial class Module
     /// Copies a pair into storage at __p. The finally block frees the storage only if the copy
     /// threw.
     /// </summary>
-    public static unsafe void axg(_STL.fi* __p, _STL.fi* __val)
+    public static unsafe void axg(_STL.UIntObjectPair* __p, _STL.UIntObjectPair* __val)
     {
-        _STL.fi* __cleanup = __p;
+        _STL.UIntObjectPair* __cleanup = __p;
         bool __succeeded = false;
         try
         {
@@ -439,12 +439,12 @@ internal partial class Module
             }
         }
     }
-    public static unsafe void axh(_STL.fi* __pointer)
+    public static unsafe void axh(_STL.UIntObjectPair* __pointer)
     {
     }
-    public static unsafe void axi(_STL.fz* __p, _STL.fz* __val)
+    public static unsafe void axi(_STL.ConstIntSoundPair* __p, _STL.ConstIntSoundPair* __val)
     {
-        _STL.fz* __cleanup = __p;
+        _STL.ConstIntSoundPair* __cleanup = __p;
         bool __succeeded = false;
         try
         {
@@ -463,13 +463,13 @@ internal partial class Module
             }
         }
     }
-    public static unsafe _STL.fi* avs(_STL.fi* c, _STL.fi* __o)
+    public static unsafe _STL.UIntObjectPair* avs(_STL.UIntObjectPair* c, _STL.UIntObjectPair* __o)
     {
         *((uint*)c) = *((uint*)__o);
         *((GAME.Object**)((nint)c + 4)) = *((GAME.Object**)((nint)__o + 4));
         return c;
     }
-    public static unsafe _STL.fz* axj(_STL.fz* c, _STL.fz* __o)
+    public static unsafe _STL.ConstIntSoundPair* axj(_STL.ConstIntSoundPair* c, _STL.ConstIntSoundPair* __o)
     {
         *((int*)c) = *((int*)__o);
         bhj((GAME.SoundDescriptor*)((nint)c + 4),(GAME.SoundDescriptor*)((nint)__o + 4));
@@ -484,7 +484,7 @@ internal partial class Module
     public static unsafe void axm(GAME.Vec3* __pointer)
     {
     }
-    public static unsafe _STL.ho* axn(_STL.ho* c, uint* __unnamed000)
+    public static unsafe _STL.UIntLessFunctor* axn(_STL.UIntLessFunctor* c, uint* __unnamed000)
     {
         return c;
     }
@@ -493,7 +493,7 @@ internal partial class Module
     /// __last when every element is smaller and __first on an empty range. The range must already
     /// be in ascending unsigned order.
     /// </summary>
-    public static unsafe uint* axo(uint* __first, uint* __last, uint* __val, _STL.ho __comp, int* __unnamed004)
+    public static unsafe uint* axo(uint* __first, uint* __last, uint* __val, _STL.UIntLessFunctor __comp, int* __unnamed004)
     {
         int __len = (int)((nint)__last - (nint)__first >> 2);
         if(__len > 0)
@@ -539,7 +539,7 @@ internal partial class Module
         }
         return __tmp_result;
     }
-    public static unsafe bool axr(_STL.ho* c, uint* __x, uint* __y)
+    public static unsafe bool axr(_STL.UIntLessFunctor* c, uint* __x, uint* __y)
     {
         return (uint)*((uint*)__x) < (uint)*((uint*)__y);
     }
@@ -727,11 +727,11 @@ internal partial class Module
             bks((GAME.GraphicsSceneRenderer*)renderer,(GAME.GraphicsRenderable*)((nint)c + 340),(GAME.FMat43*)bkr((GAME.Entity*)c));
         }
     }
-    public static unsafe uint* azi(_STL.bj* c, uint __n)
+    public static unsafe uint* azi(_STL.UIntVectorVal* c, uint __n)
     {
         return *((uint**)c) + __n;
     }
-    public static unsafe uint* azj(_STL.bj* c)
+    public static unsafe uint* azj(_STL.UIntVectorVal* c)
     {
         return *((uint**)c);
     }
@@ -849,10 +849,10 @@ internal partial class Module
     }
     public static unsafe _STL.basic_string* bag(_STL.basic_string* __first, _STL.basic_string* __last)
     {
-        _STL.ib __pred = default(_STL.ib);
-        return baj((_STL.basic_string*)__first,(_STL.basic_string*)__last,(_STL.ib)__pred);
+        _STL.StringEqualToFunctor __pred = default(_STL.StringEqualToFunctor);
+        return baj((_STL.basic_string*)__first,(_STL.basic_string*)__last,(_STL.StringEqualToFunctor)__pred);
     }
-    public static unsafe _STL.ib* bai(_STL.ib* c, _STL.basic_string* __unnamed000)
+    public static unsafe _STL.StringEqualToFunctor* bai(_STL.StringEqualToFunctor* c, _STL.basic_string* __unnamed000)
     {
         return c;
     }
@@ -860,7 +860,7 @@ internal partial class Module
     /// Returns the first of two neighbouring 12-byte elements with equal length (StringSize) and equal
     /// contents (CharTraitsCompare), or __last when there is no such pair or the range is empty.
     /// </summary>
-    public static unsafe _STL.basic_string* baj(_STL.basic_string* __first, _STL.basic_string* __last, _STL.ib __binary_pred)
+    public static unsafe _STL.basic_string* baj(_STL.basic_string* __first, _STL.basic_string* __last, _STL.StringEqualToFunctor __binary_pred)
     {
         if(__first == __last)
         {
@@ -883,7 +883,7 @@ internal partial class Module
     /// returns one past the last element written. The first element is copied without a check, so
     /// the range must not be empty.
     /// </summary>
-    public static unsafe _STL.basic_string* bak(_STL.basic_string* __first, _STL.basic_string* __last, _STL.basic_string* __result, _STL.ib __binary_pred, _STL.forward_iterator_tag* __unnamed004)
+    public static unsafe _STL.basic_string* bak(_STL.basic_string* __first, _STL.basic_string* __last, _STL.basic_string* __result, _STL.StringEqualToFunctor __binary_pred, _STL.forward_iterator_tag* __unnamed004)
     {
         bcy(__result,__first);
         __first = (_STL.basic_string*)((nint)__first + 12);
@@ -904,7 +904,7 @@ internal partial class Module
         }
         return (_STL.basic_string*)((nint)__result + 12);
     }
-    public static unsafe bool bal(_STL.ib* c, _STL.basic_string* __x, _STL.basic_string* __y)
+    public static unsafe bool bal(_STL.StringEqualToFunctor* c, _STL.basic_string* __x, _STL.basic_string* __y)
     {
         return StringEquals((_STL.basic_string*)__x,(_STL.basic_string*)__y);
     }
@@ -926,7 +926,7 @@ internal partial class Module
     /// The native object holds a GCHandle in its first 4 bytes. The handle is allocated with no
     /// target, and bat sets the form on it later.
     /// </summary>
-    public static unsafe ie* bar(ie* c)
+    public static unsafe ViewerFormHandle* bar(ViewerFormHandle* c)
     {
         System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.Alloc((object)null);
         *((int*)c) = ((System.IntPtr)handle).ToInt32();
@@ -935,21 +935,21 @@ internal partial class Module
     /// <summary>
     /// Frees the handle and zeroes the slot. Until then the handle keeps its target form reachable.
     /// </summary>
-    public static unsafe void bas(ie* c)
+    public static unsafe void bas(ViewerFormHandle* c)
     {
         System.IntPtr ptr = new System.IntPtr(*((int*)c));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
         handle.Free();
         *((int*)c) = 0;
     }
-    public static unsafe ie* bat(ie* c, Viewer.ViewerForm t)
+    public static unsafe ViewerFormHandle* bat(ViewerFormHandle* c, Viewer.ViewerForm t)
     {
         System.IntPtr ptr = new System.IntPtr(*((int*)c));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
         handle.Target = t;
         return c;
     }
-    public static unsafe Viewer.ViewerForm bau(ie* c)
+    public static unsafe Viewer.ViewerForm bau(ViewerFormHandle* c)
     {
         System.IntPtr ptr = new System.IntPtr(*((int*)c));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
@@ -972,25 +972,25 @@ internal partial class Module
             return __result;
         }
     }
-    public static unsafe void bbb(GAME.ViewerScene* c, _STL.ij* regions, GAME.Region* startRegion, GAME.Frustum* frustum)
+    public static unsafe void bbb(GAME.ViewerScene* c, _STL.RegionVector* regions, GAME.Region* startRegion, GAME.Frustum* frustum)
     {
     }
-    public static unsafe GAME.Entity** bbc(_STL.ig* c)
+    public static unsafe GAME.Entity** bbc(_STL.EntityPtrVector* c)
     {
         return *((GAME.Entity***)c);
     }
-    public static unsafe GAME.Entity** bbd(_STL.ig* c)
+    public static unsafe GAME.Entity** bbd(_STL.EntityPtrVector* c)
     {
         return *((GAME.Entity***)((nint)c + 4));
     }
-    public static unsafe GAME.Entity** bnv(_STL.ig* c)
+    public static unsafe GAME.Entity** bnv(_STL.EntityPtrVector* c)
     {
         return *((GAME.Entity***)((nint)c + 4));
     }
     /// <summary>
     /// Element count is the byte span divided by 4, the pointer size in this layout.
     /// </summary>
-    public static unsafe uint bbg(_STL.ig* c)
+    public static unsafe uint bbg(_STL.EntityPtrVector* c)
     {
         return (uint)(*((int*)((nint)c + 4)) - *((int*)c) >> 2);
     }
@@ -998,7 +998,7 @@ internal partial class Module
     /// Releases vector storage sized by capacity (end of storage minus start), not by element
     /// count. Storage that was never allocated (null start) is skipped.
     /// </summary>
-    public static unsafe void bbh(_STL.ig* c)
+    public static unsafe void bbh(_STL.EntityPtrVector* c)
     {
         GAME.Entity** __cur = *(GAME.Entity***)c;
         if(__cur != null)
@@ -1006,13 +1006,13 @@ internal partial class Module
             Deallocate((void*)__cur,(uint)((*((nint*)((nint)c + 8)) - (nint)__cur) >> 2 << 2));
         }
     }
-    public static unsafe void bbi(_STL.ig* c, GAME.Entity** __s, GAME.Entity** __f, GAME.Entity** __e)
+    public static unsafe void bbi(_STL.EntityPtrVector* c, GAME.Entity** __s, GAME.Entity** __f, GAME.Entity** __e)
     {
         *((GAME.Entity***)c) = __s;
         *((GAME.Entity***)((nint)c + 4)) = __f;
         *((GAME.Entity***)((nint)c + 8)) = __e;
     }
-    public static unsafe void bbk(_STL.ih* c, GAME.Entity** __p, uint __n)
+    public static unsafe void bbk(_STL.EntityPtrAllocator* c, GAME.Entity** __p, uint __n)
     {
         if(__p != null)
         {

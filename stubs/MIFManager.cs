@@ -19,7 +19,7 @@ namespace GAME
         [FieldOffset(36)] public int mBlend;
         [FieldOffset(40)] public int mFrame;            // index of the bone it hangs from, -1 none
         [FieldOffset(44)] public FMat43 mTransform;     // relative to that bone
-        [FieldOffset(92)] public _STL.bl mEmitters;     // vector of strings
+        [FieldOffset(92)] public _STL.StringVectorVal mEmitters;     // vector of strings
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 16)]
@@ -75,12 +75,12 @@ namespace GAME
         public struct EditorAttachPoint { [FieldOffset(0)] public byte flag; [FieldOffset(4)] public AttachPoint point; }
 
         [FieldOffset(4)] public Entity* entity;
-        [FieldOffset(60)] public _STL.el attachPoints;
+        [FieldOffset(60)] public _STL.EditorAttachPointVector attachPoints;
         [FieldOffset(72)] public int selected;
         [FieldOffset(80)] public TransformGizmo gizmo;
-        [FieldOffset(228)] public _STL.eg rigidBodies;
-        [FieldOffset(240)] public _STL.ei joints;
-        [FieldOffset(252)] public _STL.ed fusedBones;
+        [FieldOffset(228)] public _STL.RigidBodyDescriptionVector rigidBodies;
+        [FieldOffset(240)] public _STL.JointDescriptionVector joints;
+        [FieldOffset(252)] public _STL.FusedBoneVectorVal fusedBones;
         [FieldOffset(264)] public GraphicsMesh* mesh;
         [FieldOffset(268)] public SkeletalPose* pose;
         [FieldOffset(272)] public Viewer.ViewerFrontend* frontend;   // told of selection changes (Module.baq)

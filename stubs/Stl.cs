@@ -13,36 +13,36 @@ using EditorAttachPoint = GAME.MIFManager.EditorAttachPoint;
 namespace _STL {
 	// Tags, allocators and function objects: empty.
 	public struct __true_type {} public struct __false_type {} public struct random_access_iterator_tag {} public struct forward_iterator_tag {}
-	public struct bi {} public struct bk {} public struct cd {} public struct cv {} public struct cw {} public struct cx {} public struct du {}
-	public struct ee {} public struct em {} public struct fh {} public struct fj {} public struct fp {} public struct gk {} public struct gm {}
-	public struct gn {} public struct hc {} public struct hd {} public struct hf {} public struct hg {} public struct hj {} public struct hm {}
-	public struct ho {} public struct ib {} public struct ih {} public struct hash_uint {} public struct bool_allocator {} public struct PairAllocator {}
+	public struct UIntAllocator {} public struct StringAllocator {} public struct StringLessFunctor {} public struct EditorAttachPointAllocator {} public struct RigidBodyDescriptionAllocator {} public struct JointDescriptionAllocator {} public struct CreateEntityAllocator {}
+	public struct AttachedEntityAllocator {} public struct NameAllocator {} public struct UIntEqualToFunctor {} public struct UIntObjectSelectFirst {} public struct BitVectorAllocator {} public struct Vec3StorageAllocator {} public struct SoundPairAllocator {}
+	public struct IntLessFunctor {} public struct GraphicsLightAllocator {} public struct TileNodeAllocator {} public struct SoundNodeAllocator {} public struct IntSoundSelectFirst {} public struct TileTreeValue {} public struct ObjectHashNodeAllocator {}
+	public struct UIntLessFunctor {} public struct StringEqualToFunctor {} public struct EntityPtrAllocator {} public struct hash_uint {} public struct bool_allocator {} public struct PairAllocator {}
 	public struct CharAllocator {} public struct RenderableEntryAllocator {} public struct Vec3Allocator {}
 
 	// basic_string<char>: the buffer always holds a terminating 0 after the characters.
 	public unsafe struct basic_string { public sbyte* _M_start, _M_finish, _M_end_of_storage; }
 
 	// Vectors {start, finish, end of storage}, typed by element.
-	public unsafe struct bj { public uint* __start, __finish, __end_of_storage; }
-	public unsafe struct bu { public uint* __start, __finish, __end_of_storage; }
-	public unsafe struct bl { public basic_string* __start, __finish, __end_of_storage; }
-	public unsafe struct bv { public basic_string* __start, __finish, __end_of_storage; }
-	public unsafe struct ef { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
-	public unsafe struct ep { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
-	public unsafe struct ed { public GAME.FusedBone* __start, __finish, __end_of_storage; }
-	public unsafe struct eo { public GAME.FusedBone* __start, __finish, __end_of_storage; }
-	public unsafe struct eg { public GAME.RigidBodyDescription* __start, __finish, __end_of_storage; }
-	public unsafe struct eq { public GAME.RigidBodyDescription* __start, __finish, __end_of_storage; }
-	public unsafe struct ei { public GAME.JointDescription* __start, __finish, __end_of_storage; }
-	public unsafe struct er { public GAME.JointDescription* __start, __finish, __end_of_storage; }
-	public unsafe struct el { public EditorAttachPoint* __start, __finish, __end_of_storage; }
-	public unsafe struct eu { public EditorAttachPoint* __start, __finish, __end_of_storage; }
-	public unsafe struct en { public GAME.Name* __start, __finish, __end_of_storage; }
-	public unsafe struct ev { public GAME.Name* __start, __finish, __end_of_storage; }
-	public unsafe struct eb { public GAME.CreateEntity* __start, __finish, __end_of_storage; }
-	public unsafe struct fg { public ff** __start, __finish, __end_of_storage; }
-	[StructLayout(Explicit, Size = 12)] public struct ig {}
-	[StructLayout(Explicit, Size = 12)] public struct ij {}
+	public unsafe struct UIntVectorVal { public uint* __start, __finish, __end_of_storage; }
+	public unsafe struct UIntVectorBase { public uint* __start, __finish, __end_of_storage; }
+	public unsafe struct StringVectorVal { public basic_string* __start, __finish, __end_of_storage; }
+	public unsafe struct StringVectorBase { public basic_string* __start, __finish, __end_of_storage; }
+	public unsafe struct AttachedEntityVectorVal { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
+	public unsafe struct AttachedEntityVectorBase { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
+	public unsafe struct FusedBoneVectorVal { public GAME.FusedBone* __start, __finish, __end_of_storage; }
+	public unsafe struct FusedBoneVectorBase { public GAME.FusedBone* __start, __finish, __end_of_storage; }
+	public unsafe struct RigidBodyDescriptionVector { public GAME.RigidBodyDescription* __start, __finish, __end_of_storage; }
+	public unsafe struct RigidBodyDescriptionVectorBase { public GAME.RigidBodyDescription* __start, __finish, __end_of_storage; }
+	public unsafe struct JointDescriptionVector { public GAME.JointDescription* __start, __finish, __end_of_storage; }
+	public unsafe struct JointDescriptionVectorBase { public GAME.JointDescription* __start, __finish, __end_of_storage; }
+	public unsafe struct EditorAttachPointVector { public EditorAttachPoint* __start, __finish, __end_of_storage; }
+	public unsafe struct EditorAttachPointVectorBase { public EditorAttachPoint* __start, __finish, __end_of_storage; }
+	public unsafe struct NameVectorVal { public GAME.Name* __start, __finish, __end_of_storage; }
+	public unsafe struct NameVectorBase { public GAME.Name* __start, __finish, __end_of_storage; }
+	public unsafe struct CreateEntityVector { public GAME.CreateEntity* __start, __finish, __end_of_storage; }
+	public unsafe struct HashBucketVector { public ObjectHashNode** __start, __finish, __end_of_storage; }
+	[StructLayout(Explicit, Size = 12)] public struct EntityPtrVector {}
+	[StructLayout(Explicit, Size = 12)] public struct RegionVector {}
 	[StructLayout(Explicit, Size = 12)] public struct TileVector {}
 	public unsafe struct ObjectVector { public GAME.Object** start, finish, endOfStorage; }
 	public unsafe struct Vec3Vector { public GAME.Vec3* start, finish, endOfStorage; }
@@ -53,13 +53,13 @@ namespace _STL {
 	public unsafe struct TriMeshVectorVal { public void* start, finish, endOfStorage; }
 
 	// Allocator proxies (a vector's end of storage) and node holders: one pointer.
-	public unsafe struct bz { public uint* _M_data; }
-	public unsafe struct ca { public basic_string* __start; }
-	public unsafe struct ez { public GAME.RigidBodyDescription* _M_data; }
-	public unsafe struct fa { public GAME.JointDescription* _M_data; }
-	public unsafe struct fb { public EditorAttachPoint* _M_data; }
-	public unsafe struct gz { public GAME.Vec3* _M_data; }
-	public unsafe struct ha { public gu* _M_data; }
+	public unsafe struct UIntAllocProxy { public uint* _M_data; }
+	public unsafe struct StringAllocProxy { public basic_string* __start; }
+	public unsafe struct RigidBodyDescriptionAllocProxy { public GAME.RigidBodyDescription* _M_data; }
+	public unsafe struct JointDescriptionAllocProxy { public GAME.JointDescription* _M_data; }
+	public unsafe struct EditorAttachPointAllocProxy { public EditorAttachPoint* _M_data; }
+	public unsafe struct Vec3StorageAllocProxy { public GAME.Vec3* _M_data; }
+	public unsafe struct IntSoundNodeAllocProxy { public IntSoundTreeNode* _M_data; }
 	public unsafe struct Vec3AllocProxy { public GAME.Vec3* _M_data; }
 	public unsafe struct TileHolder { public void* _M_data; }
 	public unsafe struct SoundNodeHolder { public void* _M_data; }
@@ -73,16 +73,16 @@ namespace _STL {
 	public unsafe struct _Bit_iterator_base { public uint* p; public uint offset; }
 	public unsafe struct _Bit_iterator { public uint* p; public uint offset; }
 	public unsafe struct _Bit_const_iterator { public uint* p; public uint offset; }
-	public unsafe struct ge { public uint* p; public uint offset; }
-	public unsafe struct gg { public uint* p; public uint offset; }
+	public unsafe struct BitIterator { public uint* p; public uint offset; }
+	public unsafe struct BitConstIterator { public uint* p; public uint offset; }
 	public unsafe struct _Bvector_base { public _Bit_iterator start, finish; public uint* endOfStorage; }
 	public unsafe struct bit_vector { public _Bit_iterator start, finish; public uint* endOfStorage; }
 
 	// map<int, SoundDescriptor>: a header node {parent = root, left = leftmost, right = rightmost}.
 	[StructLayout(Explicit, Size = 16)] public struct _Rb_tree_node_base {}
 	public unsafe struct _Rb_tree_base_iterator { public _Rb_tree_node_base* _Node; }
-	public struct fy { public int first; public GAME.SoundDescriptor second; }
-	public struct fz { public int first; public GAME.SoundDescriptor second; }
+	public struct IntSoundPair { public int first; public GAME.SoundDescriptor second; }
+	public struct ConstIntSoundPair { public int first; public GAME.SoundDescriptor second; }
 	public struct GuidSoundPair { public int first; public GAME.SoundDescriptor second; }
 	public struct ConstGuidSoundPair { public int first; public GAME.SoundDescriptor second; }
 	[StructLayout(Explicit, Size = 92)] public unsafe struct SoundTreeNode {
@@ -90,36 +90,36 @@ namespace _STL {
 		[FieldOffset(8)] public SoundTreeNode* _M_left; [FieldOffset(12)] public SoundTreeNode* _M_right;
 		[FieldOffset(16)] public ConstGuidSoundPair _M_value_field;
 	}
-	[StructLayout(Explicit, Size = 92)] public struct gu {}
-	[StructLayout(Explicit, Size = 68)] public struct he {}
+	[StructLayout(Explicit, Size = 92)] public struct IntSoundTreeNode {}
+	[StructLayout(Explicit, Size = 68)] public struct TileTreeNode {}
 	[StructLayout(Explicit, Size = 12)] public unsafe struct SoundTree { [FieldOffset(0)] public SoundTreeNode* _M_header; [FieldOffset(4)] public uint _M_node_count; }
-	[StructLayout(Explicit, Size = 12)] public struct go {}
-	[StructLayout(Explicit, Size = 12)] public struct gj {}
+	[StructLayout(Explicit, Size = 12)] public struct IntSoundTree {}
+	[StructLayout(Explicit, Size = 12)] public struct TileTree {}
 	public struct SoundMap { public SoundTree _M_t; }
 	public unsafe struct SoundMapIterator { public SoundTreeNode* _M_node; }
 	public unsafe struct SoundMapConstIterator { public SoundTreeNode* _M_node; }
 	public struct SoundMapInsertResult { public SoundMapIterator first; public bool second; }
-	[StructLayout(Explicit, Size = 4)] public struct gb {}
-	[StructLayout(Explicit, Size = 4)] public struct gc {}
-	[StructLayout(Explicit, Size = 8)] public struct ga {}
+	[StructLayout(Explicit, Size = 4)] public struct IntSoundMapIterator {}
+	[StructLayout(Explicit, Size = 4)] public struct IntSoundMapConstIterator {}
+	[StructLayout(Explicit, Size = 8)] public struct IntSoundMapInsertResult {}
 
 	// hash_map<uint, Object*>: buckets of singly linked 12-byte nodes.
-	public unsafe struct fi { public uint first; public GAME.Object* second; }
-	public unsafe struct ff { public ff* _M_next; public fi _M_val; }
-	[StructLayout(Explicit, Size = 8)] public struct et {}
-	[StructLayout(Explicit, Size = 8)] public struct cu {}
-	public struct hh { public et first; public bool second; }
-	[StructLayout(Explicit, Size = 20)] public struct es { [FieldOffset(4)] public fg _M_buckets; [FieldOffset(16)] public uint _M_num_elements; }
-	[StructLayout(Explicit, Size = 20)] public struct ej {}
+	public unsafe struct UIntObjectPair { public uint first; public GAME.Object* second; }
+	public unsafe struct ObjectHashNode { public ObjectHashNode* _M_next; public UIntObjectPair _M_val; }
+	[StructLayout(Explicit, Size = 8)] public struct ObjectHashIterator {}
+	[StructLayout(Explicit, Size = 8)] public struct ObjectHashConstIterator {}
+	public struct ObjectHashInsertResult { public ObjectHashIterator first; public bool second; }
+	[StructLayout(Explicit, Size = 20)] public struct ObjectHashTable { [FieldOffset(4)] public HashBucketVector _M_buckets; [FieldOffset(16)] public uint _M_num_elements; }
+	[StructLayout(Explicit, Size = 20)] public struct ObjectHashMap {}
 }
 
 namespace mem {
-	[StructLayout(Explicit, Size = 12)] public struct al {}
-	[StructLayout(Explicit, Size = 12)] public struct ec {}
+	[StructLayout(Explicit, Size = 12)] public struct UIntVector {}
+	[StructLayout(Explicit, Size = 12)] public struct FusedBoneVector {}
 	[StructLayout(Explicit, Size = 12)] public struct BuildingVector {}
-	public unsafe struct az { public basic_string* __start, __finish, __end_of_storage; }
-	public unsafe struct cy { public byte* __start, __finish, __end_of_storage; }
-	public unsafe struct cz { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
+	public unsafe struct StringVector { public basic_string* __start, __finish, __end_of_storage; }
+	public unsafe struct NameVector { public byte* __start, __finish, __end_of_storage; }
+	public unsafe struct AttachedEntityVector { public GAME.AttachedEntity* __start, __finish, __end_of_storage; }
 	public unsafe struct RenderableEntryVector { public void* start, finish, endOfStorage; }
 	public unsafe struct TriMeshVector { public void* start, finish, endOfStorage; }
 }
@@ -128,7 +128,7 @@ namespace GAME {
 	// A sound of the engine's sound map: its file name, then plain data.
 	[StructLayout(Explicit, Size = 72)] public unsafe partial struct SoundDescriptor { [FieldOffset(0)] public basic_string name; }
 	public unsafe partial struct Object {}
-	[StructLayout(Explicit, Size = 12)] public unsafe partial struct ea {}   // a vector of strings
+	[StructLayout(Explicit, Size = 12)] public unsafe partial struct GameStringVector {}   // a vector of strings
 }
 
 internal unsafe partial class Module {
@@ -197,7 +197,7 @@ internal unsafe partial class Module {
 
 	// ---- vectors ----
 	// vector<uint> operator=: reallocates only when other does not fit.
-	public static bj* xq(bj* c, bj* other) {
+	public static UIntVectorVal* xq(UIntVectorVal* c, UIntVectorVal* other) {
 		if (c == other) return c;
 		uint n = xz(other);
 		if (n > (uint)(c->__end_of_storage - c->__start)) {
@@ -210,9 +210,9 @@ internal unsafe partial class Module {
 		c->__finish = c->__start + n;
 		return c;
 	}
-	public static void xx(bl* c) { yt(c->__start, c->__finish); ye((bv*)c); }
+	public static void xx(StringVectorVal* c) { yt(c->__start, c->__finish); ye((StringVectorBase*)c); }
 	// vector<EditorAttachPoint> erase(first, last): moves the tail down and destroys what is left over.
-	public static EditorAttachPoint* aep(el* c, EditorAttachPoint* first, EditorAttachPoint* last) {
+	public static EditorAttachPoint* aep(EditorAttachPointVector* c, EditorAttachPoint* first, EditorAttachPoint* last) {
 		byte* dst = (byte*)first, src = (byte*)last, end = (byte*)c->__finish;
 		for (; src != end; src += 120, dst += 120) acl((EditorAttachPoint*)dst, (EditorAttachPoint*)src);
 		for (byte* p = dst; p != end; p += 120) abu((EditorAttachPoint*)p);
@@ -220,22 +220,22 @@ internal unsafe partial class Module {
 		return first;
 	}
 	// vector<FusedBone> destructor.
-	public static void ade(ed* c) { DestructNamePairs(c->__start, c->__finish, 76); afj((eo*)c); }
+	public static void ade(FusedBoneVectorVal* c) { DestructNamePairs(c->__start, c->__finish, 76); afj((FusedBoneVectorBase*)c); }
 	// Destroys the two names (strings at 0 and 12) of each element of [p, end).
 	static void DestructNamePairs(void* p, void* end, int size) {
 		for (byte* e = (byte*)p; e != end; e += size) { StringDestruct((basic_string*)e); StringDestruct((basic_string*)(e + 12)); }
 	}
-	public static void adk(ef* c) {
+	public static void adk(AttachedEntityVectorVal* c) {
 		for (byte* p = (byte*)c->__start; p != (byte*)c->__finish; p += 16) abo((GAME.AttachedEntity*)p);
-		afn((ep*)c);
+		afn((AttachedEntityVectorBase*)c);
 	}
 	// vector<AttachedEntity> operator=: {string name, Entity* at 12} per 16-byte element.
-	public static ef* aic(ef* c, ef* other) {
+	public static AttachedEntityVectorVal* aic(AttachedEntityVectorVal* c, AttachedEntityVectorVal* other) {
 		if (c == other) return c;
 		for (byte* p = (byte*)c->__start; p != (byte*)c->__finish; p += 16) abo((GAME.AttachedEntity*)p);
 		uint n = adi(other);
 		if (n > (uint)((byte*)c->__end_of_storage - (byte*)c->__start) / 16) {
-			afn((ep*)c);
+			afn((AttachedEntityVectorBase*)c);
 			c->__start = (GAME.AttachedEntity*)Allocate(n * 16);
 			c->__end_of_storage = (GAME.AttachedEntity*)((byte*)c->__start + n * 16);
 		}
@@ -248,11 +248,11 @@ internal unsafe partial class Module {
 		return c;
 	}
 	// vector<RigidBodyDescription> clear.
-	public static void adu(eg* c) { DestructNamePairs(c->__start, c->__finish, 188); c->__finish = c->__start; }
-	public static void aef(ei* c) { c->__finish = c->__start; }
-	public static ez* ahh(ez* c, cw* a, int p) { c->_M_data = (GAME.RigidBodyDescription*)p; return c; }
-	public static fa* ahm(fa* c, cx* a, int p) { c->_M_data = (GAME.JointDescription*)p; return c; }
-	public static fb* ahs(fb* c, cv* a, int p) { c->_M_data = (EditorAttachPoint*)p; return c; }
+	public static void adu(RigidBodyDescriptionVector* c) { DestructNamePairs(c->__start, c->__finish, 188); c->__finish = c->__start; }
+	public static void aef(JointDescriptionVector* c) { c->__finish = c->__start; }
+	public static RigidBodyDescriptionAllocProxy* ahh(RigidBodyDescriptionAllocProxy* c, RigidBodyDescriptionAllocator* a, int p) { c->_M_data = (GAME.RigidBodyDescription*)p; return c; }
+	public static JointDescriptionAllocProxy* ahm(JointDescriptionAllocProxy* c, JointDescriptionAllocator* a, int p) { c->_M_data = (GAME.JointDescription*)p; return c; }
+	public static EditorAttachPointAllocProxy* ahs(EditorAttachPointAllocProxy* c, EditorAttachPointAllocator* a, int p) { c->_M_data = (EditorAttachPoint*)p; return c; }
 	public static Vec3AllocProxy* Vec3AllocProxyConstruct(Vec3AllocProxy* c, Vec3Allocator* a, int p) { c->_M_data = (GAME.Vec3*)p; return c; }
 	public static void ObjectVectorDestruct(ObjectVector* c) {
 		if (c->start != null) Deallocate(c->start, (uint)(c->endOfStorage - c->start) * 4);
@@ -274,7 +274,7 @@ internal unsafe partial class Module {
 	// ---- sort over 12-byte strings, ordered by zs (bcv < 0) ----
 	// Elements move as raw 12-byte values: a string owns its buffer, so a move is a plain copy.
 	// Introsort loop: median-of-three partitions down to ranges of 16, heap sort past the depth limit.
-	public static void yx(basic_string* first, basic_string* last, int unused, int depth, cd comp) {
+	public static void yx(basic_string* first, basic_string* last, int unused, int depth, StringLessFunctor comp) {
 		while (last - first > 16) {
 			if (depth == 0) { zd(first, last, last, comp); return; }
 			--depth;
@@ -299,7 +299,7 @@ internal unsafe partial class Module {
 		while (zs(&value, next)) { *last = *next; last = next--; }
 		*last = value;
 	}
-	public static void zg(basic_string* first, basic_string* last, cd comp) {
+	public static void zg(basic_string* first, basic_string* last, StringLessFunctor comp) {
 		if (first == last) return;
 		for (basic_string* i = first + 1; i != last; ++i) {
 			basic_string value = *i;
@@ -307,7 +307,7 @@ internal unsafe partial class Module {
 			else LinearInsert(i, value);
 		}
 	}
-	public static void zq(basic_string* first, basic_string* last, int unused, cd comp) {
+	public static void zq(basic_string* first, basic_string* last, int unused, StringLessFunctor comp) {
 		for (basic_string* i = first; i != last; ++i) LinearInsert(i, *i);
 	}
 	// Max-heap sift-down of element i within the first n.
@@ -318,16 +318,16 @@ internal unsafe partial class Module {
 			bcx(f + i, f + c);
 		}
 	}
-	public static void aab(basic_string* first, basic_string* last, cd comp, int unused, int unused2) {
+	public static void aab(basic_string* first, basic_string* last, StringLessFunctor comp, int unused, int unused2) {
 		int n = (int)(last - first);
 		for (int i = n / 2 - 1; i >= 0; i--) SiftDown(first, i, n);
 	}
-	public static void aah(basic_string* first, basic_string* last, int unused, cd comp) {
+	public static void aah(basic_string* first, basic_string* last, int unused, StringLessFunctor comp) {
 		bcx(first, last - 1);
 		SiftDown(first, 0, (int)(last - first) - 1);
 	}
 	// partial_sort: the smallest (middle - first) elements, sorted, in front.
-	public static void zn(basic_string* first, basic_string* middle, basic_string* last, int unused, cd comp) {
+	public static void zn(basic_string* first, basic_string* middle, basic_string* last, int unused, StringLessFunctor comp) {
 		zu(first, middle, comp);
 		int n = (int)(middle - first);
 		for (basic_string* i = middle; i < last; ++i)
@@ -353,7 +353,7 @@ internal unsafe partial class Module {
 			if (x->_M_value_field.first < *key) x = x->_M_right; else { y = x; x = x->_M_left; }
 		return (y == t->_M_header || *key < y->_M_value_field.first) ? t->_M_header : y;
 	}
-	public static int SoundTreeFind(go* t, int* key) => (int)SoundTreeFind((SoundTree*)t, key);
+	public static int SoundTreeFind(IntSoundTree* t, int* key) => (int)SoundTreeFind((SoundTree*)t, key);
 	public static SoundMapInsertResult* SoundTreeInsertUnique(SoundTree* t, SoundMapInsertResult* result, ConstGuidSoundPair* v) {
 		SoundTreeNode* h = t->_M_header;
 		if (h == null) { h = t->_M_header = (SoundTreeNode*)Allocate(92); h->_M_left = h->_M_right = h; }
@@ -366,7 +366,7 @@ internal unsafe partial class Module {
 			x = left ? x->_M_left : x->_M_right;
 		}
 		SoundTreeNode* z = (SoundTreeNode*)Allocate(92);
-		axj((fz*)&z->_M_value_field, (fz*)v);
+		axj((ConstIntSoundPair*)&z->_M_value_field, (ConstIntSoundPair*)v);
 		z->_M_parent = y;
 		if (y == h) h->_M_parent = h->_M_left = h->_M_right = z;
 		else if (left) { y->_M_left = z; if (y == h->_M_left) h->_M_left = z; }
@@ -379,7 +379,7 @@ internal unsafe partial class Module {
 	public static void SoundTreeDestruct(SoundTree* t) {
 		SoundTreeNode* h = t->_M_header;
 		if (h == null) return;
-		auq((go*)t, (gu*)h->_M_parent);
+		auq((IntSoundTree*)t, (IntSoundTreeNode*)h->_M_parent);
 		Deallocate(h, 92);
 		t->_M_header = null;
 		t->_M_node_count = 0;
@@ -414,7 +414,7 @@ internal unsafe partial class Module {
 		else z->_M_parent->_M_right = y;
 		return z;
 	}
-	public static void aql(fz* p) { SoundDescriptorDestruct(&p->second); }
+	public static void aql(ConstIntSoundPair* p) { SoundDescriptorDestruct(&p->second); }
 	public static GAME.SoundDescriptor* bhj(GAME.SoundDescriptor* c, GAME.SoundDescriptor* other) {
 		*c = *other;
 		bcy(&c->name, &other->name);
@@ -423,15 +423,15 @@ internal unsafe partial class Module {
 	public static void SoundDescriptorDestruct(GAME.SoundDescriptor* c) { StringDestruct(&c->name); }
 
 	// ---- hash_map<uint, Object*> ----
-	public static uint bhl(fg* buckets) => (uint)(buckets->__finish - buckets->__start);
+	public static uint bhl(HashBucketVector* buckets) => (uint)(buckets->__finish - buckets->__start);
 	// Grows the bucket table to at least n buckets (and at least 2 * old + 1), relinking every node.
-	public static void awl(es* h, uint n) {
+	public static void awl(ObjectHashTable* h, uint n) {
 		uint old = bhl(&h->_M_buckets);
 		if (n <= old) return;
 		if (n < old * 2 + 1) n = old * 2 + 1;
-		ff** b = (ff**)Allocate(n * 4);
+		ObjectHashNode** b = (ObjectHashNode**)Allocate(n * 4);
 		for (uint i = 0; i < old; i++)
-			for (ff* p = h->_M_buckets.__start[i], next; p != null; p = next) {
+			for (ObjectHashNode* p = h->_M_buckets.__start[i], next; p != null; p = next) {
 				next = p->_M_next;
 				uint k = p->_M_val.first % n;
 				p->_M_next = b[k];
@@ -442,13 +442,13 @@ internal unsafe partial class Module {
 		h->_M_buckets.__finish = h->_M_buckets.__end_of_storage = b + n;
 	}
 	// insert_unique_noresize: the node of an equal key, else a new node at the front of its bucket.
-	public static hh* awk(es* h, hh* result, fi* obj) {
-		ff** bucket = h->_M_buckets.__start + awp(h, obj);
-		ff* p = *bucket;
+	public static ObjectHashInsertResult* awk(ObjectHashTable* h, ObjectHashInsertResult* result, UIntObjectPair* obj) {
+		ObjectHashNode** bucket = h->_M_buckets.__start + awp(h, obj);
+		ObjectHashNode* p = *bucket;
 		while (p != null && p->_M_val.first != obj->first) p = p->_M_next;
 		result->second = p == null;
 		if (p == null) {
-			p = (ff*)Allocate(12);
+			p = (ObjectHashNode*)Allocate(12);
 			p->_M_val = *obj;
 			p->_M_next = *bucket;
 			*bucket = p;

@@ -70,12 +70,12 @@ namespace Viewer.Tests
         {
             var values = new[] { "a", "b", "bb", "bb", "bb", "c", "d", "d" };
             var p = Make(values);
-            Assert.True(p + 2 == Module.baj(p, p + values.Length, default(_STL.ib)));
+            Assert.True(p + 2 == Module.baj(p, p + values.Length, default(_STL.StringEqualToFunctor)));
             Assert.True(p + 2 == Module.bag(p, p + values.Length));
-            Assert.True(p + 3 == Module.baj(p, p + 3, default(_STL.ib)));
+            Assert.True(p + 3 == Module.baj(p, p + 3, default(_STL.StringEqualToFunctor)));
 
             var output = (_STL.basic_string*)Module.Allocate((uint)(values.Length * 12));
-            var end = Module.bak(p, p + values.Length, output, default(_STL.ib), null);
+            var end = Module.bak(p, p + values.Length, output, default(_STL.StringEqualToFunctor), null);
             Assert.Equal(new[] { "a", "b", "bb", "c", "d" }, Read(output, end));
             Module.yt(output, end);
             Module.Deallocate(output, (uint)(values.Length * 12));

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>The managed form's handle, held by the frontend (see Module.bar/bat/bau/bas).</summary>
-public struct ie { public int handle; }
+public struct ViewerFormHandle { public int handle; }
 public struct HINSTANCE__ { public int unused; }
 
 namespace GAME
@@ -38,7 +38,7 @@ namespace GAME
 
 namespace Viewer
 {
-    public unsafe struct ViewerFrontend { public ie form; }
+    public unsafe struct ViewerFrontend { public ViewerFormHandle form; }
 
     [StructLayout(LayoutKind.Explicit, Size = 8 * 148)]
     public unsafe struct FFDManager { [FieldOffset(0)] public GAME.TransformGizmo first; }
