@@ -7,8 +7,8 @@ namespace Viewer
         static int Main(string[] args)
         {
             ViewerForm.DataFolder = args.Length > 0 ? args[0] : System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "data");
-            Module.bac();
-            Module.bao();
+            Module.InitThirtyDegreesInRadians();
+            Module.ReinitThirtyDegreesInRadians();
             return Module.WinMain(null, null, null, 1);
         }
     }

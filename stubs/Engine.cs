@@ -171,7 +171,7 @@ namespace GAME
 			c.meshes[name] = (IntPtr)mesh;
 			return mesh;
 		}
-		/// <summary>As LoadMesh; each load holds the animation once more until Module.bkm releases it.</summary>
+		/// <summary>As LoadMesh; each load holds the animation once more until Module.GraphicsSystemReleaseAnim releases it.</summary>
 		public GraphicsAnim* LoadAnim(string name)
 		{
 			Cache c = C;
@@ -253,7 +253,7 @@ namespace GAME
 	{
 		public int data;   // the colour, 0xRRGGBB
 		public int names;  // Ref: string[] of its name, then its style names
-		public int refs;   // the mesh holds one; Module.blm drops one
+		public int refs;   // the mesh holds one; Module.GraphicsSystemReleaseShader drops one
 		public uint index; // in its mesh
 		internal static void Release(GraphicsShader2* s)
 		{
@@ -373,7 +373,7 @@ namespace GAME
 	public unsafe struct GraphicsAnim
 	{
 		public int data;   // Ref: Data
-		public int refs;   // LoadAnim adds one, Module.bkm drops one
+		public int refs;   // LoadAnim adds one, Module.GraphicsSystemReleaseAnim drops one
 		public CallbackPoint* callbacks; public int numCallbacks;
 		[StructLayout(LayoutKind.Explicit, Size = 28)]
 		public struct CallbackPoint { [FieldOffset(0)] public int frame; [FieldOffset(16)] public _STL.basic_string name; }
@@ -540,13 +540,13 @@ internal unsafe partial class Module
 		timer->last += ms * Stopwatch.Frequency / 1000;
 		return ms;
 	}
-	public static void* bez(uint* engine) => ((GAME.Engine*)engine)->graphics;
-	public static GAME.GraphicsShader2** bgh(GAME.GraphicsMesh* mesh, uint i) => mesh->shaders + i;
-	public static GAME.GraphicsMesh.FaceSet* bgi(GAME.GraphicsMesh* mesh, uint i) => mesh->faceSets + i;
-	public static uint bgj(GAME.GraphicsMesh* mesh) => mesh->numFaceSets;
-	public static GAME.ABBox* bki(GAME.GraphicsMesh* mesh) => &mesh->bounds;
+	public static void* EngineGetGraphicsSystem(uint* engine) => ((GAME.Engine*)engine)->graphics;
+	public static GAME.GraphicsShader2** GraphicsMeshGetShaderSlot(GAME.GraphicsMesh* mesh, uint i) => mesh->shaders + i;
+	public static GAME.GraphicsMesh.FaceSet* GraphicsMeshGetFaceSet(GAME.GraphicsMesh* mesh, uint i) => mesh->faceSets + i;
+	public static uint GraphicsMeshGetNumFaceSets(GAME.GraphicsMesh* mesh) => mesh->numFaceSets;
+	public static GAME.ABBox* GraphicsMeshGetBounds(GAME.GraphicsMesh* mesh) => &mesh->bounds;
 	/// <summary>Releases an animation: the last release drops it from the cache and frees it.</summary>
-	public static void bkm(GAME.GraphicsSystem* system, uint anim)
+	public static void GraphicsSystemReleaseAnim(GAME.GraphicsSystem* system, uint anim)
 	{
 		var a = (GAME.GraphicsAnim*)anim;
 		if (a == null || --a->refs > 0) return;
@@ -557,11 +557,11 @@ internal unsafe partial class Module
 		Deallocate(a, (uint)sizeof(GAME.GraphicsAnim));
 	}
 	/// <summary>Releases a shader (0: nothing); the last release frees it.</summary>
-	public static void blm(GAME.GraphicsSystem* system, uint shader) => GAME.GraphicsShader2.Release((GAME.GraphicsShader2*)shader);
+	public static void GraphicsSystemReleaseShader(GAME.GraphicsSystem* system, uint shader) => GAME.GraphicsShader2.Release((GAME.GraphicsShader2*)shader);
 	/// <summary>Sort value of a style: the shader's place in its mesh, then the style.</summary>
-	public static uint blk(GAME.GraphicsShader2* shader, uint id) => shader->index * 256 + id;
+	public static uint GraphicsShader2GetStyleSortKey(GAME.GraphicsShader2* shader, uint id) => shader->index * 256 + id;
 	/// <summary>Index of the style among the shader's style names, or uint.MaxValue.</summary>
-	public static uint bll(GAME.GraphicsShader2* shader, GAME.Name* style)
+	public static uint GraphicsShader2FindStyle(GAME.GraphicsShader2* shader, GAME.Name* style)
 	{
 		string[] names = GAME.Ref.Get<string[]>(shader->names);
 		int i = Array.IndexOf(names, StringValue(&style->str), 1);

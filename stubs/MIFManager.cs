@@ -83,15 +83,15 @@ namespace GAME
         [FieldOffset(252)] public _STL.FusedBoneVectorVal fusedBones;
         [FieldOffset(264)] public GraphicsMesh* mesh;
         [FieldOffset(268)] public SkeletalPose* pose;
-        [FieldOffset(272)] public Viewer.ViewerFrontend* frontend;   // told of selection changes (Module.baq)
+        [FieldOffset(272)] public Viewer.ViewerFrontend* frontend;   // told of selection changes (Module.ViewerFrontendOnAttachPointSelectionChanged)
         [FieldOffset(276)] public FMat43* previewWorld;              // GeneratePreviewAttach's markers, or null
         [FieldOffset(280)] public int previewCount;
         [FieldOffset(284)] public FMat43 scratch;                    // the gizmo's target: the selected point in world space
 
         public Count rigid_body_count { get { fixed (MIFManager* self = &this) return new Count { value = (int)Module.get_size(self) }; } }
         public Count joint_count { get { fixed (MIFManager* self = &this) return new Count { value = (int)Module.GetJointCount(self) }; } }
-        /// <summary>Empties rigid bodies and joints (Module.acq).</summary>
-        public void clear() { fixed (MIFManager* self = &this) Module.acq(self); }
+        /// <summary>Empties rigid bodies and joints (Module.MIFManagerClearRigidBodiesAndJoints).</summary>
+        public void clear() { fixed (MIFManager* self = &this) Module.MIFManagerClearRigidBodiesAndJoints(self); }
         /// <summary>One rigid body per bone link (parent -> child) of the mesh.</summary>
         public void build_default_rigid_bodies() { fixed (MIFManager* self = &this) Module.MifBuildBodies(self); }
         /// <summary>One joint between each two bodies that share a bone.</summary>
@@ -160,29 +160,29 @@ internal unsafe partial class Module
     }
 
     // ---- AttachPoint ----
-    public static void abv(GAME.AttachPoint* point)
+    public static void AttachPointConstruct(GAME.AttachPoint* point)
     {
-        bcz(&point->mAttachPointName); bcz(&point->mBoneName); bcz(&point->mRecordName);
+        StringDefaultConstruct(&point->mAttachPointName); StringDefaultConstruct(&point->mBoneName); StringDefaultConstruct(&point->mRecordName);
         point->mBlend = 0;
         point->mFrame = -1;
         point->mTransform = GAME.FMat43.Identity;
         point->mEmitters = default;
     }
-    public static void abw(GAME.AttachPoint* point)
+    public static void AttachPointDestruct(GAME.AttachPoint* point)
     {
         StringDestruct(&point->mAttachPointName); StringDestruct(&point->mBoneName); StringDestruct(&point->mRecordName);
-        xx(&point->mEmitters);
+        StringVectorValDestruct(&point->mEmitters);
         point->mEmitters = default;
     }
-    public static void abc(GAME.AttachPoint* point, GAME.AttachPoint* other)
+    public static void AttachPointAssign(GAME.AttachPoint* point, GAME.AttachPoint* other)
     {
         if (point == other) return;
-        abw(point);
-        bcy(&point->mAttachPointName, &other->mAttachPointName); bcy(&point->mBoneName, &other->mBoneName); bcy(&point->mRecordName, &other->mRecordName);
+        AttachPointDestruct(point);
+        StringCopyConstruct(&point->mAttachPointName, &other->mAttachPointName); StringCopyConstruct(&point->mBoneName, &other->mBoneName); StringCopyConstruct(&point->mRecordName, &other->mRecordName);
         point->mBlend = other->mBlend;
         point->mFrame = other->mFrame;
         point->mTransform = other->mTransform;
-        for (var e = other->mEmitters.__start; e != other->mEmitters.__finish; e++) bcy((_STL.basic_string*)MifPush(&point->mEmitters, 12), e);
+        for (var e = other->mEmitters.__start; e != other->mEmitters.__finish; e++) StringCopyConstruct((_STL.basic_string*)MifPush(&point->mEmitters, 12), e);
     }
 
     // ---- manager ----
@@ -198,9 +198,9 @@ internal unsafe partial class Module
     {
         int was = m->selected;
         m->selected = -1;
-        aer(&m->attachPoints);
-        acq(m);
-        ade(&m->fusedBones);
+        EditorAttachPointVectorClear(&m->attachPoints);
+        MIFManagerClearRigidBodiesAndJoints(m);
+        FusedBoneVectorValDestruct(&m->fusedBones);
         m->fusedBones = default;
         if (m->previewWorld != null) Deallocate(m->previewWorld, (uint)(m->previewCount * sizeof(GAME.FMat43)));
         m->previewWorld = null;
@@ -216,7 +216,7 @@ internal unsafe partial class Module
         if (f[0] == "attach" && n >= 17)
         {
             var p = &((GAME.MIFManager.EditorAttachPoint*)MifPush(&m->attachPoints, 120))->point;
-            abv(p);
+            AttachPointConstruct(p);
             MifAssign(&p->mAttachPointName, f[1]); MifAssign(&p->mBoneName, f[2]); MifAssign(&p->mRecordName, f[3]);
             p->mBlend = MifI(f[4]);
             p->mFrame = MifFindBone(m, f[2]);
@@ -310,7 +310,7 @@ internal unsafe partial class Module
                 if (StringValue(&MIFManagerGetAttachPoint(m, (uint)i)->mAttachPointName) == name) { name = null; break; }
         }
         var p = &((GAME.MIFManager.EditorAttachPoint*)MifPush(&m->attachPoints, 120))->point;
-        abv(p);
+        AttachPointConstruct(p);
         MifAssign(&p->mAttachPointName, name);
         if (m->mesh != null && m->mesh->numBones > 0)
         {
@@ -323,7 +323,7 @@ internal unsafe partial class Module
     public static void MIFManagerDeleteAttachPoint(GAME.MIFManager* m, int i)
     {
         if (MIFManagerGetAttachPoint(m, (uint)i) == null) return;
-        aep(&m->attachPoints, m->attachPoints.__start + i, m->attachPoints.__start + i + 1);
+        EditorAttachPointVectorErase(&m->attachPoints, m->attachPoints.__start + i, m->attachPoints.__start + i + 1);
         int s = m->selected;
         MIFManagerSelectAttachPoint(m, s == i ? -1 : s > i ? s - 1 : s);
     }
@@ -335,7 +335,7 @@ internal unsafe partial class Module
             MifFollow(m);
             TransformGizmoSetTransform(&m->gizmo, &m->scratch);
         }
-        if (m->frontend != null) baq(m->frontend);
+        if (m->frontend != null) ViewerFrontendOnAttachPointSelectionChanged(m->frontend);
     }
     public static void MIFManagerUnselectAttachPoint(GAME.MIFManager* m) => MIFManagerSelectAttachPoint(m, -1);
     public static void MIFManagerSetAttachPointName(GAME.MIFManager* m, int i, sbyte* name)
@@ -356,7 +356,7 @@ internal unsafe partial class Module
         var p = MIFManagerGetAttachPoint(m, (uint)i);
         if (p == null || name == null || name == &p->mRecordName) return;
         _STL.basic_string copy;
-        bcy(&copy, name);
+        StringCopyConstruct(&copy, name);
         StringDestruct(&p->mRecordName);
         p->mRecordName = copy;
     }
@@ -431,15 +431,15 @@ internal unsafe partial class Module
     // ---- physics data ----
     internal static void MifBuildBodies(GAME.MIFManager* m)
     {
-        acq(m);
+        MIFManagerClearRigidBodiesAndJoints(m);
         if (m->mesh == null) return;
         for (int i = 0; i < m->mesh->numBones; i++)
         {
             var bone = m->mesh->bones + i;
             if (bone->parent < 0) continue;
             var b = (GAME.RigidBodyDescription*)MifPush(&m->rigidBodies, 188);
-            bcy(&b->fFromName, &m->mesh->bones[bone->parent].name);
-            bcy(&b->fToName, &bone->name);
+            StringCopyConstruct(&b->fFromName, &m->mesh->bones[bone->parent].name);
+            StringCopyConstruct(&b->fToName, &bone->name);
             b->fFromBone = bone->parent;
             b->fToBone = i;
             b->fExtents = new GAME.Vec3(0.1f, 0.1f, 0.1f);
@@ -450,7 +450,7 @@ internal unsafe partial class Module
     /// <summary>Replaces the joints: one from each body to each body that starts where it ends (stops in degrees).</summary>
     internal static void MifBuildJoints(GAME.MIFManager* m)
     {
-        aef(&m->joints);
+        JointDescriptionVectorClear(&m->joints);
         uint n = get_size(m);
         for (uint i = 0; i < n; i++)
             for (uint k = 0; k < n; k++)
@@ -470,8 +470,8 @@ internal unsafe partial class Module
         if (body == into || (uint)body >= n || (uint)into >= n) return;
         var b = GetRigidBodyDescription(m, (uint)body);
         var f = (GAME.FusedBone*)MifPush(&m->fusedBones, 76);
-        bcy(&f->fBoneName, &b->fToName);
-        bcy(&f->fIntoName, &GetRigidBodyDescription(m, (uint)into)->fToName);
+        StringCopyConstruct(&f->fBoneName, &b->fToName);
+        StringCopyConstruct(&f->fIntoName, &GetRigidBodyDescription(m, (uint)into)->fToName);
         StringDestruct(&b->fFromName);
         StringDestruct(&b->fToName);
         MifErase(&m->rigidBodies, b, 188);

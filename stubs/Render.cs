@@ -166,7 +166,7 @@ namespace GAME
                 {
                     Vec3 shade = ShaderColor(r.GetShader(e.renderable, pass, &style));
                     Color flat = new Color { r = shade.x, g = shade.y, b = shade.z, a = 1 };
-                    GraphicsMesh.FaceSet* set = Module.bgi(mesh, (uint)pass);
+                    GraphicsMesh.FaceSet* set = Module.GraphicsMeshGetFaceSet(mesh, (uint)pass);
                     for (int t = set->firstTriangle; t < set->firstTriangle + set->numTriangles; t++)
                     {
                         Vec3 a = v[mesh->GetTriangleVertex(t, 0)], b = v[mesh->GetTriangleVertex(t, 1)], c = v[mesh->GetTriangleVertex(t, 2)];
@@ -219,7 +219,7 @@ namespace GAME
     {
         [FieldOffset(0)] public Skeleton lattice;
         [FieldOffset(8)] public ABBox box;
-        [FieldOffset(32)] public Vec3 extent;     // box.max - box.min, kept by FFDGizmoInit and bkk
+        [FieldOffset(32)] public Vec3 extent;     // box.max - box.min, kept by FFDGizmoInit and FFDGizmoUpdate
         internal static Vec3 Corner(Vec3 min, Vec3 max, int i) => new Vec3((i & 1) != 0 ? max.x : min.x, (i & 2) != 0 ? max.y : min.y, (i & 4) != 0 ? max.z : min.z);
         static float Along(float p, float min, float size) => size != 0 ? (p - min) / size : 0;
         /// <summary>Trilinear map of a point in the box through the moved corners.</summary>
@@ -346,7 +346,7 @@ internal unsafe partial class Module
         }
         return gizmo->hover >= 0;
     }
-    public static void bdk(GAME.TransformGizmo* gizmo, int mode) => gizmo->mode = mode;
+    public static void TransformGizmoSetMode(GAME.TransformGizmo* gizmo, int mode) => gizmo->mode = mode;
     public static void FFDGizmoConstruct(GAME.FFDGizmo* ffd)
     {
         ffd->lattice.joints = (GAME.FMat43*)Allocate(8 * (uint)sizeof(GAME.FMat43));
@@ -358,20 +358,20 @@ internal unsafe partial class Module
     {
         ffd->box = *box;
         for (int i = 0; i < 8; i++) ffd->lattice.joints[i].position = GAME.FFDGizmo.Corner(box->min, box->max, i);
-        bkk(ffd);
+        FFDGizmoUpdate(ffd);
     }
-    public static void bfv(GAME.FFDGizmo* ffd, GAME.Vec3* result, int index) => *result = ffd->lattice.joints[index].position;
-    public static void bkl(GAME.FFDGizmo* ffd, int index, GAME.Vec3* value) => ffd->lattice.joints[index].position = *value;
-    public static void bfw(GAME.FFDGizmo* ffd, int index, GAME.Vec3* value) =>
+    public static void FFDGizmoGetControlPoint(GAME.FFDGizmo* ffd, GAME.Vec3* result, int index) => *result = ffd->lattice.joints[index].position;
+    public static void FFDGizmoSetControlPoint(GAME.FFDGizmo* ffd, int index, GAME.Vec3* value) => ffd->lattice.joints[index].position = *value;
+    public static void FFDGizmoSetControlPointNormalized(GAME.FFDGizmo* ffd, int index, GAME.Vec3* value) =>
         ffd->lattice.joints[index].position = ffd->box.min + new GAME.Vec3(value->x * ffd->extent.x, value->y * ffd->extent.y, value->z * ffd->extent.z);
     /// <summary>Before a draw: the box extents Deform uses.</summary>
-    public static void bkk(GAME.FFDGizmo* ffd) => ffd->extent = ffd->box.max - ffd->box.min;
-    public static GAME.FMat43* bkr(GAME.Entity* entity) => &entity->transform;
-    public static void bks(GAME.GraphicsSceneRenderer* renderer, GAME.GraphicsRenderable* renderable, GAME.FMat43* transform) =>
+    public static void FFDGizmoUpdate(GAME.FFDGizmo* ffd) => ffd->extent = ffd->box.max - ffd->box.min;
+    public static GAME.FMat43* EntityGetWorldTransform(GAME.Entity* entity) => &entity->transform;
+    public static void GraphicsSceneRendererSubmit(GAME.GraphicsSceneRenderer* renderer, GAME.GraphicsRenderable* renderable, GAME.FMat43* transform) =>
         renderer->Entries.Add(new GAME.GraphicsSceneRenderer.RenderableEntry { renderable = renderable, transform = transform });
     /// <summary>Entity base render: draws nothing itself; a new render of the entity replaces what
     /// it submitted since the last draw.</summary>
-    public static void bkt(GAME.Entity* entity, GAME.GraphicsSceneRenderer* renderer, GAME.Frustum* frustum)
+    public static void EntityRender(GAME.Entity* entity, GAME.GraphicsSceneRenderer* renderer, GAME.Frustum* frustum)
     {
         GAME.FMat43* t = &entity->transform;
         renderer->Entries.RemoveAll(e => e.transform == t);

@@ -133,8 +133,8 @@ namespace GAME {
 
 internal unsafe partial class Module {
 	public const float Pi = 3.14159265f, Epsilon = 0.0001f;
-	public static float vt;
-	public static float bhb(float degrees) => degrees * (Pi / 180f);
+	public static float ThirtyDegreesInRadians;
+	public static float DegreesToRadians(float degrees) => degrees * (Pi / 180f);
 
 	// ---- C runtime ----
 	public static void* Allocate(uint n) {
@@ -145,7 +145,7 @@ internal unsafe partial class Module {
 	public static void Deallocate(void* p, uint n) { Marshal.FreeHGlobal((IntPtr)p); }
 	public static void* @new(uint n) => Allocate(n);
 	public static void delete(void* p) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
-	public static void bdo(uint p) { delete((void*)p); }
+	public static void CoordsDelete(uint p) { delete((void*)p); }
 	// Copies n bytes; the ranges may overlap (Mono's Buffer.MemoryCopy copies forward only).
 	public static void* memmove(void* dst, void* src, uint n) {
 		byte* d = (byte*)dst, s = (byte*)src;
@@ -158,14 +158,14 @@ internal unsafe partial class Module {
 	// ---- basic_string ----
 	public static uint StringSize(basic_string* s) => (uint)(s->_M_finish - s->_M_start);
 	public static sbyte* StringData(basic_string* s) => s->_M_start;
-	public static sbyte* bct(basic_string* s) => s->_M_finish;
+	public static sbyte* StringEnd(basic_string* s) => s->_M_finish;
 	// char_traits compare: bytes as unsigned, like memcmp.
 	public static int CharTraitsCompare(sbyte* a, sbyte* b, uint n) {
 		for (uint i = 0; i < n; i++) if (a[i] != b[i]) return (byte)a[i] - (byte)b[i];
 		return 0;
 	}
 	// Lexicographic compare of [f1, l1) and [f2, l2): a prefix sorts first.
-	public static int bcv(sbyte* f1, sbyte* l1, sbyte* f2, sbyte* l2) {
+	public static int StringCompareRanges(sbyte* f1, sbyte* l1, sbyte* f2, sbyte* l2) {
 		uint n1 = (uint)(l1 - f1), n2 = (uint)(l2 - f2);
 		int r = CharTraitsCompare(f1, f2, n1 < n2 ? n1 : n2);
 		return r != 0 ? r : n1 < n2 ? -1 : n1 > n2 ? 1 : 0;
@@ -187,9 +187,9 @@ internal unsafe partial class Module {
 	}
 	/// <summary>The .NET string of a basic_string ("" for a zeroed one).</summary>
 	public static string StringValue(basic_string* s) => s->_M_start == null ? "" : new string(s->_M_start, 0, (int)StringSize(s), Encoding.UTF8);
-	public static basic_string* bcz(basic_string* s) => StringInit(s, null, 0);
-	public static basic_string* bcy(basic_string* s, basic_string* other) => StringInit(s, other->_M_start, StringSize(other));
-	public static void bcx(basic_string* a, basic_string* b) { var t = *a; *a = *b; *b = t; }
+	public static basic_string* StringDefaultConstruct(basic_string* s) => StringInit(s, null, 0);
+	public static basic_string* StringCopyConstruct(basic_string* s, basic_string* other) => StringInit(s, other->_M_start, StringSize(other));
+	public static void StringSwapBuffers(basic_string* a, basic_string* b) { var t = *a; *a = *b; *b = t; }
 	public static void StringDestruct(basic_string* s) {
 		if (s->_M_start != null) Deallocate(s->_M_start, (uint)(s->_M_end_of_storage - s->_M_start));
 		s->_M_start = s->_M_finish = s->_M_end_of_storage = null;
@@ -197,12 +197,12 @@ internal unsafe partial class Module {
 
 	// ---- vectors ----
 	// vector<uint> operator=: reallocates only when other does not fit.
-	public static UIntVectorVal* xq(UIntVectorVal* c, UIntVectorVal* other) {
+	public static UIntVectorVal* UIntVectorValAssign(UIntVectorVal* c, UIntVectorVal* other) {
 		if (c == other) return c;
-		uint n = xz(other);
+		uint n = UIntVectorValSize(other);
 		if (n > (uint)(c->__end_of_storage - c->__start)) {
 			uint* p = (uint*)Allocate(n * 4);
-			xr(c);
+			UIntVectorValDestruct(c);
 			c->__start = p;
 			c->__end_of_storage = p + n;
 		}
@@ -210,49 +210,49 @@ internal unsafe partial class Module {
 		c->__finish = c->__start + n;
 		return c;
 	}
-	public static void xx(StringVectorVal* c) { yt(c->__start, c->__finish); ye((StringVectorBase*)c); }
+	public static void StringVectorValDestruct(StringVectorVal* c) { DestroyStringRange(c->__start, c->__finish); StringVectorBaseDestruct((StringVectorBase*)c); }
 	// vector<EditorAttachPoint> erase(first, last): moves the tail down and destroys what is left over.
-	public static EditorAttachPoint* aep(EditorAttachPointVector* c, EditorAttachPoint* first, EditorAttachPoint* last) {
+	public static EditorAttachPoint* EditorAttachPointVectorErase(EditorAttachPointVector* c, EditorAttachPoint* first, EditorAttachPoint* last) {
 		byte* dst = (byte*)first, src = (byte*)last, end = (byte*)c->__finish;
-		for (; src != end; src += 120, dst += 120) acl((EditorAttachPoint*)dst, (EditorAttachPoint*)src);
-		for (byte* p = dst; p != end; p += 120) abu((EditorAttachPoint*)p);
+		for (; src != end; src += 120, dst += 120) EditorAttachPointAssign((EditorAttachPoint*)dst, (EditorAttachPoint*)src);
+		for (byte* p = dst; p != end; p += 120) EditorAttachPointDestruct((EditorAttachPoint*)p);
 		c->__finish = (EditorAttachPoint*)dst;
 		return first;
 	}
 	// vector<FusedBone> destructor.
-	public static void ade(FusedBoneVectorVal* c) { DestructNamePairs(c->__start, c->__finish, 76); afj((FusedBoneVectorBase*)c); }
+	public static void FusedBoneVectorValDestruct(FusedBoneVectorVal* c) { DestructNamePairs(c->__start, c->__finish, 76); FusedBoneVectorBaseDestruct((FusedBoneVectorBase*)c); }
 	// Destroys the two names (strings at 0 and 12) of each element of [p, end).
 	static void DestructNamePairs(void* p, void* end, int size) {
 		for (byte* e = (byte*)p; e != end; e += size) { StringDestruct((basic_string*)e); StringDestruct((basic_string*)(e + 12)); }
 	}
-	public static void adk(AttachedEntityVectorVal* c) {
-		for (byte* p = (byte*)c->__start; p != (byte*)c->__finish; p += 16) abo((GAME.AttachedEntity*)p);
-		afn((AttachedEntityVectorBase*)c);
+	public static void AttachedEntityVectorValDestruct(AttachedEntityVectorVal* c) {
+		for (byte* p = (byte*)c->__start; p != (byte*)c->__finish; p += 16) AttachedEntityDestruct((GAME.AttachedEntity*)p);
+		AttachedEntityVectorBaseDestruct((AttachedEntityVectorBase*)c);
 	}
 	// vector<AttachedEntity> operator=: {string name, Entity* at 12} per 16-byte element.
-	public static AttachedEntityVectorVal* aic(AttachedEntityVectorVal* c, AttachedEntityVectorVal* other) {
+	public static AttachedEntityVectorVal* AttachedEntityVectorValAssign(AttachedEntityVectorVal* c, AttachedEntityVectorVal* other) {
 		if (c == other) return c;
-		for (byte* p = (byte*)c->__start; p != (byte*)c->__finish; p += 16) abo((GAME.AttachedEntity*)p);
-		uint n = adi(other);
+		for (byte* p = (byte*)c->__start; p != (byte*)c->__finish; p += 16) AttachedEntityDestruct((GAME.AttachedEntity*)p);
+		uint n = AttachedEntityVectorValSize(other);
 		if (n > (uint)((byte*)c->__end_of_storage - (byte*)c->__start) / 16) {
-			afn((AttachedEntityVectorBase*)c);
+			AttachedEntityVectorBaseDestruct((AttachedEntityVectorBase*)c);
 			c->__start = (GAME.AttachedEntity*)Allocate(n * 16);
 			c->__end_of_storage = (GAME.AttachedEntity*)((byte*)c->__start + n * 16);
 		}
 		byte* d = (byte*)c->__start, s = (byte*)other->__start;
 		for (uint i = 0; i < n; i++, d += 16, s += 16) {
-			bcy((basic_string*)d, (basic_string*)s);
+			StringCopyConstruct((basic_string*)d, (basic_string*)s);
 			*(uint*)(d + 12) = *(uint*)(s + 12);
 		}
 		c->__finish = (GAME.AttachedEntity*)d;
 		return c;
 	}
 	// vector<RigidBodyDescription> clear.
-	public static void adu(RigidBodyDescriptionVector* c) { DestructNamePairs(c->__start, c->__finish, 188); c->__finish = c->__start; }
-	public static void aef(JointDescriptionVector* c) { c->__finish = c->__start; }
-	public static RigidBodyDescriptionAllocProxy* ahh(RigidBodyDescriptionAllocProxy* c, RigidBodyDescriptionAllocator* a, int p) { c->_M_data = (GAME.RigidBodyDescription*)p; return c; }
-	public static JointDescriptionAllocProxy* ahm(JointDescriptionAllocProxy* c, JointDescriptionAllocator* a, int p) { c->_M_data = (GAME.JointDescription*)p; return c; }
-	public static EditorAttachPointAllocProxy* ahs(EditorAttachPointAllocProxy* c, EditorAttachPointAllocator* a, int p) { c->_M_data = (EditorAttachPoint*)p; return c; }
+	public static void RigidBodyDescriptionVectorClear(RigidBodyDescriptionVector* c) { DestructNamePairs(c->__start, c->__finish, 188); c->__finish = c->__start; }
+	public static void JointDescriptionVectorClear(JointDescriptionVector* c) { c->__finish = c->__start; }
+	public static RigidBodyDescriptionAllocProxy* RigidBodyDescriptionAllocProxyConstruct(RigidBodyDescriptionAllocProxy* c, RigidBodyDescriptionAllocator* a, int p) { c->_M_data = (GAME.RigidBodyDescription*)p; return c; }
+	public static JointDescriptionAllocProxy* JointDescriptionAllocProxyConstruct(JointDescriptionAllocProxy* c, JointDescriptionAllocator* a, int p) { c->_M_data = (GAME.JointDescription*)p; return c; }
+	public static EditorAttachPointAllocProxy* EditorAttachPointAllocProxyConstruct(EditorAttachPointAllocProxy* c, EditorAttachPointAllocator* a, int p) { c->_M_data = (EditorAttachPoint*)p; return c; }
 	public static Vec3AllocProxy* Vec3AllocProxyConstruct(Vec3AllocProxy* c, Vec3Allocator* a, int p) { c->_M_data = (GAME.Vec3*)p; return c; }
 	public static void ObjectVectorDestruct(ObjectVector* c) {
 		if (c->start != null) Deallocate(c->start, (uint)(c->endOfStorage - c->start) * 4);
@@ -271,68 +271,68 @@ internal unsafe partial class Module {
 		c->finish.offset = n & 31;
 	}
 
-	// ---- sort over 12-byte strings, ordered by zs (bcv < 0) ----
+	// ---- sort over 12-byte strings, ordered by StringLessThan (StringCompareRanges < 0) ----
 	// Elements move as raw 12-byte values: a string owns its buffer, so a move is a plain copy.
 	// Introsort loop: median-of-three partitions down to ranges of 16, heap sort past the depth limit.
-	public static void yx(basic_string* first, basic_string* last, int unused, int depth, StringLessFunctor comp) {
+	public static void StringIntroSortLoop(basic_string* first, basic_string* last, int unused, int depth, StringLessFunctor comp) {
 		while (last - first > 16) {
-			if (depth == 0) { zd(first, last, last, comp); return; }
+			if (depth == 0) { StringPartialSort(first, last, last, comp); return; }
 			--depth;
 			// A plain copy of the pivot stays valid: partitioning only swaps, it frees no buffer.
-			basic_string pivot = *ze(first, first + (last - first) / 2, last - 1, comp);
+			basic_string pivot = *StringMedian(first, first + (last - first) / 2, last - 1, comp);
 			basic_string* lo = first, hi = last;
 			for (;;) {
-				while (zs(lo, &pivot)) ++lo;
+				while (StringLessThan(lo, &pivot)) ++lo;
 				--hi;
-				while (zs(&pivot, hi)) --hi;
+				while (StringLessThan(&pivot, hi)) --hi;
 				if (!(lo < hi)) break;
-				bcx(lo, hi);
+				StringSwapBuffers(lo, hi);
 				++lo;
 			}
-			yx(lo, last, 0, depth, comp);
+			StringIntroSortLoop(lo, last, 0, depth, comp);
 			last = lo;
 		}
 	}
 	// Moves value back from last until nothing before it is greater; needs a sentinel in front.
 	static void LinearInsert(basic_string* last, basic_string value) {
 		basic_string* next = last - 1;
-		while (zs(&value, next)) { *last = *next; last = next--; }
+		while (StringLessThan(&value, next)) { *last = *next; last = next--; }
 		*last = value;
 	}
-	public static void zg(basic_string* first, basic_string* last, StringLessFunctor comp) {
+	public static void StringInsertionSort(basic_string* first, basic_string* last, StringLessFunctor comp) {
 		if (first == last) return;
 		for (basic_string* i = first + 1; i != last; ++i) {
 			basic_string value = *i;
-			if (zs(&value, first)) { memmove(first + 1, first, (uint)((byte*)i - (byte*)first)); *first = value; }
+			if (StringLessThan(&value, first)) { memmove(first + 1, first, (uint)((byte*)i - (byte*)first)); *first = value; }
 			else LinearInsert(i, value);
 		}
 	}
-	public static void zq(basic_string* first, basic_string* last, int unused, StringLessFunctor comp) {
+	public static void StringUnguardedInsertionSortAux(basic_string* first, basic_string* last, int unused, StringLessFunctor comp) {
 		for (basic_string* i = first; i != last; ++i) LinearInsert(i, *i);
 	}
 	// Max-heap sift-down of element i within the first n.
 	static void SiftDown(basic_string* f, int i, int n) {
 		for (int c; (c = 2 * i + 1) < n; i = c) {
-			if (c + 1 < n && zs(f + c, f + c + 1)) c++;
-			if (!zs(f + i, f + c)) return;
-			bcx(f + i, f + c);
+			if (c + 1 < n && StringLessThan(f + c, f + c + 1)) c++;
+			if (!StringLessThan(f + i, f + c)) return;
+			StringSwapBuffers(f + i, f + c);
 		}
 	}
-	public static void aab(basic_string* first, basic_string* last, StringLessFunctor comp, int unused, int unused2) {
+	public static void StringMakeHeapAux(basic_string* first, basic_string* last, StringLessFunctor comp, int unused, int unused2) {
 		int n = (int)(last - first);
 		for (int i = n / 2 - 1; i >= 0; i--) SiftDown(first, i, n);
 	}
-	public static void aah(basic_string* first, basic_string* last, int unused, StringLessFunctor comp) {
-		bcx(first, last - 1);
+	public static void StringPopHeapAux(basic_string* first, basic_string* last, int unused, StringLessFunctor comp) {
+		StringSwapBuffers(first, last - 1);
 		SiftDown(first, 0, (int)(last - first) - 1);
 	}
 	// partial_sort: the smallest (middle - first) elements, sorted, in front.
-	public static void zn(basic_string* first, basic_string* middle, basic_string* last, int unused, StringLessFunctor comp) {
-		zu(first, middle, comp);
+	public static void StringPartialSortAux(basic_string* first, basic_string* middle, basic_string* last, int unused, StringLessFunctor comp) {
+		StringMakeHeap(first, middle, comp);
 		int n = (int)(middle - first);
 		for (basic_string* i = middle; i < last; ++i)
-			if (zs(i, first)) { bcx(first, i); SiftDown(first, 0, n); }
-		zw(first, middle, comp);
+			if (StringLessThan(i, first)) { StringSwapBuffers(first, i); SiftDown(first, 0, n); }
+		StringSortHeap(first, middle, comp);
 	}
 
 	// ---- map<int, SoundDescriptor> (unbalanced: links and unlinks without recolouring) ----
@@ -366,7 +366,7 @@ internal unsafe partial class Module {
 			x = left ? x->_M_left : x->_M_right;
 		}
 		SoundTreeNode* z = (SoundTreeNode*)Allocate(92);
-		axj((ConstIntSoundPair*)&z->_M_value_field, (ConstIntSoundPair*)v);
+		ConstIntSoundPairCopy((ConstIntSoundPair*)&z->_M_value_field, (ConstIntSoundPair*)v);
 		z->_M_parent = y;
 		if (y == h) h->_M_parent = h->_M_left = h->_M_right = z;
 		else if (left) { y->_M_left = z; if (y == h->_M_left) h->_M_left = z; }
@@ -379,7 +379,7 @@ internal unsafe partial class Module {
 	public static void SoundTreeDestruct(SoundTree* t) {
 		SoundTreeNode* h = t->_M_header;
 		if (h == null) return;
-		auq((IntSoundTree*)t, (IntSoundTreeNode*)h->_M_parent);
+		IntSoundTreeEraseSubtree((IntSoundTree*)t, (IntSoundTreeNode*)h->_M_parent);
 		Deallocate(h, 92);
 		t->_M_header = null;
 		t->_M_node_count = 0;
@@ -414,19 +414,19 @@ internal unsafe partial class Module {
 		else z->_M_parent->_M_right = y;
 		return z;
 	}
-	public static void aql(ConstIntSoundPair* p) { SoundDescriptorDestruct(&p->second); }
-	public static GAME.SoundDescriptor* bhj(GAME.SoundDescriptor* c, GAME.SoundDescriptor* other) {
+	public static void ConstIntSoundPairDestruct(ConstIntSoundPair* p) { SoundDescriptorDestruct(&p->second); }
+	public static GAME.SoundDescriptor* SoundDescriptorCopyConstruct(GAME.SoundDescriptor* c, GAME.SoundDescriptor* other) {
 		*c = *other;
-		bcy(&c->name, &other->name);
+		StringCopyConstruct(&c->name, &other->name);
 		return c;
 	}
 	public static void SoundDescriptorDestruct(GAME.SoundDescriptor* c) { StringDestruct(&c->name); }
 
 	// ---- hash_map<uint, Object*> ----
-	public static uint bhl(HashBucketVector* buckets) => (uint)(buckets->__finish - buckets->__start);
+	public static uint HashBucketVectorSize(HashBucketVector* buckets) => (uint)(buckets->__finish - buckets->__start);
 	// Grows the bucket table to at least n buckets (and at least 2 * old + 1), relinking every node.
-	public static void awl(ObjectHashTable* h, uint n) {
-		uint old = bhl(&h->_M_buckets);
+	public static void ObjectHashTableResize(ObjectHashTable* h, uint n) {
+		uint old = HashBucketVectorSize(&h->_M_buckets);
 		if (n <= old) return;
 		if (n < old * 2 + 1) n = old * 2 + 1;
 		ObjectHashNode** b = (ObjectHashNode**)Allocate(n * 4);
@@ -442,8 +442,8 @@ internal unsafe partial class Module {
 		h->_M_buckets.__finish = h->_M_buckets.__end_of_storage = b + n;
 	}
 	// insert_unique_noresize: the node of an equal key, else a new node at the front of its bucket.
-	public static ObjectHashInsertResult* awk(ObjectHashTable* h, ObjectHashInsertResult* result, UIntObjectPair* obj) {
-		ObjectHashNode** bucket = h->_M_buckets.__start + awp(h, obj);
+	public static ObjectHashInsertResult* ObjectHashTableInsertUniqueNoResize(ObjectHashTable* h, ObjectHashInsertResult* result, UIntObjectPair* obj) {
+		ObjectHashNode** bucket = h->_M_buckets.__start + ObjectHashTableBucketNum(h, obj);
 		ObjectHashNode* p = *bucket;
 		while (p != null && p->_M_val.first != obj->first) p = p->_M_next;
 		result->second = p == null;
@@ -454,7 +454,7 @@ internal unsafe partial class Module {
 			*bucket = p;
 			h->_M_num_elements++;
 		}
-		auk(&result->first, p, h);
+		ObjectHashIteratorConstruct(&result->first, p, h);
 		return result;
 	}
 }

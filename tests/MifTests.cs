@@ -189,7 +189,7 @@ namespace Viewer.Tests
                 Assert.True(body->fExtents.z == 0.125f && body->fDensity == 3.5f && !body->fCollides && body->fShowFallSound);
                 var j = Module.GetJointDescription(m, 0);
                 Assert.True(j->fBody0 == 1 && j->fType == 2 && j->fLoStop0 == -12.5f && j->fHiStop1 == 6 && j->fBreakable && j->fBreakPercent == 40);
-                Assert.Equal(1u, Module.adb(&m->fusedBones));
+                Assert.Equal(1u, Module.FusedBoneVectorValSize(&m->fusedBones));
                 App.Call(App.Start(), "menuItemFileSaveMIF_Click", null, EventArgs.Empty);
                 Assert.Equal(saved, File.ReadAllText(path));
             }

@@ -23,7 +23,7 @@ namespace Viewer.Tests
 
         static void Free(_STL.basic_string* p, int n)
         {
-            Module.yt(p, p + n);
+            Module.DestroyStringRange(p, p + n);
             Module.Deallocate(p, (uint)(n * 12));
         }
 
@@ -58,7 +58,7 @@ namespace Viewer.Tests
                 .Select(_ => new string(Enumerable.Range(0, random.Next(0, 5)).Select(__ => (char)('a' + random.Next(0, 4))).ToArray()))
                 .ToArray();
             var p = Make(values);
-            Module.yq(p, p + count);
+            Module.StringSort(p, p + count);
             var expected = values.ToArray();
             Array.Sort(expected, string.CompareOrdinal);
             Assert.Equal(expected, Read(p, p + count));
@@ -70,14 +70,14 @@ namespace Viewer.Tests
         {
             var values = new[] { "a", "b", "bb", "bb", "bb", "c", "d", "d" };
             var p = Make(values);
-            Assert.True(p + 2 == Module.baj(p, p + values.Length, default(_STL.StringEqualToFunctor)));
-            Assert.True(p + 2 == Module.bag(p, p + values.Length));
-            Assert.True(p + 3 == Module.baj(p, p + 3, default(_STL.StringEqualToFunctor)));
+            Assert.True(p + 2 == Module.StringAdjacentFindPred(p, p + values.Length, default(_STL.StringEqualToFunctor)));
+            Assert.True(p + 2 == Module.StringAdjacentFind(p, p + values.Length));
+            Assert.True(p + 3 == Module.StringAdjacentFindPred(p, p + 3, default(_STL.StringEqualToFunctor)));
 
             var output = (_STL.basic_string*)Module.Allocate((uint)(values.Length * 12));
-            var end = Module.bak(p, p + values.Length, output, default(_STL.StringEqualToFunctor), null);
+            var end = Module.StringUniqueCopy(p, p + values.Length, output, default(_STL.StringEqualToFunctor), null);
             Assert.Equal(new[] { "a", "b", "bb", "c", "d" }, Read(output, end));
-            Module.yt(output, end);
+            Module.DestroyStringRange(output, end);
             Module.Deallocate(output, (uint)(values.Length * 12));
             Free(p, values.Length);
         }

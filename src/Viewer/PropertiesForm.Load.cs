@@ -9,7 +9,7 @@ namespace Viewer {
 				meshNameEdit.Text = mesh->GetName();
 				vertexCountEdit.Text = mesh->GetNumVertices().ToString();
 				triangleCountEdit.Text = mesh->GetNumTriangles().ToString();
-				drawCallCountEdit.Text = Module.bgj(mesh).ToString();
+				drawCallCountEdit.Text = Module.GraphicsMeshGetNumFaceSets(mesh).ToString();
 				int count = (int)Module.GraphicsMeshGetNumBones(mesh);
 				meshBoneCountEdit.Text = count.ToString();
 				TreeNode[] nodes = new TreeNode[count];

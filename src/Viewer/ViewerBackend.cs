@@ -1,13 +1,13 @@
 using System;
 using System.Runtime.InteropServices;
 
-/// <summary>The managed form's handle, held by the frontend (see Module.bar/bat/bau/bas).</summary>
+/// <summary>The managed form's handle, held by the frontend (see Module.ViewerFormHandleConstruct/Assign/GetTarget/Destruct).</summary>
 public struct ViewerFormHandle { public int handle; }
 public struct HINSTANCE__ { public int unused; }
 
 namespace GAME
 {
-    /// <summary>The viewer's entity, allocated as 400 bytes (Module.ayj): the engine entity base,
+    /// <summary>The viewer's entity, allocated as 400 bytes (Module.ViewerEntityCreate): the engine entity base,
     /// then the viewer's fields at the offsets Module.3.cs reads.</summary>
     [StructLayout(LayoutKind.Explicit, Size = 400)]
     public unsafe struct ViewerEntity
@@ -136,14 +136,14 @@ internal unsafe partial class Module
     sealed class EntityRenderable : GAME.IGraphicsRenderable
     {
         static GAME.ViewerEntity* Entity(GAME.GraphicsRenderable* r) => ((GAME.ViewerEntityRenderInterface*)r)->entity;
-        public int GetNumPasses(GAME.GraphicsRenderable* r, GAME.Name* style, int generationId) => azq((GAME.ViewerEntityRenderInterface*)r, style, generationId);
-        public GAME.GraphicsShader2* GetShader(GAME.GraphicsRenderable* r, int pass, GAME.Name* style) => azt((GAME.ViewerEntityRenderInterface*)r, pass, style);
+        public int GetNumPasses(GAME.GraphicsRenderable* r, GAME.Name* style, int generationId) => ViewerEntityRenderInterfaceGetNumPasses((GAME.ViewerEntityRenderInterface*)r, style, generationId);
+        public GAME.GraphicsShader2* GetShader(GAME.GraphicsRenderable* r, int pass, GAME.Name* style) => ViewerEntityRenderInterfaceGetShader((GAME.ViewerEntityRenderInterface*)r, pass, style);
         public GAME.GraphicsMesh* GetMesh(GAME.GraphicsRenderable* r) => Entity(r)->mesh;
         public GAME.SkeletalPose* GetPose(GAME.GraphicsRenderable* r) => &Entity(r)->pose;
         public GAME.FFDGizmo* GetDeformer(GAME.GraphicsRenderable* r) => Entity(r)->ffdMode ? &Entity(r)->ffd : null;
     }
 
-    public static GAME.ViewerEntity* ayl(GAME.ViewerEntity* c)
+    public static GAME.ViewerEntity* ViewerEntityConstruct(GAME.ViewerEntity* c)
     {
         c->entity.transform = GAME.FMat43.Identity;
         c->mesh = null;
@@ -154,7 +154,7 @@ internal unsafe partial class Module
         c->lockRoot = true;
         c->ffdMode = false;
         c->renderable.renderable.vtable = GAME.Ref.Alloc(new EntityRenderable());
-        azp(&c->renderable, c);
+        ViewerEntityRenderInterfaceSetEntity(&c->renderable, c);
         FFDGizmoConstruct(&c->ffd);
         return c;
     }
@@ -173,7 +173,7 @@ internal unsafe partial class Module
     public static void ViewerEntitySetFFDMode(GAME.ViewerEntity* c, bool on)
     {
         c->ffdMode = on;
-        if (on && c->mesh != null) FFDGizmoInit(&c->ffd, bki(c->mesh));
+        if (on && c->mesh != null) FFDGizmoInit(&c->ffd, GraphicsMeshGetBounds(c->mesh));
     }
 
     public static GAME.Skeleton* ViewerEntityGetSkeleton(GAME.ViewerEntity* c) => &c->ffd.lattice;

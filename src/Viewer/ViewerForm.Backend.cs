@@ -11,7 +11,7 @@ namespace Viewer
         /// <summary>The engine's data folder; Main sets it from the command line.</summary>
         internal static string DataFolder = "data";
 
-        private GAME.GraphicsSystem* GraphicsSystem => (GAME.GraphicsSystem*)Module.bez((uint*)NativeMethods.gEngine);
+        private GAME.GraphicsSystem* GraphicsSystem => (GAME.GraphicsSystem*)Module.EngineGetGraphicsSystem((uint*)NativeMethods.gEngine);
 
         private void ViewerForm_Load(object sender, System.EventArgs e)
         {
@@ -21,19 +21,19 @@ namespace Viewer
             Module.TimerRead(timer);
 
             frontend = (ViewerFrontend*)Module.Allocate((uint)sizeof(ViewerFrontend));
-            Module.bar(&frontend->form);
-            Module.bat(&frontend->form, this);
+            Module.ViewerFormHandleConstruct(&frontend->form);
+            Module.ViewerFormHandleAssign(&frontend->form, this);
 
             backend = (ViewerBackend*)Module.Allocate((uint)sizeof(ViewerBackend));
-            Module.bcz(&backend->entityName);
+            Module.StringDefaultConstruct(&backend->entityName);
             Module.MIFManagerConstruct(&backend->attachManager, frontend);
             Module.FFDManagerConstruct(&backend->ffdManager);
             backend->renderer = GAME.GraphicsSceneRenderer.Create();
             backend->region = GAME.Region.Create();
-            backend->entity = (GAME.ViewerEntity*)Module.ayj();
-            Module.azd(backend->entity, &backend->attachManager);
-            Module.aaz(&backend->attachManager, (GAME.Entity*)backend->entity);
-            // The menu's Checked defaults: mesh, animation, lock root bone and attachments on (ayl sets the entity's two).
+            backend->entity = (GAME.ViewerEntity*)Module.ViewerEntityCreate();
+            Module.ViewerEntitySetMIFManager(backend->entity, &backend->attachManager);
+            Module.MIFManagerSetEntity(&backend->attachManager, (GAME.Entity*)backend->entity);
+            // The menu's Checked defaults: mesh, animation, lock root bone and attachments on (ViewerEntityConstruct sets the entity's two).
             backend->viewMesh = true;
             backend->drawAttachments = true;
             backend->selectedJoint = uint.MaxValue;
@@ -65,14 +65,14 @@ namespace Viewer
                     return;
                 }
                 entity->mesh = mesh;
-                Module.aza(entity, null);
+                Module.ViewerEntitySetAnim(entity, null);
                 keyFrameBar.RemoveAllCallbacks();
                 keyFrameBar.NumFrames = 0;
                 Module.SetAnimTime(backend, 0);
                 Module.ViewerEntitySetAnimTime(entity, 0);
                 Module.StringDestruct(&backend->entityName);
                 Module.StringConstruct(&backend->entityName, name);
-                GAME.ABBox* box = Module.bki(mesh);
+                GAME.ABBox* box = Module.GraphicsMeshGetBounds(mesh);
                 backend->cameraTarget = (box->min + box->max) * 0.5f;
                 Module.UpdateCamera(backend);
                 Module.MIFManagerLoad(&backend->attachManager, mesh, MifPath());
@@ -87,7 +87,7 @@ namespace Viewer
                     MessageBox.Show("Cannot load " + name, "Viewer");
                     return;
                 }
-                Module.aza(entity, anim);
+                Module.ViewerEntitySetAnim(entity, anim);
                 keyFrameBar.NumFrames = (int)anim->GetNumFrames();
                 keyFrameBar.RemoveAllCallbacks();
                 for (int i = 0; i < anim->GetNumCallbacks(); i++)
@@ -125,7 +125,7 @@ namespace Viewer
                 canvas->Clear(backend->backgroundColor);
                 if (backend->viewMesh)
                 {
-                    Module.aze(backend->entity, backend->renderer, null);
+                    Module.ViewerEntityRender(backend->entity, backend->renderer, null);
                     backend->renderer->Draw(canvas, camera, viewport, backend->region, backend->wireframe);
                 }
                 GAME.GraphicsMesh* mesh = Module.GetMesh(backend);
