@@ -8,7 +8,7 @@ public struct HINSTANCE__ { public int unused; }
 namespace GAME
 {
     /// <summary>The viewer's entity, allocated as 400 bytes (Module.ViewerEntityCreate): the engine entity base,
-    /// then the viewer's fields at the offsets Module.3.cs reads.</summary>
+    /// then the viewer's fields at the offsets Module.Entity.cs reads.</summary>
     [StructLayout(LayoutKind.Explicit, Size = 400)]
     public unsafe struct ViewerEntity
     {
