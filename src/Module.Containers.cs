@@ -57,18 +57,13 @@ internal unsafe partial class Module {
 	public static _STL.UIntVectorBase* UIntVectorBaseConstruct(_STL.UIntVectorBase* self, uint __n, _STL.UIntAllocator* __a) {
 		self->__start = null;
 		self->__finish = null;
-		void* storage;
 		// The end-of-storage slot sits 8 bytes into the object, right after start and finish. It
 		// is set from the allocator before the buffer is allocated.
 		var endOfStorage = (_STL.UIntAllocProxy*)((byte*)self + 8);
 		UIntAllocProxyConstruct(endOfStorage, __a, null);
 		// A request for zero elements allocates nothing. start, finish and end all stay null, so
 		// later frees skip the buffer.
-		if ((__n != 0)) {
-			storage = Allocate((__n << 2));
-		} else {
-			storage = null;
-		}
+		var storage = (__n != 0) ? Allocate((__n << 2)) : null;
 		self->__start = (uint*)storage;
 		self->__finish = (uint*)storage;
 		*(uint**)endOfStorage = (uint*)(((__n * 4)+(uint)storage));
@@ -162,14 +157,11 @@ internal unsafe partial class Module {
 		}
 	}
 	public static uint* UIntUninitializedCopy(uint* __first, uint* __last, uint* __result, _STL.__true_type* __unnamed003) {
-		uint* copyEnd;
 		if (((nint)((uint)__last - (uint)__first) == 0)) {
-			copyEnd = __result;
-		} else {
-			var byteCount = ((nint)((uint)__last - (uint)__first));
-			copyEnd = (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
+			return __result;
 		}
-		return copyEnd;
+		var byteCount = ((nint)((uint)__last - (uint)__first));
+		return (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
 	}
 	public static void DestroyUIntRange(uint* __first, uint* __last) {
 	}
@@ -214,14 +206,11 @@ internal unsafe partial class Module {
 		}
 	}
 	public static uint* UIntCopyAux(uint* __first, uint* __last, uint* __result, _STL.__true_type* __unnamed003) {
-		uint* copyEnd;
 		if (((nint)((uint)__last - (uint)__first) == 0)) {
-			copyEnd = __result;
-		} else {
-			var byteCount = ((nint)((uint)__last - (uint)__first));
-			copyEnd = (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
+			return __result;
 		}
-		return copyEnd;
+		var byteCount = ((nint)((uint)__last - (uint)__first));
+		return (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
 	}
 	public static void DestroyUIntRangeByValueType(uint* __first, uint* __last, uint* __unnamed002) {
 	}
@@ -263,14 +252,11 @@ internal unsafe partial class Module {
 		StringUnguardedInsertionSortAux(__first, __last, 0, __comp);
 	}
 	public static uint* UIntCopyPtrs(uint* __first, uint* __last, uint* __result, _STL.__true_type* __unnamed003) {
-		uint* copyEnd;
 		if (((nint)((uint)__last - (uint)__first) == 0)) {
-			copyEnd = __result;
-		} else {
-			var byteCount = ((nint)((uint)__last - (uint)__first));
-			copyEnd = (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
+			return __result;
 		}
-		return copyEnd;
+		var byteCount = ((nint)((uint)__last - (uint)__first));
+		return (uint*)((byteCount+(uint)memmove(__result, __first, (uint)byteCount)));
 	}
 	public static void DestroyUIntRangeTrivial(uint* __unnamed000, uint* __unnamed001, _STL.__true_type* __unnamed002) {
 	}
@@ -396,7 +382,7 @@ internal unsafe partial class Module {
 		if ((axis == 0)) {
 			return &self->x;
 		}
-		return ((float*)(axis==1?&self->y:&self->z));
+		return (axis==1?&self->y:&self->z);
 	}
 	public static GAME.Vec3* Vec3Construct(GAME.Vec3* self) {
 		return self;
@@ -464,7 +450,7 @@ internal unsafe partial class Module {
 		var attachPoints = (_STL.EditorAttachPointVector*)((byte*)self + 60);
 		// Attach points live in a list 60 bytes into the manager, with each entry 120 bytes. A
 		// list that never allocated has null bounds and yields 0.
-		return (int)((int)((uint)attachPoints->__finish - (uint)attachPoints->__start) / 120);
+		return ((int)((uint)attachPoints->__finish - (uint)attachPoints->__start) / 120);
 	}
 	public static GAME.AttachPoint* MIFManagerGetAttachPoint(GAME.MIFManager* self, uint index) {
 		var attachPoints = (_STL.EditorAttachPointVector*)((byte*)self + 60);
@@ -526,28 +512,28 @@ internal unsafe partial class Module {
 		// Each rigid-body description takes 188 bytes, so a 376-byte span counts as 2.
 		return ((uint)((int)((uint)rigidBodies->__finish - (uint)rigidBodies->__start) / 188));
 	}
-	public static GAME.RigidBodyDescription* GetRigidBodyDescription(GAME.MIFManager* self, uint __unnamed000) {
+	public static GAME.RigidBodyDescription* GetRigidBodyDescription(GAME.MIFManager* self, uint index) {
 		var rigidBodies = (_STL.RigidBodyDescriptionVector*)((byte*)self + 228);
 		// The index is not checked against the count. Callers must keep it below get_size().
-		return (GAME.RigidBodyDescription*)((__unnamed000 * 188)+(uint)rigidBodies->__start);
+		return (GAME.RigidBodyDescription*)((index * 188)+(uint)rigidBodies->__start);
 	}
-	public static GAME.RigidBodyDescription* GetRigidBodyDescriptionMutable(GAME.MIFManager* self, uint __unnamed000) {
+	public static GAME.RigidBodyDescription* GetRigidBodyDescriptionMutable(GAME.MIFManager* self, uint index) {
 		var rigidBodies = (_STL.RigidBodyDescriptionVector*)((byte*)self + 228);
-		return (GAME.RigidBodyDescription*)((__unnamed000 * 188)+(uint)rigidBodies->__start);
+		return (GAME.RigidBodyDescription*)((index * 188)+(uint)rigidBodies->__start);
 	}
 	public static uint GetJointCount(GAME.MIFManager* self) {
 		var joints = (_STL.JointDescriptionVector*)((byte*)self + 240);
 		// Each joint description takes 48 bytes. An empty list has equal bounds and gives 0.
 		return ((uint)((int)((uint)joints->__finish - (uint)joints->__start) / 48));
 	}
-	public static GAME.JointDescription* GetJointDescription(GAME.MIFManager* self, uint __unnamed000) {
+	public static GAME.JointDescription* GetJointDescription(GAME.MIFManager* self, uint index) {
 		var joints = (_STL.JointDescriptionVector*)((byte*)self + 240);
 		// This has no bounds check. The index must be below GetJointCount().
-		return (GAME.JointDescription*)((__unnamed000 * 48)+(uint)joints->__start);
+		return (GAME.JointDescription*)((index * 48)+(uint)joints->__start);
 	}
-	public static GAME.JointDescription* GetJointDescriptionMutable(GAME.MIFManager* self, uint __unnamed000) {
+	public static GAME.JointDescription* GetJointDescriptionMutable(GAME.MIFManager* self, uint index) {
 		var joints = (_STL.JointDescriptionVector*)((byte*)self + 240);
-		return (GAME.JointDescription*)((__unnamed000 * 48)+(uint)joints->__start);
+		return (GAME.JointDescription*)((index * 48)+(uint)joints->__start);
 	}
 	public static uint FusedBoneVectorValSize(_STL.FusedBoneVectorVal* self) {
 		// Each fused bone takes 76 bytes.

@@ -8,7 +8,7 @@ internal partial class Module
     {
         if(__p != null)
         {
-            Deallocate((void*)__p,(uint)__n * 96);
+            Deallocate((void*)__p,__n * 96);
         }
     }
     public static unsafe _STL.TileTreeNode** TileTreeRoot(_STL.TileTree* c)
@@ -30,14 +30,14 @@ internal partial class Module
     {
         if(__p != null)
         {
-            Deallocate((void*)__p,(uint)__n * 68);
+            Deallocate((void*)__p,__n * 68);
         }
     }
     public static unsafe void Vec3StorageAllocatorDeallocate(_STL.Vec3StorageAllocator* c, GAME.Vec3* __p, uint __n)
     {
         if(__p != null)
         {
-            Deallocate((void*)__p,(uint)__n * 12);
+            Deallocate((void*)__p,__n * 12);
         }
     }
     public static unsafe _STL.Vec3StorageAllocProxy* Vec3StorageAllocProxyConstruct(_STL.Vec3StorageAllocProxy* c, _STL.Vec3StorageAllocator* __a, GAME.Vec3* __p)
@@ -70,7 +70,7 @@ internal partial class Module
     {
         if(__p != null)
         {
-            Deallocate((void*)__p,(uint)__n * 92);
+            Deallocate((void*)__p,__n * 92);
         }
     }
     public static unsafe _STL.IntSoundMapIterator* IntSoundMapIteratorConstruct(_STL.IntSoundMapIterator* c, _STL.IntSoundTreeNode* __x)
@@ -179,12 +179,12 @@ internal partial class Module
     }
     public static unsafe _STL.IntSoundMapIterator* IntSoundTreeFind(_STL.IntSoundTree* c, _STL.IntSoundMapIterator* __result, int* __x)
     {
-        *((int*)__result) = SoundTreeFind((_STL.IntSoundTree*)c,__x);
+        *((int*)__result) = SoundTreeFind(c,__x);
         return __result;
     }
     public static unsafe _STL.IntSoundMapConstIterator* IntSoundTreeFind(_STL.IntSoundTree* c, _STL.IntSoundMapConstIterator* __result, int* __x)
     {
-        *((int*)__result) = SoundTreeFind((_STL.IntSoundTree*)c,__x);
+        *((int*)__result) = SoundTreeFind(c,__x);
         return __result;
     }
     /// <summary>
@@ -207,7 +207,7 @@ internal partial class Module
     }
     public static unsafe void DestroyConstIntSoundPair(_STL.ConstIntSoundPair* __pointer)
     {
-        ConstIntSoundPairDestruct((_STL.ConstIntSoundPair*)__pointer);
+        ConstIntSoundPairDestruct(__pointer);
     }
     public static unsafe _STL.SoundNodeAllocator* SoundNodeAllocatorRebindConstruct(_STL.SoundNodeAllocator* c, _STL.SoundPairAllocator* __unnamed000)
     {
@@ -219,7 +219,7 @@ internal partial class Module
     /// </summary>
     public static unsafe void* ConstIntSoundPairDeletingDestruct(_STL.ConstIntSoundPair* c, uint __flags)
     {
-        ConstIntSoundPairDestruct((_STL.ConstIntSoundPair*)c);
+        ConstIntSoundPairDestruct(c);
         if((__flags & 1) != 0)
         {
             delete((void*)c);
@@ -234,11 +234,10 @@ internal partial class Module
     public static unsafe _STL.BitIterator* BitIteratorIncrement(_STL.BitIterator* c)
     {
         uint __old_cur = (uint)*(int*)((nint)c + 4);
-        uint __n = __old_cur;
         *(int*)((nint)c + 4) = (int)__old_cur + 1;
         // The test uses the offset from before the increment, so 31 wraps to 0 and no 32 is ever
         // kept.
-        if(__n == 31)
+        if(__old_cur == 31)
         {
             *(int*)((nint)c + 4) = 0;
             *((int**)c) = *((int**)c) + 1;
@@ -252,9 +251,8 @@ internal partial class Module
     public static unsafe _STL.BitIterator* BitIteratorDecrement(_STL.BitIterator* c)
     {
         uint __old_cur = (uint)*(int*)((nint)c + 4);
-        uint __n = __old_cur;
         *(int*)((nint)c + 4) = (int)__old_cur - 1;
-        if(__n == 0)
+        if(__old_cur == 0)
         {
             *(int*)((nint)c + 4) = 31;
             *((int**)c) = *((int**)c) + -1;
@@ -285,7 +283,7 @@ internal partial class Module
     public static unsafe _STL.ObjectHashInsertResult* ObjectHashMapInsert(_STL.ObjectHashMap* c, _STL.ObjectHashInsertResult* __result, _STL.UIntObjectPair* __obj)
     {
         ObjectHashTableResize((_STL.ObjectHashTable*)c,(uint)*(int*)((nint)c + 16) + 1);
-        ObjectHashTableInsertUniqueNoResize((_STL.ObjectHashTable*)c,(_STL.ObjectHashInsertResult*)__result,(_STL.UIntObjectPair*)__obj);
+        ObjectHashTableInsertUniqueNoResize((_STL.ObjectHashTable*)c,__result,__obj);
         return __result;
     }
     public static unsafe _STL.UIntObjectPair* UIntObjectPairConstruct(_STL.UIntObjectPair* c, uint* __a, GAME.Object** __b)
@@ -317,7 +315,7 @@ internal partial class Module
     public static unsafe _STL.IntSoundPair* IntSoundPairConstruct(_STL.IntSoundPair* c, int* __a, GAME.SoundDescriptor* __b)
     {
         *((int*)c) = *__a;
-        SoundDescriptorCopyConstruct((GAME.SoundDescriptor*)((nint)c + 4),(GAME.SoundDescriptor*)__b);
+        SoundDescriptorCopyConstruct((GAME.SoundDescriptor*)((nint)c + 4),__b);
         return c;
     }
     public static unsafe _STL.IntSoundMapInsertResult* IntSoundMapInsertResultConstruct(_STL.IntSoundMapInsertResult* c, _STL.IntSoundMapIterator* __a, bool* __b)
@@ -328,7 +326,7 @@ internal partial class Module
     }
     public static unsafe _STL.IntSoundMapIterator* IntSoundMapIteratorIncrement(_STL.IntSoundMapIterator* c)
     {
-        *((int*)c) = TreeIncrement((int)(*((int*)c)));
+        *((int*)c) = TreeIncrement(*((int*)c));
         return c;
     }
     public static unsafe int* ConstIntSoundPairSelectFirst(_STL.IntSoundSelectFirst* c, _STL.ConstIntSoundPair* __x)
@@ -338,7 +336,7 @@ internal partial class Module
     public static unsafe _STL.ObjectHashInsertResult* ObjectHashTableInsertUnique(_STL.ObjectHashTable* c, _STL.ObjectHashInsertResult* __result, _STL.UIntObjectPair* __obj)
     {
         ObjectHashTableResize(c,(uint)*(int*)((nint)c + 16) + 1);
-        ObjectHashTableInsertUniqueNoResize(c,(_STL.ObjectHashInsertResult*)__result,(_STL.UIntObjectPair*)__obj);
+        ObjectHashTableInsertUniqueNoResize(c,__result,__obj);
         return __result;
     }
     public static unsafe _STL.ConstIntSoundPair* IntSoundTreeNodeValue(_STL.IntSoundTreeNode* __x)
@@ -364,11 +362,11 @@ internal partial class Module
     public static unsafe uint ObjectHashTableBucketNum(_STL.ObjectHashTable* c, _STL.UIntObjectPair* __obj)
     {
         uint __n = HashBucketVectorSize((_STL.HashBucketVector*)((nint)c + 4));
-        return (uint)*((uint*)__obj) % __n;
+        return *((uint*)__obj) % __n;
     }
     public static unsafe uint ObjectHashTableBucketNum(_STL.ObjectHashTable* c, _STL.UIntObjectPair* __obj, uint __n)
     {
-        return (uint)*((uint*)__obj) % __n;
+        return *((uint*)__obj) % __n;
     }
     public static unsafe void ObjectHashTableDeleteNode(_STL.ObjectHashTable* c, _STL.ObjectHashNode* __n)
     {
@@ -379,7 +377,7 @@ internal partial class Module
     }
     public static unsafe bool UIntEqualTo(_STL.UIntEqualToFunctor* c, uint* __x, uint* __y)
     {
-        return *((uint*)__x) == *((uint*)__y);
+        return *__x == *__y;
     }
     public static unsafe uint* UIntObjectPairSelectFirst(_STL.UIntObjectSelectFirst* c, _STL.UIntObjectPair* __x)
     {
@@ -392,17 +390,17 @@ internal partial class Module
     public static unsafe uint ObjectHashTableBucketNumKey(_STL.ObjectHashTable* c, uint* __key)
     {
         uint __n = HashBucketVectorSize((_STL.HashBucketVector*)((nint)c + 4));
-        return (uint)*((uint*)__key) % __n;
+        return *__key % __n;
     }
     public static unsafe uint ObjectHashTableBucketNumKey(_STL.ObjectHashTable* c, uint* __key, uint __n)
     {
-        return (uint)*((uint*)__key) % __n;
+        return *__key % __n;
     }
     public static unsafe void ObjectHashNodeAllocatorDeallocate(_STL.ObjectHashNodeAllocator* c, _STL.ObjectHashNode* __p, uint __n)
     {
         if(__p != null)
         {
-            Deallocate((void*)__p,(uint)__n * 12);
+            Deallocate((void*)__p,__n * 12);
         }
     }
     public static unsafe void DestroyRenderableEntryRangeNontrivial(GAME.GraphicsSceneRenderer.RenderableEntry* __first, GAME.GraphicsSceneRenderer.RenderableEntry* __last, _STL.__false_type* __unnamed002)
@@ -502,7 +500,7 @@ internal partial class Module
             {
                 int __half = __len >> 1;
                 uint* __middle = (uint*)((nint)__first + __half * 4);
-                if(*((uint*)__middle) < *((uint*)__val))
+                if(*__middle < *__val)
                 {
                     __first = (uint*)((nint)__middle + 4);
                     // Drops the middle element and the half before it. Example: __len 5, __half 2
@@ -527,21 +525,19 @@ internal partial class Module
     /// </summary>
     public static unsafe sbyte* CharCopy(sbyte* __first, sbyte* __last, sbyte* __result)
     {
-        sbyte* __tmp_result;
         if(__last == __first)
         {
-            __tmp_result = __result;
+            return __result;
         }
         else
         {
-            int __num = (int)((nint)__last - (nint)__first);
-            __tmp_result = (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__num) + (nint)__num);
+            int __count = (int)((nint)__last - (nint)__first);
+            return (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__count) + (nint)__count);
         }
-        return __tmp_result;
     }
     public static unsafe bool UIntLess(_STL.UIntLessFunctor* c, uint* __x, uint* __y)
     {
-        return (uint)*((uint*)__x) < (uint)*((uint*)__y);
+        return *__x < *__y;
     }
     public static unsafe int UIntDistance(uint** __first, uint** __last)
     {
@@ -560,17 +556,15 @@ internal partial class Module
     }
     public static unsafe sbyte* CharCopyAux(sbyte* __first, sbyte* __last, sbyte* __result, _STL.__true_type* __unnamed003)
     {
-        sbyte* __tmp_result;
         if(__last == __first)
         {
-            __tmp_result = __result;
+            return __result;
         }
         else
         {
-            int __num = (int)((nint)__last - (nint)__first);
-            __tmp_result = (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__num) + (nint)__num);
+            int __count = (int)((nint)__last - (nint)__first);
+            return (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__count) + (nint)__count);
         }
-        return __tmp_result;
     }
     public static unsafe int UIntDistanceRandomAccess(uint** __first, uint** __last, _STL.random_access_iterator_tag* __unnamed002)
     {
@@ -582,31 +576,27 @@ internal partial class Module
     }
     public static unsafe sbyte* CharCopyPtrs(sbyte* __first, sbyte* __last, sbyte* __result, _STL.__true_type* __unnamed003)
     {
-        sbyte* __tmp_result;
         if(__last == __first)
         {
-            __tmp_result = __result;
+            return __result;
         }
         else
         {
-            int __num = (int)((nint)__last - (nint)__first);
-            __tmp_result = (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__num) + (nint)__num);
+            int __count = (int)((nint)__last - (nint)__first);
+            return (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__count) + (nint)__count);
         }
-        return __tmp_result;
     }
     public static unsafe sbyte* CharCopyTrivial(sbyte* __first, sbyte* __last, sbyte* __result, _STL.__true_type* __unnamed003)
     {
-        sbyte* __tmp_result;
         if(__last == __first)
         {
-            __tmp_result = __result;
+            return __result;
         }
         else
         {
-            int __num = (int)((nint)__last - (nint)__first);
-            __tmp_result = (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__num) + (nint)__num);
+            int __count = (int)((nint)__last - (nint)__first);
+            return (sbyte*)((nint)memmove((void*)__result,(void*)__first,(uint)__count) + (nint)__count);
         }
-        return __tmp_result;
     }
     public static unsafe GAME.Mat4* Mat4Construct(GAME.Mat4* c)
     {
@@ -637,7 +627,7 @@ internal partial class Module
         {
             if(__cleanup != null)
             {
-                __entity = ViewerEntityConstruct((GAME.ViewerEntity*)__cleanup);
+                __entity = ViewerEntityConstruct(__cleanup);
             }
             __succeeded = true;
         }
@@ -693,10 +683,10 @@ internal partial class Module
     /// </summary>
     public static unsafe void ViewerEntitySetAnim(GAME.ViewerEntity* c, GAME.GraphicsAnim* animation)
     {
-        GAME.GraphicsAnim* __ptr = *((GAME.GraphicsAnim**)((nint)c + 320));
-        if(__ptr != null)
+        GAME.GraphicsAnim* __previous = *((GAME.GraphicsAnim**)((nint)c + 320));
+        if(__previous != null)
         {
-            GraphicsSystemReleaseAnim((GAME.GraphicsSystem*)EngineGetGraphicsSystem((uint*)(int)*(uint*)__imp_gEngine),(uint)__ptr);
+            GraphicsSystemReleaseAnim((GAME.GraphicsSystem*)EngineGetGraphicsSystem((uint*)(int)*(uint*)__imp_gEngine),(uint)__previous);
             *((GAME.GraphicsAnim**)((nint)c + 320)) = null;
         }
         *((GAME.GraphicsAnim**)((nint)c + 320)) = animation;
@@ -724,7 +714,7 @@ internal partial class Module
         {
             // The renderable embedded at offset 340 goes to the renderer with the entity's
             // transform from EntityGetWorldTransform.
-            GraphicsSceneRendererSubmit((GAME.GraphicsSceneRenderer*)renderer,(GAME.GraphicsRenderable*)((nint)c + 340),(GAME.FMat43*)EntityGetWorldTransform((GAME.Entity*)c));
+            GraphicsSceneRendererSubmit(renderer,(GAME.GraphicsRenderable*)((nint)c + 340),EntityGetWorldTransform((GAME.Entity*)c));
         }
     }
     public static unsafe uint* UIntVectorAt(_STL.UIntVectorVal* c, uint __n)
@@ -740,11 +730,11 @@ internal partial class Module
     /// </summary>
     public static unsafe void CoordsSafeDelete(GAME.Coords** pointer)
     {
-        GAME.Coords* __ptr = *((GAME.Coords**)pointer);
-        if(__ptr != null)
+        GAME.Coords* __coords = *pointer;
+        if(__coords != null)
         {
-            CoordsDelete((uint)__ptr);
-            *((GAME.Coords**)pointer) = null;
+            CoordsDelete((uint)__coords);
+            *pointer = null;
         }
     }
     public static unsafe bool azn(GAME.ViewerEntityRenderInterface* c)
@@ -765,11 +755,11 @@ internal partial class Module
     /// </summary>
     public static unsafe int ViewerEntityRenderInterfaceGetNumPasses(GAME.ViewerEntityRenderInterface* c, GAME.Name* style, int generationId)
     {
-        return (int)GraphicsMeshGetNumFaceSets((GAME.GraphicsMesh*)ViewerEntityGetMesh((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8)))));
+        return (int)GraphicsMeshGetNumFaceSets(ViewerEntityGetMesh(*((GAME.ViewerEntity**)((nint)c + 8))));
     }
     public static unsafe GAME.ABBox* ViewerEntityRenderInterfaceGetBounds(GAME.ViewerEntityRenderInterface* c)
     {
-        return GraphicsMeshGetBounds((GAME.GraphicsMesh*)ViewerEntityGetMesh((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8)))));
+        return GraphicsMeshGetBounds(ViewerEntityGetMesh(*((GAME.ViewerEntity**)((nint)c + 8))));
     }
     /// <summary>
     /// Returns 0 when there is no mesh, when pass is outside the mesh's face-set count, when the
@@ -778,18 +768,18 @@ internal partial class Module
     /// </summary>
     public static unsafe int ViewerEntityRenderInterfaceGetSortKey(GAME.ViewerEntityRenderInterface* c, int pass, GAME.Name* style, int generationId)
     {
-        GAME.GraphicsMesh* __renderable = ViewerEntityGetMesh((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8))));
-        if(__renderable != null && (uint)pass < GraphicsMeshGetNumFaceSets((GAME.GraphicsMesh*)__renderable))
+        GAME.GraphicsMesh* __mesh = ViewerEntityGetMesh(*((GAME.ViewerEntity**)((nint)c + 8)));
+        if(__mesh != null && (uint)pass < GraphicsMeshGetNumFaceSets(__mesh))
         {
-            GAME.GraphicsMesh.FaceSet* pfec = GraphicsMeshGetFaceSet((GAME.GraphicsMesh*)__renderable,(uint)pass);
-            GAME.GraphicsShader2* psh = *((GAME.GraphicsShader2**)GraphicsMeshGetShaderSlot((GAME.GraphicsMesh*)__renderable,(uint)(int)*((uint*)pfec)));
+            GAME.GraphicsMesh.FaceSet* pfec = GraphicsMeshGetFaceSet(__mesh,(uint)pass);
+            GAME.GraphicsShader2* psh = *((GAME.GraphicsShader2**)GraphicsMeshGetShaderSlot(__mesh,*((uint*)pfec)));
             uint id;
             // uint.MaxValue from the style lookup means the style is not present in the shader.
-            if(!(psh != null && (id = GraphicsShader2FindStyle((GAME.GraphicsShader2*)psh,(GAME.Name*)style)) != uint.MaxValue))
+            if(!(psh != null && (id = GraphicsShader2FindStyle(psh,style)) != uint.MaxValue))
             {
                 return 0;
             }
-            return (int)GraphicsShader2GetStyleSortKey((GAME.GraphicsShader2*)psh,(uint)id);
+            return (int)GraphicsShader2GetStyleSortKey(psh,id);
         }
         return 0;
     }
@@ -799,15 +789,15 @@ internal partial class Module
     /// </summary>
     public static unsafe GAME.GraphicsShader2* ViewerEntityRenderInterfaceGetShader(GAME.ViewerEntityRenderInterface* c, int pass, GAME.Name* renderStyle)
     {
-        GAME.GraphicsShader2* __ptr;
-        GAME.GraphicsMesh* __renderable1 = ViewerEntityGetMesh((GAME.ViewerEntity*)(*((GAME.ViewerEntity**)((nint)c + 8))));
+        GAME.GraphicsShader2* __shader;
+        GAME.GraphicsMesh* __mesh = ViewerEntityGetMesh(*((GAME.ViewerEntity**)((nint)c + 8)));
         // The mesh is fetched before this test, but it is only used when no shader is stored.
-        if((__ptr = *((GAME.GraphicsShader2**)((nint)c + 4))) != null)
+        if((__shader = *((GAME.GraphicsShader2**)((nint)c + 4))) != null)
         {
-            return __ptr;
+            return __shader;
         }
-        GAME.GraphicsMesh.FaceSet* pfec = GraphicsMeshGetFaceSet((GAME.GraphicsMesh*)__renderable1,(uint)pass);
-        return *((GAME.GraphicsShader2**)GraphicsMeshGetShaderSlot((GAME.GraphicsMesh*)__renderable1,(uint)(int)*((uint*)pfec)));
+        GAME.GraphicsMesh.FaceSet* pfec = GraphicsMeshGetFaceSet(__mesh,(uint)pass);
+        return *((GAME.GraphicsShader2**)GraphicsMeshGetShaderSlot(__mesh,*((uint*)pfec)));
     }
     /// <summary>
     /// The render style is passed through unchanged, whatever the light.
@@ -821,7 +811,7 @@ internal partial class Module
     /// </summary>
     public static unsafe void ViewerEntityRenderInterfaceReleaseShader(GAME.ViewerEntityRenderInterface* c)
     {
-        GraphicsSystemReleaseShader((GAME.GraphicsSystem*)EngineGetGraphicsSystem((uint*)(int)*(uint*)__imp_gEngine),(uint)(*((uint*)((nint)c + 4))));
+        GraphicsSystemReleaseShader((GAME.GraphicsSystem*)EngineGetGraphicsSystem((uint*)(int)*(uint*)__imp_gEngine),*((uint*)((nint)c + 4)));
         *((uint*)((nint)c + 4)) = 0;
     }
     /// <summary>
@@ -849,8 +839,7 @@ internal partial class Module
     }
     public static unsafe _STL.basic_string* StringAdjacentFind(_STL.basic_string* __first, _STL.basic_string* __last)
     {
-        _STL.StringEqualToFunctor __pred = default(_STL.StringEqualToFunctor);
-        return StringAdjacentFindPred((_STL.basic_string*)__first,(_STL.basic_string*)__last,(_STL.StringEqualToFunctor)__pred);
+        return StringAdjacentFindPred(__first,__last,default(_STL.StringEqualToFunctor));
     }
     public static unsafe _STL.StringEqualToFunctor* StringEqualToFunctorConstruct(_STL.StringEqualToFunctor* c, _STL.basic_string* __unnamed000)
     {
@@ -869,7 +858,7 @@ internal partial class Module
         _STL.basic_string* __next = (_STL.basic_string*)((nint)__first + 12);
         while(__next != __last)
         {
-            if((StringSize((_STL.basic_string*)__first) == StringSize((_STL.basic_string*)__next)) && (CharTraitsCompare(StringData((_STL.basic_string*)__first),StringData((_STL.basic_string*)__next),StringSize((_STL.basic_string*)__first)) == 0))
+            if((StringSize(__first) == StringSize(__next)) && (CharTraitsCompare(StringData(__first),StringData(__next),StringSize(__first)) == 0))
             {
                 return __first;
             }
@@ -893,7 +882,7 @@ internal partial class Module
             {
                 // Each element is compared with the last one written, not with its own predecessor
                 // in the source range.
-                bool __equal = (StringSize((_STL.basic_string*)__result) == StringSize((_STL.basic_string*)__first)) && (CharTraitsCompare(StringData((_STL.basic_string*)__result),StringData((_STL.basic_string*)__first),StringSize((_STL.basic_string*)__result)) == 0);
+                bool __equal = (StringSize(__result) == StringSize(__first)) && (CharTraitsCompare(StringData(__result),StringData(__first),StringSize(__result)) == 0);
                 if(!__equal)
                 {
                     __result = (_STL.basic_string*)((nint)__result + 12);
@@ -906,7 +895,7 @@ internal partial class Module
     }
     public static unsafe bool StringEqualTo(_STL.StringEqualToFunctor* c, _STL.basic_string* __x, _STL.basic_string* __y)
     {
-        return StringEquals((_STL.basic_string*)__x,(_STL.basic_string*)__y);
+        return StringEquals(__x,__y);
     }
     public static void ReinitThirtyDegreesInRadians()
     {
@@ -918,8 +907,7 @@ internal partial class Module
     /// </summary>
     public static unsafe void ViewerFrontendOnAttachPointSelectionChanged(Viewer.ViewerFrontend* c)
     {
-        System.IntPtr ptr = new System.IntPtr(*((int*)c));
-        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*((int*)c));
         ((Viewer.ViewerForm)handle.Target).OnAttachPointSelectionChanged();
     }
     /// <summary>
@@ -937,22 +925,19 @@ internal partial class Module
     /// </summary>
     public static unsafe void ViewerFormHandleDestruct(ViewerFormHandle* c)
     {
-        System.IntPtr ptr = new System.IntPtr(*((int*)c));
-        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*((int*)c));
         handle.Free();
         *((int*)c) = 0;
     }
     public static unsafe ViewerFormHandle* ViewerFormHandleAssign(ViewerFormHandle* c, Viewer.ViewerForm t)
     {
-        System.IntPtr ptr = new System.IntPtr(*((int*)c));
-        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*((int*)c));
         handle.Target = t;
         return c;
     }
     public static unsafe Viewer.ViewerForm ViewerFormHandleGetTarget(ViewerFormHandle* c)
     {
-        System.IntPtr ptr = new System.IntPtr(*((int*)c));
-        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ptr;
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*((int*)c));
         return (Viewer.ViewerForm)handle.Target;
     }
     /// <summary>
@@ -962,10 +947,10 @@ internal partial class Module
     /// </summary>
     public static unsafe void* CopyBackwardBytes(void* __first, void* __last, void* __result)
     {
-        int __num;
-        if((__num = (int)((nint)__last - (nint)__first)) > 0)
+        int __count;
+        if((__count = (int)((nint)__last - (nint)__first)) > 0)
         {
-            return memmove((void*)((nint)__result - __num),(void*)__first,(uint)__num);
+            return memmove((void*)((nint)__result - __count),__first,(uint)__count);
         }
         else
         {
@@ -1000,10 +985,10 @@ internal partial class Module
     /// </summary>
     public static unsafe void EntityPtrVectorBaseDestruct(_STL.EntityPtrVector* c)
     {
-        GAME.Entity** __cur = *(GAME.Entity***)c;
-        if(__cur != null)
+        GAME.Entity** __start = *(GAME.Entity***)c;
+        if(__start != null)
         {
-            Deallocate((void*)__cur,(uint)((*((nint*)((nint)c + 8)) - (nint)__cur) >> 2 << 2));
+            Deallocate((void*)__start,(uint)((*((nint*)((nint)c + 8)) - (nint)__start) >> 2 << 2));
         }
     }
     public static unsafe void EntityPtrVectorSetPointers(_STL.EntityPtrVector* c, GAME.Entity** __s, GAME.Entity** __f, GAME.Entity** __e)
@@ -1016,7 +1001,7 @@ internal partial class Module
     {
         if(__p != null)
         {
-            Deallocate((void*)__p,(uint)__n << 2);
+            Deallocate((void*)__p,__n << 2);
         }
     }
     public static unsafe void EntityPtrConstruct(GAME.Entity** __p, GAME.Entity** __val)
