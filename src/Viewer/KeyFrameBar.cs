@@ -47,10 +47,9 @@ namespace Viewer
 		public void MouseDownHandler(System.Object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Masks the button flags so a left press counts even if other buttons are held.
-			if ( ( (System.Windows.Forms.MouseButtons)e.Button & System.Windows.Forms.MouseButtons.Left) == System.Windows.Forms.MouseButtons.Left)
+			if ( (e.Button & System.Windows.Forms.MouseButtons.Left) == System.Windows.Forms.MouseButtons.Left)
 			{
-				System.Drawing.RectangleF sliderRectangle = GetSliderRect();
-				System.Drawing.RectangleF bounds = sliderRectangle;
+				System.Drawing.RectangleF bounds = GetSliderRect();
 				if (e.X >= bounds.Left && e.Y >= bounds.Top && e.X <= bounds.Right && e.Y <= bounds.Bottom)
 				{
 					// we are within the slider region, capture and wait for movement
@@ -77,14 +76,13 @@ namespace Viewer
 			if (draggingSlider == true)
 			{
 				System.Drawing.Rectangle clientRectangle = this.ClientRectangle;
-				System.Drawing.Rectangle bounds = clientRectangle;
 				// adjust the slider position according to the drag amount
-				int mousePos = this.draggingOffset.X + e.X;
+				int sliderX = this.draggingOffset.X + e.X;
 				// Maps the slider centre back to a frame over the padded inner width, inverting
 				// GetClientXFromFrame; integer division truncates toward zero. With width 460,
-				// padding 30 and 101 frames, mousePos 230 gives 200*100/400 = 50. The CurrentFrame
+				// padding 30 and 101 frames, sliderX 230 gives 200*100/400 = 50. The CurrentFrame
 				// setter clamps out-of-range results and raises the change event if the frame moved.
-				this.CurrentFrame = (mousePos - edgePadding) * (numFrames - 1) / (bounds.Width - (edgePadding << 1));
+				this.CurrentFrame = (sliderX - edgePadding) * (numFrames - 1) / (clientRectangle.Width - (edgePadding << 1));
 			}
 		}
 
@@ -117,12 +115,11 @@ namespace Viewer
 				System.Drawing.Rectangle clientRectangle = this.ClientRectangle;
 
 				// compute the inner rectangle
-				System.Drawing.Rectangle screenRectangle = (System.Drawing.Rectangle)clientRectangle;
 				System.Drawing.Rectangle innerRectangle = new System.Drawing.Rectangle();
-				innerRectangle.X = screenRectangle.X + this.edgePadding;
-				innerRectangle.Y = screenRectangle.Height / 2 + screenRectangle.Y;
-				innerRectangle.Width = screenRectangle.Width - (this.edgePadding << 1);
-				innerRectangle.Height = screenRectangle.Height / 2;
+				innerRectangle.X = clientRectangle.X + this.edgePadding;
+				innerRectangle.Y = clientRectangle.Height / 2 + clientRectangle.Y;
+				innerRectangle.Width = clientRectangle.Width - (this.edgePadding << 1);
+				innerRectangle.Height = clientRectangle.Height / 2;
 
 				// create our drawing pen and color
 				System.Drawing.Pen drawingPen = new System.Drawing.Pen(Color.DarkGray, 1);
@@ -173,15 +170,15 @@ namespace Viewer
 				// One tick for each multiple of tickIncrease from 0 up to and including the last frame.
 				for(i = 0; i <= (numFrames - 1) / tickIncrease; i++)
 				{
-					int drawCount = i * tickIncrease;
+					int tickFrame = i * tickIncrease;
 
 					// Get the tick position
-					int xPos = GetClientXFromFrame(drawCount);
+					int xPos = GetClientXFromFrame(tickFrame);
 
 					lineHeight = innerRectangle.Height;
 					// Only multiples of the labelled step get full height ticks and a number; the
 					// rest are half height.
-					if (drawCount % draw_incr != 0)
+					if (tickFrame % draw_incr != 0)
 						lineHeight = lineHeight / 2;
 
 					Point point1 = new Point(xPos, innerRectangle.Top);
@@ -190,10 +187,9 @@ namespace Viewer
 					e.Graphics.DrawLine(drawingPen, point1, point2);
 
 					// and the text if appropriate
-					if (drawCount % draw_incr == 0)
+					if (tickFrame % draw_incr == 0)
 					{
-						String text = drawCount.ToString();
-						e.Graphics.DrawString (text, this.Font, textBrush, xPos, innerRectangle.Height/2 + innerRectangle.Top, format);
+						e.Graphics.DrawString (tickFrame.ToString(), this.Font, textBrush, xPos, innerRectangle.Height/2 + innerRectangle.Top, format);
 					}
 
 				}
@@ -204,8 +200,8 @@ namespace Viewer
 				// iterate through the array and draw a block for every callback frame
 				while (callbackListEnumerator.MoveNext()) 
 				{
-					int count = (int)callbackListEnumerator.Current;
-					int xPos = GetClientXFromFrame(count);
+					int frame = (int)callbackListEnumerator.Current;
+					int xPos = GetClientXFromFrame(frame);
 
 					// draw the rectangle
 					e.Graphics.FillRectangle(callbackBrush, xPos - sliderWidth / 2, innerRectangle.Top, sliderWidth, innerRectangle.Height/2);
@@ -228,20 +224,17 @@ namespace Viewer
 		{
 			System.Drawing.Rectangle clientRectangle = this.ClientRectangle;
 
-			// compute the inner rectangle
-			System.Drawing.Rectangle screenRectangle = (System.Drawing.Rectangle)clientRectangle;
-
 			// the slider rectangle, and some info
 			System.Drawing.RectangleF sliderRectangle = new System.Drawing.RectangleF();
 
 			// compute the x offset
-			int xOffset = GetClientXFromFrame(currentFrame);
+			int sliderX = GetClientXFromFrame(currentFrame);
 
 			// compute the rectangle
-			sliderRectangle.X = xOffset - this.edgePadding;
-			sliderRectangle.Y = screenRectangle.Top;
+			sliderRectangle.X = sliderX - this.edgePadding;
+			sliderRectangle.Y = clientRectangle.Top;
 			sliderRectangle.Width = this.edgePadding << 1;
-			sliderRectangle.Height = screenRectangle.Height / 2;
+			sliderRectangle.Height = clientRectangle.Height / 2;
 
 			return sliderRectangle;
 
@@ -334,21 +327,17 @@ namespace Viewer
 		{
 			// get the client rectangle
 			System.Drawing.Rectangle clientRectangle = this.ClientRectangle;
-
-			System.Drawing.Rectangle screenRectangle = (System.Drawing.Rectangle)clientRectangle;
 			
 			// compute the frame from the x position
-			return ( x - this.edgePadding) * (this.numFrames - 1) / (screenRectangle.Width - (this.edgePadding << 1));
+			return ( x - this.edgePadding) * (this.numFrames - 1) / (clientRectangle.Width - (this.edgePadding << 1));
 		}
 		private int GetClientXFromFrame (int frame)
 		{
 			// get the client rectangle
 			System.Drawing.Rectangle clientRectangle = this.ClientRectangle;
 
-			System.Drawing.Rectangle screenRectangle = (System.Drawing.Rectangle)clientRectangle;
-
 			// compute the x offset
-			return (screenRectangle.Width - (this.edgePadding << 1)) * frame / Math.Max(this.numFrames - 1, 1) + screenRectangle.Left + this.edgePadding;
+			return (clientRectangle.Width - (this.edgePadding << 1)) * frame / Math.Max(this.numFrames - 1, 1) + clientRectangle.Left + this.edgePadding;
 		}
 
 	}

@@ -88,11 +88,7 @@ namespace Viewer {
 			// Row i of the list box is body i of the manager. The handlers rely on this one-to-one
 			// order.
 			for (uint i = 0; i < Module.get_size(m); i++) {
-				String val;
-
-				val = new String(Module.StringData(&Module.GetRigidBodyDescription(m, i)->fFromName)) + " -> " + new String(Module.StringData(&Module.GetRigidBodyDescription(m, i)->fToName));
-
-				RigidBodyListBox.Items.Add(val);
+				RigidBodyListBox.Items.Add(new String(Module.StringData(&Module.GetRigidBodyDescription(m, i)->fFromName)) + " -> " + new String(Module.StringData(&Module.GetRigidBodyDescription(m, i)->fToName)));
 			}
 		}
 
@@ -154,23 +150,19 @@ namespace Viewer {
 
 		unsafe private void ExtentsXUpDown_ValueChanged(object sender, System.EventArgs e) {
 			if (currentRigidBody != -1) {
-				Decimal val = ExtentsXUpDown.Value;
-
-				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.x = Convert.ToSingle(val);
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.x = Convert.ToSingle(ExtentsXUpDown.Value);
 			}
 		}
 
 		unsafe private void ExtentsYUpDown_ValueChanged(object sender, System.EventArgs e) {
 			if (currentRigidBody != -1) {
-				Decimal val = ExtentsYUpDown.Value;
-				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.y = Convert.ToSingle(val);
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.y = Convert.ToSingle(ExtentsYUpDown.Value);
 			}
 		}
 
 		unsafe private void ExtentsZUpDown_ValueChanged(object sender, System.EventArgs e) {
 			if (currentRigidBody != -1) {
-				Decimal val = ExtentsZUpDown.Value;
-				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.z = Convert.ToSingle(val);
+				Module.GetRigidBodyDescription(Module.GetMIFManager(backend), (uint)currentRigidBody)->fExtents.z = Convert.ToSingle(ExtentsZUpDown.Value);
 			}
 		}
 	}

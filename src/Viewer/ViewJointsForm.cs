@@ -275,21 +275,21 @@ namespace Viewer
 			// Clear the previous joint's bodies first, or they stay highlighted after another
 			// joint is picked.
 			if (currentJoint != -1) {
-				GAME.JointDescription* ptr = Module.GetJointDescription(manager, (uint)currentJoint);
-				GAME.RigidBodyDescription* ptr2 = Module.GetRigidBodyDescription(manager, (uint)(*(int*)ptr));
-				*(bool*)((byte*)ptr2 + 185) = false;
-				ptr2 = Module.GetRigidBodyDescription(manager, (uint)(*(int*)((byte*)ptr + 4)));
-				*(bool*)((byte*)ptr2 + 185) = false;
+				GAME.JointDescription* joint = Module.GetJointDescription(manager, (uint)currentJoint);
+				GAME.RigidBodyDescription* body = Module.GetRigidBodyDescription(manager, (uint)(*(int*)joint));
+				*(bool*)((byte*)body + 185) = false;
+				body = Module.GetRigidBodyDescription(manager, (uint)(*(int*)((byte*)joint + 4)));
+				*(bool*)((byte*)body + 185) = false;
 			}
 			// SelectedIndex is -1 when nothing is picked; only indices below the model's joint
 			// count are used.
 			if (JointsListBox.SelectedIndex >= 0 && (uint)JointsListBox.SelectedIndex < Module.GetJointCount(manager)) {
 				currentJoint = JointsListBox.SelectedIndex;
-				GAME.JointDescription* ptr = Module.GetJointDescription(manager, (uint)currentJoint);
-				GAME.RigidBodyDescription* ptr3 = Module.GetRigidBodyDescription(manager, (uint)(*(int*)ptr));
-				*(bool*)((byte*)ptr3 + 185) = true;
-				ptr3 = Module.GetRigidBodyDescription(manager, (uint)(*(int*)((byte*)ptr + 4)));
-				*(bool*)((byte*)ptr3 + 185) = true;
+				GAME.JointDescription* joint = Module.GetJointDescription(manager, (uint)currentJoint);
+				GAME.RigidBodyDescription* body = Module.GetRigidBodyDescription(manager, (uint)(*(int*)joint));
+				*(bool*)((byte*)body + 185) = true;
+				body = Module.GetRigidBodyDescription(manager, (uint)(*(int*)((byte*)joint + 4)));
+				*(bool*)((byte*)body + 185) = true;
 				UpdateJointDisplay();
 				Module.SetSelectedJoint(backend, (uint)currentJoint);
 			}
@@ -311,19 +311,19 @@ namespace Viewer
 
 		unsafe private void LoStop0Box_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			float num;
+			float stop;
 			// TryParse fails on empty or half-typed text such as "-", so the stored stop keeps its
 			// last valid value while typing.
-			if (currentJoint != -1 && float.TryParse(LoStop0Box.Text, out num)) {
-				*(float*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 20) = num;
+			if (currentJoint != -1 && float.TryParse(LoStop0Box.Text, out stop)) {
+				*(float*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 20) = stop;
 			}
 		}
 
 		unsafe private void HiStop0Box_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			float num;
-			if (currentJoint != -1 && float.TryParse(HiStop0Box.Text, out num)) {
-				*(float*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 24) = num;
+			float stop;
+			if (currentJoint != -1 && float.TryParse(HiStop0Box.Text, out stop)) {
+				*(float*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 24) = stop;
 			}
 		}
 
@@ -336,17 +336,17 @@ namespace Viewer
 
 		unsafe private void LoStop1Box_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			float num;
-			if (currentJoint != -1 && float.TryParse(LoStop1Box.Text, out num)) {
-				*(float*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 32) = num;
+			float stop;
+			if (currentJoint != -1 && float.TryParse(LoStop1Box.Text, out stop)) {
+				*(float*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 32) = stop;
 			}
 		}
 
 		unsafe private void HiStop1Box_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			float num;
-			if (currentJoint != -1 && float.TryParse(HiStop1Box.Text, out num)) {
-				*(float*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 36) = num;
+			float stop;
+			if (currentJoint != -1 && float.TryParse(HiStop1Box.Text, out stop)) {
+				*(float*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 36) = stop;
 			}
 		}
 
@@ -357,11 +357,11 @@ namespace Viewer
 		{
 			GAME.MIFManager* manager = Module.GetMIFManager(backend);
 			if (currentJoint != -1) {
-				GAME.JointDescription* ptr = Module.GetJointDescription(manager, (uint)currentJoint);
-				GAME.RigidBodyDescription* ptr2 = Module.GetRigidBodyDescription(manager, (uint)(*(int*)ptr));
-				*(bool*)((byte*)ptr2 + 185) = false;
-				ptr2 = Module.GetRigidBodyDescription(manager, (uint)(*(int*)((byte*)ptr + 4)));
-				*(bool*)((byte*)ptr2 + 185) = false;
+				GAME.JointDescription* joint = Module.GetJointDescription(manager, (uint)currentJoint);
+				GAME.RigidBodyDescription* body = Module.GetRigidBodyDescription(manager, (uint)(*(int*)joint));
+				*(bool*)((byte*)body + 185) = false;
+				body = Module.GetRigidBodyDescription(manager, (uint)(*(int*)((byte*)joint + 4)));
+				*(bool*)((byte*)body + 185) = false;
 				// uint.MaxValue has the same bits as the -1 this form uses for no joint.
 				Module.SetSelectedJoint(backend, uint.MaxValue);
 			}
@@ -369,11 +369,10 @@ namespace Viewer
 
 		unsafe private void BreakBox_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			float value;
-			if (currentJoint != -1 && float.TryParse(BreakBox.Text, out value)) {
+			float percent;
+			if (currentJoint != -1 && float.TryParse(BreakBox.Text, out percent)) {
 				// The cast drops the fraction toward zero: 49.9 becomes 49 and -0.5 becomes 0.
-				int num = (int)value;
-				*(int*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 44) = num;
+				*(int*)((byte*)Module.GetJointDescription(Module.GetMIFManager(backend), (uint)currentJoint) + 44) = (int)percent;
 			}
 		}
 

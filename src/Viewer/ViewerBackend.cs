@@ -78,11 +78,11 @@ namespace Viewer
         public static void Viewer_SetDrawHitBoxes(ViewerBackend* b, bool on) => Module.SetViewHitBoxes(b, on);
         public static void Viewer_SetWireframe(ViewerBackend* b, bool on) => Module.SetWireframe(b, on);
         public static float Viewer_GetCameraRotation(ViewerBackend* b) => Module.GetCameraYaw(b);
-        public static void Viewer_SetCameraRotation(ViewerBackend* b, float v) => Module.SetCameraYaw(b, v);
+        public static void Viewer_SetCameraRotation(ViewerBackend* b, float yaw) => Module.SetCameraYaw(b, yaw);
         public static float Viewer_GetCameraVerticalPosition(ViewerBackend* b) => Module.GetCameraPitch(b);
-        public static void Viewer_SetCameraVerticalPosition(ViewerBackend* b, float v) => Module.SetCameraPitch(b, v);
+        public static void Viewer_SetCameraVerticalPosition(ViewerBackend* b, float pitch) => Module.SetCameraPitch(b, pitch);
         public static float Viewer_GetCameraDistance(ViewerBackend* b) => Module.GetCameraDistance(b);
-        public static void Viewer_SetCameraDistance(ViewerBackend* b, float v) => Module.SetCameraDistance(b, v);
+        public static void Viewer_SetCameraDistance(ViewerBackend* b, float distance) => Module.SetCameraDistance(b, distance);
         // A drag of the pane's height moves the target by the camera distance: the scene follows the pointer.
         public static void Viewer_SetCameraPanX(ViewerBackend* b, float pixels) => Pan(b, b->camera.transform.xAxis * -pixels);
         public static void Viewer_SetCameraPanY(ViewerBackend* b, float pixels) => Pan(b, b->camera.transform.yAxis * pixels);
@@ -200,19 +200,19 @@ internal unsafe partial class Module
         if (mesh == null) return;
         for (uint i = 0; i < get_size(m); i++)
         {
-            var b = GetRigidBodyDescription(m, i);
-            GAME.Vec3 a = MifBind(m, b->fFromBone), u = MifLinkFrame(a, MifBind(m, b->fToBone)).zAxis;
-            float length = (MifBind(m, b->fToBone) - a).Length(), r = 0;
+            var body = GetRigidBodyDescription(m, i);
+            GAME.Vec3 from = MifBind(m, body->fFromBone), axis = MifLinkFrame(from, MifBind(m, body->fToBone)).zAxis;
+            float length = (MifBind(m, body->fToBone) - from).Length(), radius = 0;
             for (int v = 0; v < mesh->GetNumVertices(); v++)
             {
                 int bone = mesh->GetVertexBone(v);
-                GAME.Vec3 d = mesh->GetVertex(v) - a;
-                float along = GAME.Vec3.Dot(d, u);
-                if ((bone == b->fFromBone || bone == b->fToBone) && along >= 0 && along <= length) r = System.Math.Max(r, (d - u * along).Length());
+                GAME.Vec3 offset = mesh->GetVertex(v) - from;
+                float along = GAME.Vec3.Dot(offset, axis);
+                if ((bone == body->fFromBone || bone == body->fToBone) && along >= 0 && along <= length) radius = System.Math.Max(radius, (offset - axis * along).Length());
             }
-            if (r <= 0) r = System.Math.Max(length * 0.25f, 0.01f);
-            b->fExtents = new GAME.Vec3(r, r, System.Math.Max(length * 0.5f, r));
-            b->fDensity = 1000;
+            if (radius <= 0) radius = System.Math.Max(length * 0.25f, 0.01f);
+            body->fExtents = new GAME.Vec3(radius, radius, System.Math.Max(length * 0.5f, radius));
+            body->fDensity = 1000;
         }
     }
     /// <summary>Rebuilds the joints; swing stops leave 45 degrees around the bind-pose bend, twist +-30.</summary>

@@ -15,8 +15,7 @@ namespace Viewer
 
         private void ViewerForm_Load(object sender, System.EventArgs e)
         {
-            GAME.Engine* engine = GAME.Engine.Create(DataFolder);
-            fileSystem = engine->GetFileSystem();
+            fileSystem = GAME.Engine.Create(DataFolder)->GetFileSystem();
             timer = (GAME.Timer*)Module.Allocate((uint)sizeof(GAME.Timer));
             Module.TimerRead(timer);
 

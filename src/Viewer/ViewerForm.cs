@@ -709,55 +709,56 @@ namespace Viewer
 
         /// <summary>
         /// Builds one node per folder level from a '/'-separated path, then adds the file as a
-        /// leaf. Folders are tracked in the hashtable by their full prefix, so two folders with the
+        /// leaf. Folder nodes are kept in folders by their full prefix, so two folders with the
         /// same name under different parents stay separate. Files are not tracked, so each call
         /// adds a new leaf.
         /// </summary>
-        private void AddFileNameToTreeView(TreeView treeView, Hashtable hashtable, string fileName)
+        private void AddFileNameToTreeView(TreeView treeView, Hashtable folders, string fileName)
         {
             TreeNode parent;
             TreeNodeCollection subNodes;
             TreeNode child;
-            int index, n;
+            int lastSeparator, separator;
 
             subNodes = treeView.Nodes;
 
-            index = 0;
+            lastSeparator = 0;
             // The search starts at 1, so a leading '/' is not taken as a separator and stays part
             // of the first folder's name.
-            n = fileName.IndexOf('/', 1);
-            if (n != -1)
+            separator = fileName.IndexOf('/', 1);
+            if (separator != -1)
             {
                 do
                 {
                     // The key is the whole path up to this separator, in its original case. For
                     // "/chars/hero/run.anm" the keys are "/chars", then "/chars/hero".
-                    object key = fileName.Substring(0, n);
-                    parent = hashtable[key] as TreeNode;
+                    object key = fileName.Substring(0, separator);
+                    parent = folders[key] as TreeNode;
                     if (parent == null)
                     {
-                        if (index == 0)
+                        if (lastSeparator == 0)
                         {
-                            parent = new TreeNode(fileName.Substring(0, n), 0, 1);
+                            parent = new TreeNode(fileName.Substring(0, separator), 0, 1);
                         }
                         else
                         {
-                            // This drops the separator on both sides. In the example above, index
-                            // is 6 and n is 11, so the text is Substring(7, 4), which is "hero".
-                            parent = new TreeNode(fileName.Substring(index + 1, n - index - 1), 0, 1);
+                            // This drops the separator on both sides. In the example above,
+                            // lastSeparator is 6 and separator is 11, so the text is Substring(7, 4),
+                            // which is "hero".
+                            parent = new TreeNode(fileName.Substring(lastSeparator + 1, separator - lastSeparator - 1), 0, 1);
                         }
 
-                        hashtable.Add(key, parent);
+                        folders.Add(key, parent);
                         subNodes.Add(parent);
                     }
 
                     subNodes = parent.Nodes;
-                    // index keeps the last separator found, so once the loop ends the leaf text
-                    // starts just after it.
-                    index = n;
-                    n = fileName.IndexOf('/', n + 1);
+                    // lastSeparator keeps the last separator found, so once the loop ends the leaf
+                    // text starts just after it.
+                    lastSeparator = separator;
+                    separator = fileName.IndexOf('/', separator + 1);
                 }
-                while (n != -1);
+                while (separator != -1);
             }
 
             // The extension check ignores case, and the lowercased name is stored in Tag. Image 2
@@ -778,15 +779,15 @@ namespace Viewer
                 imageIndex = 4;
             }
 
-            // With no separator after position 0, index stays 0 and the whole name becomes the
-            // leaf, with no folder nodes.
-            if (index == 0)
+            // With no separator after position 0, lastSeparator stays 0 and the whole name
+            // becomes the leaf, with no folder nodes.
+            if (lastSeparator == 0)
             {
                 child = new TreeNode(fileName.Substring(0), imageIndex, imageIndex);
             }
             else
             {
-                child = new TreeNode(fileName.Substring(index + 1), imageIndex, imageIndex);
+                child = new TreeNode(fileName.Substring(lastSeparator + 1), imageIndex, imageIndex);
             }
 
             subNodes.Add(child);
@@ -795,10 +796,8 @@ namespace Viewer
 
         public void OnAttachPointSelectionChanged()
         {
-            GAME.AttachPoint* attachPoint = NativeMethods.Viewer_GetSelectedAttachPoint(backend);
-
             // Update attach point dialog box
-            attachPointForm.SetAttachPoint(attachPoint);
+            attachPointForm.SetAttachPoint(NativeMethods.Viewer_GetSelectedAttachPoint(backend));
         }
         
         private void menuItemFileExit_Click(object sender, System.EventArgs e)
@@ -813,14 +812,9 @@ namespace Viewer
         {
             if (menuItemViewAttachments.Checked)
             {
-                float x, y;
-
                 // The attach point is picked with coordinates scaled to 0..1 across the pane. For
                 // example, X = 230 on a 459-pixel-wide pane gives about 0.5.
-                x = (float)e.X / (float)displayPane.Width;
-                y = (float)e.Y / (float)displayPane.Height;
-
-                NativeMethods.Viewer_SetSelectedAttachPoint(backend, x, y);
+                NativeMethods.Viewer_SetSelectedAttachPoint(backend, (float)e.X / (float)displayPane.Width, (float)e.Y / (float)displayPane.Height);
             }
 
             // Panning wins over orbiting when both flags are set. lastMouseX and lastMouseY are
@@ -892,19 +886,14 @@ namespace Viewer
 
         private void keyFrameBar_FrameChanged(object sender, System.EventArgs e)
         {
-            GAME.GraphicsAnim* graphicsAnim;
-            
-            graphicsAnim = NativeMethods.Viewer_GetGraphicsAnim(backend);
+            GAME.GraphicsAnim* graphicsAnim = NativeMethods.Viewer_GetGraphicsAnim(backend);
             // While playing, the animation time is left alone. The toolbar state is still
             // refreshed below.
             if (graphicsAnim != null && !toolBarButtonPlay.Pushed)
             {
-                int timeMsec;
-
                 // Converts the frame to milliseconds, rounded to the nearest one. At 30 fps, frame
                 // 7 gives 233.33 + 0.5, which floors to 233.
-                timeMsec = (int)(float)Math.Floor(keyFrameBar.CurrentFrame * 1000f / graphicsAnim->GetFrameRate() + 0.5f);
-                NativeMethods.Viewer_SetTimeMSec(backend, timeMsec);
+                NativeMethods.Viewer_SetTimeMSec(backend, (int)(float)Math.Floor(keyFrameBar.CurrentFrame * 1000f / graphicsAnim->GetFrameRate() + 0.5f));
             }
 
             UpdateInterfaceForFrame(keyFrameBar.CurrentFrame);
@@ -972,9 +961,7 @@ namespace Viewer
         /// </summary>
         private void AdvanceAnimation(int numFrames)
         {
-            GAME.GraphicsAnim* graphicsAnim;
-            
-            graphicsAnim = NativeMethods.Viewer_GetGraphicsAnim(backend);
+            GAME.GraphicsAnim* graphicsAnim = NativeMethods.Viewer_GetGraphicsAnim(backend);
             if (graphicsAnim != null)
             {
                 NativeMethods.Viewer_SetTimeMSec(backend, keyFrameBar.CurrentFrame * 1000 / graphicsAnim->GetFrameRate());
@@ -996,12 +983,7 @@ namespace Viewer
 
         private void ShowPropertiesDialog()
         {
-            GAME.GraphicsMesh* mesh;
-            GAME.GraphicsAnim* anim;
-
-            mesh = NativeMethods.Viewer_GetGraphicsMesh(backend);
-            anim = NativeMethods.Viewer_GetGraphicsAnim(backend);
-            PropertiesForm form = new PropertiesForm(mesh, anim);
+            PropertiesForm form = new PropertiesForm(NativeMethods.Viewer_GetGraphicsMesh(backend), NativeMethods.Viewer_GetGraphicsAnim(backend));
             form.ShowDialog();
             form.Dispose();
         }
@@ -1072,8 +1054,7 @@ namespace Viewer
             // Add all the names of the attach points
             for (uint i = 0; i < NativeMethods.Viewer_GetActiveAttachPointCount(backend); ++i)
             {
-                GAME.AttachPoint* attachPoint = NativeMethods.Viewer_GetActiveAttachPoint(backend, i);
-                form.AddName(NativeMethods.WrapCStringToSystemString(&attachPoint->mAttachPointName));
+                form.AddName(NativeMethods.WrapCStringToSystemString(&NativeMethods.Viewer_GetActiveAttachPoint(backend, i)->mAttachPointName));
             }
 
             // See if the user made a selection
