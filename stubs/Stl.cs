@@ -1,6 +1,6 @@
 // Stand-in for the C++ runtime and the STLport library that were linked into the program:
 // operator new/delete, memmove, floor, and the basic_string, vector, sort, rb-tree (the sound
-// map) and hashtable pieces the first commit calls but does not hold. Written from its callers
+// map) and hashtable pieces the viewer's code calls but does not hold. Written from its callers
 // in src/: the types keep the 32-bit layouts the code walks (4-byte pointers, 12-byte vectors and
 // strings, 92-byte sound map nodes) and carry only the fields the callers use.
 using System;

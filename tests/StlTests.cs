@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Viewer.Tests
 {
-    /// <summary>The first commit's string search, sort and unique paths, run over strings built by the STL stand-in.</summary>
+    /// <summary>The viewer's string search, sort and unique paths, run over strings built by the STL stand-in.</summary>
     public unsafe class StlTests
     {
         static _STL.basic_string* Make(string[] values)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Viewer.Tests
 {
-    /// <summary>Viewing a model (issue 5) and the FFD gizmo (issue 8), through the main window.</summary>
+    /// <summary>Viewing a model and the FFD gizmo, through the main window.</summary>
     public unsafe class ViewerTests
     {
         static ViewerForm Form => App.Start();
